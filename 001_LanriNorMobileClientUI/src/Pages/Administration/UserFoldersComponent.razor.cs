@@ -1,0 +1,469 @@
+using Blazored.FluentValidation;
+using ErrorOr;
+using FluentValidation;
+using MudBlazor;
+using LanriNor.Mobile.Client.Application.Features.RemoteApis;
+using LanriNor.Mobile.Client.Domain.Localization;
+using LanriNor.Mobile.Client.UI.Models.AdminSettings;
+using LanriNor.Mobile.Shared.Domain;
+using LanriNor.Mobile.Shared.Domain.Errors;
+
+namespace LanriNor.Mobile.Client.UI.Pages.Administration;
+
+/// <summary>
+/// Settings page for the shared user folders. Every non-blank path is checked for existence, a
+/// message appears under a field whose folder is missing, and Save stays disabled while any field
+/// is flagged or a save is running.
+/// </summary>
+public class UserFoldersComponent : WtComponentBase
+{
+    private bool _isBusy;
+    private UserFoldersViewModel? _userFoldersModel;
+
+    protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+    {
+        // The form is built from the model returned by LoadSettingsAsync. The model instance is
+        // also stored in _userFoldersModel, so the bindings and the validation work on the same
+        // object.
+        __builder.OpenComponent<LanriNor.Mobile.Client.Components.LoadAsync<LanriNor.Mobile.Client.UI.Models.AdminSettings.UserFoldersViewModel>>(0);
+        __builder.AddComponentParameter(1, "LoadFunction", (System.Func<System.Threading.Tasks.Task<ErrorOr.ErrorOr<LanriNor.Mobile.Client.UI.Models.AdminSettings.UserFoldersViewModel>>>) (() => this.LoadSettingsAsync()));
+        __builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment<LanriNor.Mobile.Client.UI.Models.AdminSettings.UserFoldersViewModel>) (model => (Microsoft.AspNetCore.Components.RenderFragment) (__builder2 =>
+        {
+            __builder2.OpenElement(3, "div");
+            __builder2.AddAttribute(4, "class", "align-center-top");
+            __builder2.AddAttribute(5, "style", "width:100%");
+            __builder2.OpenComponent<MudBlazor.MudStack>(6);
+            __builder2.AddComponentParameter(7, "Spacing", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(3));
+            __builder2.AddComponentParameter(8, "Class", "wtm-max-width");
+            __builder2.AddComponentParameter(9, "Style", "max-width:50%");
+            __builder2.AddAttribute(10, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder3 =>
+            {
+                __builder3.OpenElement(11, "div");
+                __builder3.AddAttribute(12, "class", "wtm-max-width");
+                __builder3.OpenComponent<MudBlazor.MudText>(13);
+                __builder3.AddComponentParameter(14, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                __builder3.AddComponentParameter(15, "Style", "font-weight:600;margin-bottom:0.25rem");
+                __builder3.AddAttribute(16, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(17, Localize[Translations.Settings_UserFolders_UserReportDirectory]);
+                }));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(18, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(19);
+                __builder3.AddComponentParameter(20, "Immediate", true);
+                __builder3.AddComponentParameter(21, "Clearable", true);
+                __builder3.AddComponentParameter(22, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_UserReportDirectory]));
+                __builder3.AddComponentParameter(23, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                __builder3.AddComponentParameter(24, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                __builder3.AddComponentParameter(25, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.UserReportsDir));
+                // Each edit writes into the shared model and then revalidates the whole form, not
+                // just this field. With Immediate set, that happens on every keystroke. For
+                // example, typing a 20-character path runs up to 20 rounds of existence checks
+                // over all the folder fields.
+                __builder3.AddComponentParameter(26, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                {
+                    model.UserReportsDir = __value;
+                    return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
+                }), model.UserReportsDir), model.UserReportsDir))));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(27, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudText>(28);
+                __builder3.AddComponentParameter(29, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                // The message element is always rendered and only hidden by style. The message
+                // text is never cleared, so an old "not found" text remains in the property but
+                // stays hidden once the flag is false again.
+                __builder3.AddComponentParameter(30, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsUserReportsDirError ? "" : "display:none;"));
+                __builder3.AddAttribute(31, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(32, this.UserReportsDirValidationError);
+                }));
+                __builder3.CloseComponent();
+                __builder3.CloseElement();
+                __builder3.AddMarkupContent(33, "\n\n            ");
+                __builder3.OpenElement(34, "div");
+                __builder3.AddAttribute(35, "class", "wtm-max-width");
+                __builder3.OpenComponent<MudBlazor.MudText>(36);
+                __builder3.AddComponentParameter(37, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                __builder3.AddComponentParameter(38, "Style", "font-weight:600;margin-bottom:0.25rem");
+                __builder3.AddAttribute(39, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(40, Localize[Translations.Settings_UserFolders_Component3dFiles]);
+                }));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(41, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(42);
+                __builder3.AddComponentParameter(43, "Immediate", true);
+                __builder3.AddComponentParameter(44, "Clearable", true);
+                __builder3.AddComponentParameter(45, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_Component3dFiles]));
+                __builder3.AddComponentParameter(46, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                __builder3.AddComponentParameter(47, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                __builder3.AddComponentParameter(48, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.Part3DDir));
+                __builder3.AddComponentParameter(49, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                {
+                    model.Part3DDir = __value;
+                    return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
+                }), model.Part3DDir), model.Part3DDir))));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(50, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudText>(51);
+                __builder3.AddComponentParameter(52, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                __builder3.AddComponentParameter(53, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsPart3DDirError ? "" : "display:none;"));
+                __builder3.AddAttribute(54, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(55, this.Part3DDirValidationError);
+                }));
+                __builder3.CloseComponent();
+                __builder3.CloseElement();
+                __builder3.AddMarkupContent(56, "\n\n            ");
+                __builder3.OpenElement(57, "div");
+                __builder3.AddAttribute(58, "class", "wtm-max-width");
+                __builder3.OpenComponent<MudBlazor.MudText>(59);
+                __builder3.AddComponentParameter(60, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                __builder3.AddComponentParameter(61, "Style", "font-weight:600;margin-bottom:0.25rem");
+                __builder3.AddAttribute(62, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(63, Localize[Translations.Settings_UserFolders_Tool3dFiles]);
+                }));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(64, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(65);
+                __builder3.AddComponentParameter(66, "Immediate", true);
+                __builder3.AddComponentParameter(67, "Clearable", true);
+                __builder3.AddComponentParameter(68, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_Tool3dFiles]));
+                __builder3.AddComponentParameter(69, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                __builder3.AddComponentParameter(70, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                __builder3.AddComponentParameter(71, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.Tool3DDir));
+                __builder3.AddComponentParameter(72, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                {
+                    model.Tool3DDir = __value;
+                    return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
+                }), model.Tool3DDir), model.Tool3DDir))));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(73, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudText>(74);
+                __builder3.AddComponentParameter(75, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                __builder3.AddComponentParameter(76, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsTool3DDirError ? "" : "display:none;"));
+                __builder3.AddAttribute(77, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(78, this.Tool3DDirValidationError);
+                }));
+                __builder3.CloseComponent();
+                __builder3.CloseElement();
+                __builder3.AddMarkupContent(79, "\n\n            ");
+                __builder3.OpenElement(80, "div");
+                __builder3.AddAttribute(81, "class", "wtm-max-width");
+                __builder3.OpenComponent<MudBlazor.MudText>(82);
+                __builder3.AddComponentParameter(83, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                __builder3.AddComponentParameter(84, "Style", "font-weight:600;margin-bottom:0.25rem");
+                __builder3.AddAttribute(85, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(86, Localize[Translations.Settings_UserFolders_Catalogs]);
+                }));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(87, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(88);
+                __builder3.AddComponentParameter(89, "Immediate", true);
+                __builder3.AddComponentParameter(90, "Clearable", true);
+                __builder3.AddComponentParameter(91, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_Catalogs]));
+                __builder3.AddComponentParameter(92, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                __builder3.AddComponentParameter(93, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                __builder3.AddComponentParameter(94, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.Catalogs));
+                __builder3.AddComponentParameter(95, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                {
+                    model.Catalogs = __value;
+                    return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
+                }), model.Catalogs), model.Catalogs))));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(96, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudText>(97);
+                __builder3.AddComponentParameter(98, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                __builder3.AddComponentParameter(99, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsCatalogsDirError ? "" : "display:none;"));
+                __builder3.AddAttribute(100, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(101, this.CatalogsDirValidationError);
+                }));
+                __builder3.CloseComponent();
+                __builder3.CloseElement();
+                __builder3.AddMarkupContent(102, "\n\n            ");
+                __builder3.OpenElement(103, "div");
+                __builder3.AddAttribute(104, "class", "wtm-max-width");
+                __builder3.OpenComponent<MudBlazor.MudText>(105);
+                __builder3.AddComponentParameter(106, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                __builder3.AddComponentParameter(107, "Style", "font-weight:600;margin-bottom:0.25rem");
+                __builder3.AddAttribute(108, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(109, Localize[Translations.Settings_UserFolders_PresetFilesForTools]);
+                }));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(110, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(111);
+                __builder3.AddComponentParameter(112, "Immediate", true);
+                __builder3.AddComponentParameter(113, "Clearable", true);
+                __builder3.AddComponentParameter(114, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_PresetFilesForTools]));
+                __builder3.AddComponentParameter(115, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                __builder3.AddComponentParameter(116, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                __builder3.AddComponentParameter(117, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.PresettingDir));
+                __builder3.AddComponentParameter(118, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                {
+                    model.PresettingDir = __value;
+                    return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
+                }), model.PresettingDir), model.PresettingDir))));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(119, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudText>(120);
+                __builder3.AddComponentParameter(121, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                __builder3.AddComponentParameter(122, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsPresettingDirError ? "" : "display:none;"));
+                __builder3.AddAttribute(123, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(124, this.PresettingDirValidationError);
+                }));
+                __builder3.CloseComponent();
+                __builder3.CloseElement();
+                __builder3.AddMarkupContent(125, "\n\n            ");
+                __builder3.OpenElement(126, "div");
+                __builder3.AddAttribute(127, "class", "wtm-max-width");
+                __builder3.AddAttribute(128, "style", "display:none");
+                __builder3.OpenComponent<MudBlazor.MudText>(129);
+                __builder3.AddComponentParameter(130, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                __builder3.AddComponentParameter(131, "Style", "font-weight:600;margin-bottom:0.25rem");
+                __builder3.AddAttribute(132, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(133, Localize[Translations.Settings_UserFolders_PresetFilesForToolLists]);
+                }));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(134, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(135);
+                __builder3.AddComponentParameter(136, "Immediate", true);
+                __builder3.AddComponentParameter(137, "Clearable", true);
+                __builder3.AddComponentParameter(138, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_PresetFilesForToolLists]));
+                __builder3.AddComponentParameter(139, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                __builder3.AddComponentParameter(140, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                __builder3.AddComponentParameter(141, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.PresettingToolListDir));
+                __builder3.AddComponentParameter(142, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                {
+                    model.PresettingToolListDir = __value;
+                    return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
+                }), model.PresettingToolListDir), model.PresettingToolListDir))));
+                __builder3.CloseComponent();
+                __builder3.AddMarkupContent(143, "\n                ");
+                __builder3.OpenComponent<MudBlazor.MudText>(144);
+                __builder3.AddComponentParameter(145, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                __builder3.AddComponentParameter(146, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsPresettingToolListsDirError ? "" : "display:none;"));
+                __builder3.AddAttribute(147, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(148, this.PresettingToolListsDirValidationError);
+                }));
+                __builder3.CloseComponent();
+                __builder3.CloseElement();
+                __builder3.AddMarkupContent(149, "\n\n            ");
+                __builder3.OpenElement(150, "div");
+                __builder3.AddAttribute(151, "class", "wtm-max-width align-right-center");
+                __builder3.OpenComponent<MudBlazor.MudButton>(152);
+                __builder3.AddComponentParameter(153, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Filled));
+                __builder3.AddComponentParameter(154, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Primary));
+                __builder3.AddComponentParameter(155, "Style", "width:6.25rem");
+                __builder3.AddComponentParameter(156, "OnClick", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object) this, (Func<System.Threading.Tasks.Task>) (() => this.SaveSettingsAsync()))));
+                // Disabled while any folder is flagged, or while _isBusy is set during a save.
+                // This is what stops a second click from starting a parallel update.
+                __builder3.AddComponentParameter(157, "Disabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!this.IsSaveAllowed || this._isBusy));
+                __builder3.AddAttribute(158, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                {
+                    __builder4.AddContent(159, Localize[Translations.Settings_Save_Button]);
+                }));
+                __builder3.CloseComponent();
+                __builder3.CloseElement();
+            }));
+            __builder2.CloseComponent();
+            __builder2.CloseElement();
+        })));
+        __builder.CloseComponent();
+    }
+
+    [Microsoft.AspNetCore.Components.Inject]
+    private ISystemApi SystemApi { get; set; } = null!;
+
+    private bool IsUserReportsDirError { get; set; }
+    private bool IsPart3DDirError { get; set; }
+    private bool IsTool3DDirError { get; set; }
+    private bool IsCatalogsDirError { get; set; }
+    private bool IsPresettingDirError { get; set; }
+    private bool IsPresettingToolListsDirError { get; set; }
+
+    private bool IsSaveAllowed
+    {
+        // True only when all six flags are false. Every flag starts as false, so before the first
+        // validation finishes the page counts as savable.
+        get { return !IsUserReportsDirError && !IsPart3DDirError && !IsTool3DDirError && !IsCatalogsDirError && !IsPresettingDirError && !IsPresettingToolListsDirError; }
+    }
+
+    /// <summary>
+    /// Loads the stored folders, maps them to the view model and validates them at once. Folders
+    /// that have disappeared since they were saved are flagged as soon as the page opens. On
+    /// failure the errors are logged and passed back unchanged.
+    /// </summary>
+    private async Task<ErrorOr.ErrorOr<UserFoldersViewModel>> LoadSettingsAsync()
+    {
+        return await LoadingState.ExecuteAsync(async () =>
+            await (await SystemApi.GetUserFoldersAsync())
+            .ThenAsync<UserFoldersViewModel>(async userFoldersDto =>
+            {
+                // This assignment has to come before ValidateFormAsync. DoValidationAsync reads
+                // _userFoldersModel with the null-forgiving operator and would throw if validation
+                // ran first.
+                _userFoldersModel = userFoldersDto.ToViewModel();
+                await ValidateFormAsync();
+                return _userFoldersModel;
+            })
+            .Else(errors =>
+            {
+                // Only a fixed text is logged. The error details go back to the caller in the
+                // returned value.
+                LogError("Failed to load user folders");
+                return errors;
+            })
+        );
+    }
+
+    private string UserReportsDirValidationError { get; set; } = string.Empty;
+    private string Part3DDirValidationError { get; set; } = string.Empty;
+    private string Tool3DDirValidationError { get; set; } = string.Empty;
+    private string CatalogsDirValidationError { get; set; } = string.Empty;
+    private string PresettingDirValidationError { get; set; } = string.Empty;
+    private string PresettingToolListsDirValidationError { get; set; } = string.Empty;
+
+    /// <summary>
+    /// Runs every folder check and returns whether saving is allowed. Under WebAssembly each check
+    /// is a round trip through SystemApi, so the whole pass runs inside LoadingState. Elsewhere the
+    /// checks run directly against the local file system.
+    /// </summary>
+    private async Task<bool> ValidateFormAsync()
+    {
+        if (AppContext.IsWasm)
+        {
+            await LoadingState.DoExecuteAsync(async () =>
+            {
+                await DoValidationAsync();
+                return Result.Success;
+            });
+        }
+        else
+        {
+            await DoValidationAsync();
+        }
+
+        // Callers get the combined result of all flags, not just the field that changed.
+        return IsSaveAllowed;
+    }
+
+    /// <summary>
+    /// Precondition: _userFoldersModel must already be set. Each flag is reset before its check, so
+    /// correcting a path clears its error on the next pass. A null, empty or whitespace-only path
+    /// is accepted without any check. The checks run one after another, so one pass waits for every
+    /// lookup in turn.
+    /// </summary>
+    private async Task DoValidationAsync()
+    {
+        IsUserReportsDirError = false;
+        // The first access uses the null-forgiving operator. The later accesses in this method
+        // rely on the same non-null instance.
+        if (!string.IsNullOrWhiteSpace(_userFoldersModel!.UserReportsDir)
+            && !await CheckFileExistsAsync(_userFoldersModel.UserReportsDir))
+        {
+            IsUserReportsDirError = true;
+            UserReportsDirValidationError = Localize[Translations.Settings_UserFolders_FolderNotFound];
+        }
+
+        IsPart3DDirError = false;
+        if (!string.IsNullOrWhiteSpace(_userFoldersModel.Part3DDir)
+            && !await CheckFileExistsAsync(_userFoldersModel.Part3DDir))
+        {
+            IsPart3DDirError = true;
+            Part3DDirValidationError = Localize[Translations.Settings_UserFolders_FolderNotFound];
+        }
+
+        IsTool3DDirError = false;
+        if (!string.IsNullOrWhiteSpace(_userFoldersModel.Tool3DDir)
+            && !await CheckFileExistsAsync(_userFoldersModel.Tool3DDir))
+        {
+            IsTool3DDirError = true;
+            Tool3DDirValidationError = Localize[Translations.Settings_UserFolders_FolderNotFound];
+        }
+
+        IsCatalogsDirError = false;
+        if (!string.IsNullOrWhiteSpace(_userFoldersModel.Catalogs)
+            && !await CheckFileExistsAsync(_userFoldersModel.Catalogs))
+        {
+            IsCatalogsDirError = true;
+            CatalogsDirValidationError = Localize[Translations.Settings_UserFolders_FolderNotFound];
+        }
+
+        IsPresettingDirError = false;
+        if (!string.IsNullOrWhiteSpace(_userFoldersModel.PresettingDir)
+            && !await CheckFileExistsAsync(_userFoldersModel.PresettingDir))
+        {
+            IsPresettingDirError = true;
+            PresettingDirValidationError = Localize[Translations.Settings_UserFolders_FolderNotFound];
+        }
+
+        IsPresettingToolListsDirError = false;
+    }
+
+    /// <summary>
+    /// Returns true only when the lookup positively confirms the path exists. Every failure becomes
+    /// false, so the caller cannot tell a missing folder from a failed check.
+    /// </summary>
+    private async Task<bool> CheckFileExistsAsync(string path)
+    {
+        // Code running in the browser cannot see the user's file system, so the server is asked
+        // instead.
+        if (AppContext.IsWasm)
+        {
+            // An error result from the API, of any kind, is treated the same as "folder not
+            // found".
+            var browserResult = (await SystemApi.CheckUserFolderExists(path, CancellationToken))
+                .Then(_ => true)
+                .Else(_ => false);
+            // Then and Else turn every outcome into a bool, so reading Value here never meets an
+            // error state.
+            return browserResult.Value;
+        }
+
+        // Path.Exists is true for an existing file as well as an existing directory. A path that
+        // names a file therefore passes the folder check. Any exception captured by Protect is
+        // mapped to false instead of escaping to the page.
+        var result = path
+            .Protect<string, bool>(_ => Path.Exists(path), ErrorType.Unexpected)
+            .Then(result => result)
+            .Else(_ => false);
+        return result.Value;
+    }
+
+    /// <summary>
+    /// Revalidates before sending, because folders can be removed or renamed after the last check.
+    /// If any field is flagged, it returns without calling the server and without logging. Only the
+    /// already-shown field messages tell the user why nothing happened.
+    /// </summary>
+    private async Task SaveSettingsAsync()
+    {
+        await ValidateFormAsync();
+
+        if (!IsSaveAllowed)
+        {
+            return;
+        }
+
+        // Set before the first await. The render that happens while the update is pending then
+        // shows Save disabled.
+        _isBusy = true;
+
+        (await LoadingState.ExecuteAsync(async () =>
+            await SystemApi.UpdateUserFoldersAsync(_userFoldersModel!.ToDto(), CancellationToken)))
+            .Switch(
+                _ => LogInfo("User folders successfully saved"),
+                error => LogError("Failed to save user folders"));
+
+        // Reset on both success and an error result, so the button becomes usable again after a
+        // failed save.
+        _isBusy = false;
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace LanriNor.Mobile.Client.Application.Http.OData;
+
+public class ODataResponse<TResult> where TResult : class
+{
+    #region Count
+    /// <summary>
+    /// Only Newtonsoft.Json reads this name; Count stays null when the payload has no count.
+    /// </summary>
+    [JsonProperty("@odata.count")]
+    public long? Count { get; set; }
+    #endregion
+
+    #region Value
+    [System.Text.Json.Serialization.JsonPropertyName("value")]
+    public IEnumerable<TResult>? Value { get; set; }
+    #endregion
+}

@@ -1,0 +1,10 @@
+namespace LanriNor.Mobile.Client.Application.Http.OData;
+
+/// <summary>
+/// Sort direction for OData ordering.
+/// </summary>
+public enum OrderByEnum
+{
+   Asc,
+   Desc
+}

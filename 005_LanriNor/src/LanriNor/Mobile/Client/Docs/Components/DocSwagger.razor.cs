@@ -1,0 +1,5 @@
+namespace LanriNor.Mobile.Client.Docs.Components;
+
+public partial class DocSwagger
+{
+}

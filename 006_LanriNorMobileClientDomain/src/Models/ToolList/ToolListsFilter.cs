@@ -1,0 +1,9 @@
+namespace LanriNor.Mobile.Client.Domain.Models.ToolList;
+
+/// <summary>
+/// Both properties are nullable, so a new filter has no text and no search field.
+/// </summary>
+public class ToolListsFilter {
+    public string? Text { get; set; }
+    public string? SearchField { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace LanriNor.Mobile.Client.Starter.Application.Data;
+
+public enum SchemaType {
+    http,
+    https
+}

@@ -1,0 +1,7 @@
+namespace LanriNor.Mobile.Client.Starter.Components;
+
+public enum CircleGradientColor {
+    Red,
+    Green,
+    Yellow
+}

@@ -1,0 +1,50 @@
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.Localization;
+using LanriNor.Mobile.Client.Domain.Localization;
+using LanriNor.Mobile.Client.Starter.Application.Events;
+
+namespace LanriNor.Mobile.Client.Starter.Components;
+
+public partial class LogView
+{
+    [Inject]
+    private ILogEvents LogEvents { get; set; } = default!;
+
+    [Inject]
+    private IStringLocalizer<Translations> Localize { get; set; } = default!;
+
+    private readonly List<string> _messages = [];
+
+    /// <inheritdoc />
+    protected override void OnAfterRender(bool firstRender)
+    {
+        if (firstRender)
+        {
+            // Subscribes only once, after the first render.
+            LogEvents.LogEvent += (sender, args) =>
+            {
+                _messages.Insert(0, DateTime.Now.ToString("yy-MM-dd HH:mm:sss") + " " + (args.Message ?? string.Empty));
+
+                // Each event adds one entry, so dropping the last (oldest) keeps at most fifty.
+                if (_messages.Count > 50)
+                {
+                    _messages.RemoveAt(_messages.Count - 1);
+                }
+
+                // The event can be raised off the renderer's thread, so StateHasChanged is
+                // marshalled through InvokeAsync.
+                _ = InvokeAsync(() =>
+                {
+                    StateHasChanged();
+                });
+            };
+        }
+
+        base.OnAfterRender(firstRender);
+    }
+
+    private void ClearLog()
+    {
+        _messages.Clear();
+    }
+}

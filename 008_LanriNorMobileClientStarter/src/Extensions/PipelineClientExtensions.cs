@@ -1,0 +1,21 @@
+using ErrorOr;
+using LanriNor.Mobile.Client.Starter.Application.Data;
+using LanriNor.Mobile.Client.Starter.Infrastructure;
+
+namespace LanriNor.Mobile.Client.Starter.Extensions;
+
+/// <summary>
+/// Extensions for the pipeline client.
+/// </summary>
+public static class PipelineClientExtensions
+{
+    /// <summary>
+    /// Sends the "STOP" message through the pipeline client and returns its result unchanged,
+    /// errors included.
+    /// </summary>
+    public static async Task<ErrorOr<Success>> SendStopAsync(this IPipelineClient pipelineClient, CancellationToken cancellationToken)
+    {
+        var result = await pipelineClient.SendMessageAsync("STOP", cancellationToken);
+        return result;
+    }
+}

@@ -1,0 +1,61 @@
+using CorrelationId;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.OData.Query;
+using Swashbuckle.AspNetCore.Annotations;
+using LanriNor.Mobile.Shared.Domain.Dtos.Classes;
+using LanriNor.Mobile.Service.Application.Services;
+using LanriNor.Mobile.Service.Infrastructure.Persistence;
+using Microsoft.EntityFrameworkCore;
+using LanriNor.Mobile.Service.API.Features;
+using LanriNor.Mobile.Service.Application.Dtos.OData;
+using LanriNor.Mobile.Service.Application.Http;
+using LanriNor.Mobile.Service.Application.Repositories;
+using LanriNor.Mobile.Shared.Domain.Models;
+
+namespace LanriNor.Mobile.Service.API.Controllers.V1.Components;
+
+/// <summary>
+/// Classifications.
+/// </summary>
+public sealed class ClassGroups2SController : ApiControllerBase
+{
+    /// <summary>
+    /// Classifications.
+    /// </summary>
+    [HttpGet]
+    public ODataResult Get(ODataQueryOptions<LanriNor.Mobile.Shared.Domain.Entities.Data.ClassGroups2> options, [FromServices] WTDataDbContext wtDbContext)
+        => options.Query(wtDbContext.ClassGroups2s.AsNoTracking());
+
+    /// <summary>
+    /// Create classification.
+    /// </summary>
+    [HttpPost]
+    [RightsAuthorize(WtRight.Components)]
+    public async Task<IActionResult> Create([FromBody] ClassGroups2Dto classGroups2Dto, [FromServices] IClassService classService, CancellationToken cancellationToken = default)
+    {
+        var result = await classService.CreateClassGroup2Async(classGroups2Dto, cancellationToken);
+        return HandleResult(result);
+    }
+
+    /// <summary>
+    /// Update classification.
+    /// </summary>
+    [HttpPut]
+    [RightsAuthorize(WtRight.Components)]
+    public async Task<IActionResult> Update([FromBody] ClassGroups2Dto classGroups2Dto, [FromServices] IClassService classService, CancellationToken cancellationToken = default)
+    {
+        var result = await classService.UpdateClassGroup2Async(classGroups2Dto, cancellationToken);
+        return HandleResult(result);
+    }
+
+    /// <summary>
+    /// Delete classification.
+    /// </summary>
+    [HttpDelete("{id}")]
+    [RightsAuthorize(WtRight.Components)]
+    public async Task<IActionResult> Delete(int id, [FromServices] IClassService classService, CancellationToken cancellationToken = default)
+    {
+        var result = await classService.DeleteClassGroup2Async(id, cancellationToken);
+        return HandleResult(result);
+    }
+}

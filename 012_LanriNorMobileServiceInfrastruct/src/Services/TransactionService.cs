@@ -1,0 +1,697 @@
+using System.Linq.Expressions;
+using ErrorOr;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.Logging;
+using LanriNor.Mobile.Service.Application.Dtos.LogisticsTransaction;
+using LanriNor.Mobile.Service.Application.Services;
+using LanriNor.Mobile.Service.Domain;
+using LanriNor.Mobile.Service.Domain.Models.Actions;
+using LanriNor.Mobile.Service.Domain.Models.CostCenters;
+using LanriNor.Mobile.Service.Domain.Models.Logistics;
+using LanriNor.Mobile.Service.Domain.Models.LogisticsTransactions;
+using LanriNor.Mobile.Service.Domain.Models.SiteParts;
+using LanriNor.Mobile.Service.Domain.Models.TransactSiteParts;
+using LanriNor.Mobile.Service.Infrastructure.Persistence;
+using LanriNor.Mobile.Shared;
+using LanriNor.Mobile.Shared.Domain.Entities.Data;
+using Action = LanriNor.Mobile.Shared.Domain.Entities.Data.Action;
+using SitePart = LanriNor.Mobile.Service.Domain.Models.SiteParts.SitePart;
+
+namespace LanriNor.Mobile.Service.Infrastructure.Services;
+
+internal class TransactionService : InfrastructureBase, ITransactionService
+{
+    private readonly WTDataDbContext _dbContext;
+    private readonly IConfiguration _configuration;
+    
+	public TransactionService(ILogger<TransactionService> logger, WTDataDbContext dbContext, IConfiguration configuration) : base(logger)
+	{
+		_dbContext = dbContext;
+		_configuration = configuration;
+	}
+
+	public async Task<ErrorOr<TransactionResultDto>> ProcessTransactionAsync(UnValidatedActionDto action, CancellationToken cancellationToken = default)
+	{
+
+        var result = action.ToDomainObject();
+
+        if (!result.IsOk())
+        {
+            return action.ToTransactResult(null, result.Error);
+        }
+
+        return await TransactionContextAsync(_dbContext, async () =>
+        {
+            var b = await DoTransactFlowAsync(result.Ok, cancellationToken);
+
+			if (b.IsOk())
+            {
+                return action.ToTransactResult(b);
+            }
+            return action.ToTransactResult(null, b.Error.ToDomainError());
+
+
+		}, cancellationToken);
+    }
+
+	public async Task<ErrorOr<TransactionResultDto>> ProcessTransactionsAsync(List<UnValidatedActionDto> actions, CancellationToken cancellationToken = default)
+	{
+		return await TransactionContextAsync(_dbContext, () => ExecuteProcessTransactionsAsync(actions, cancellationToken), cancellationToken);
+	}
+
+	private async Task<ErrorOr<TransactionResultDto>> ExecuteProcessTransactionsAsync(List<UnValidatedActionDto> actions, CancellationToken cancellationToken)
+	{
+		TransactionResultDto? lastResult = null;
+
+		foreach (var action in actions)
+		{
+			if (lastResult is { Error: not null })
+			{
+				break;
+			}
+			lastResult = await ProcessSingleActionAsync(action, lastResult, cancellationToken);
+		}
+
+		if (lastResult is null)
+		{
+			return Error.Failure("General.Failure", "No result");
+		}
+
+		if (lastResult.Error is not null)
+		{
+			return Error.Failure("General.Failure", lastResult.Error);
+		}
+
+		return lastResult;
+	}
+
+	private async Task<TransactionResultDto> ProcessSingleActionAsync(UnValidatedActionDto action, TransactionResultDto? previousResult, CancellationToken cancellationToken)
+	{
+		var modifiedAction = action with { Tid = previousResult?.Tid };
+
+		var ado = modifiedAction.ToDomainObject();
+		
+		if (!ado.IsOk())
+		{
+			return action.ToTransactResult(null, ado.Error);
+		}
+
+		var b = await DoTransactFlowAsync(ado.Ok, cancellationToken);
+		if (b.IsOk())
+		{
+			return action.ToTransactResult(b);
+		}
+		
+		return action.ToTransactResult(null, b.Error.ToDomainError());
+	}
+
+    static async Task<(CostCenter? Value, TransactError? Error)> EnsureGetCostCenterAsync(GetCostCenterByNrAsyncDelegate getCostCenterAsync, CostCenterNr nr, CancellationToken cancellationToken)
+    {
+        var accountResult = await getCostCenterAsync(nr, cancellationToken);
+
+        return accountResult is not null ?
+            (accountResult, null) :
+            (null, CostCenterDoesNotExist.Instance);
+    }
+
+    async Task<Result<Tid, TransactError>> DoTransactFlowAsync(UnValidatedAction unValidAction, CancellationToken cancellationToken)
+    {
+        return await TransactFlowAsync(unValidAction)(
+                GetCostCenterAsync(),
+                () => _configuration["WTSettings:UnderStockCostCenterName"],
+                () => _configuration["WTSettings:SpentCostCenterName"],
+                GetOrCreateCostCenterAsync(),
+                GetSitePartAsync(),
+                GetActionAsync(GetCostCenterAsync()),
+                DoTransaction(),
+                SaveNewActionsAsync(),
+                SaveSitePartsAsync(),
+                cancellationToken);
+    }
+
+    static TransactFlowDelegateAsync TransactFlowAsync(UnValidatedAction unValidAction)
+	{
+        return async (getCostCenterByNrAsync, getUnderCorrectionCostCenterNameAsync, getSpentCostCenterNameAsync, getOrCreateCostCenterAsync, getSitePartAsync, getActionAsync, doTransact, saveNewActionsAsync, saveOrNewSitePartsAsync, cancellationToken) =>
+        {
+            var (fromCostCenter, _) = await EnsureGetCostCenterAsync(getCostCenterByNrAsync, unValidAction.From, cancellationToken);
+            var (toCostCenter, _) = await EnsureGetCostCenterAsync(getCostCenterByNrAsync, unValidAction.To, cancellationToken);
+
+            var sitePart = (await getSitePartAsync((fromCostCenter.SiteNr, unValidAction.PartNr),cancellationToken))!;
+            if(sitePart == null){
+				return new Result<Tid, TransactError>(null, SitePartNotFound.Instance);
+            }
+            SitePart? toSitePart = null;
+            if (unValidAction.Type == ActionType.Move || (toCostCenter.SiteNr != fromCostCenter.SiteNr))
+            {
+                toSitePart = await getSitePartAsync((toCostCenter.SiteNr, unValidAction.PartNr),cancellationToken)!;
+            }
+            
+            Domain.Models.Actions.Action action = new(
+                null,
+                unValidAction.TID,
+                sitePart.PartId,
+                unValidAction.Type,
+                fromCostCenter,
+                toCostCenter,
+				DateTime.Now,
+                null,
+                ActionState.Undefined,
+                unValidAction.Value,
+                null,
+                unValidAction.UserName,
+                unValidAction.Comment,
+                unValidAction.CommissionNr,
+                unValidAction.OrderInfo
+            );
+            
+            ITransactSitePart add = toSitePart is not null ?
+                new TransferSitePart(sitePart, toSitePart) :
+                new InternalTransactSitePart(sitePart);
+
+            var transactButdle = new TransactBundle(action, add);
+            
+            var transactResult = doTransact(transactButdle);
+
+            if (!transactResult.IsOk())
+            {
+                return new Result<Tid, TransactError>(null, transactResult.Error);
+            }
+
+            var debitOperation = new DebitOperation(transactResult.Ok.SitePart, [transactResult.Ok.Action]);
+
+            var decResult = await DecreaseDebitWhenReceiveAsync(getActionAsync, action, debitOperation, cancellationToken);
+			if (!decResult.IsOk())
+			{
+				return new Result<Tid, TransactError>(null, decResult.Error);
+			}
+
+            var tid = await saveNewActionsAsync(decResult.Ok.Actions, cancellationToken);
+
+            IEnumerable<SitePart> sitePartsToSave = [];
+            if (decResult.Ok.TransactSitePart is InternalTransactSitePart internalTransactSitePart)
+            {
+                sitePartsToSave = 
+                    [internalTransactSitePart.Value];
+            }
+            else if (decResult.Ok.TransactSitePart is TransferSitePart transferSitePart)
+            {
+                sitePartsToSave =
+                    [transferSitePart.Value.Item1, transferSitePart.Value.Item2];
+            }
+            
+            await saveOrNewSitePartsAsync(sitePartsToSave, cancellationToken);
+            
+            return new Result<Tid, TransactError>(tid);
+        };
+	}
+
+    static Domain.Models.Actions.Action SetInstantDone(Domain.Models.Actions.Action action) =>
+	    action with
+		{
+			StartDate = DateTime.Now,
+			EndDate = DateTime.Now,
+			State = ActionState.Done
+		};
+
+    static DoTransactDelegate DoTransaction()
+    {
+        return bundle =>
+        {
+            if (TryIssueStockToAvailability(bundle) is { } r0) return r0;
+
+            if (TryTransferStockToStock(bundle) is { } r1) return r1;
+
+            if (TryReduceOrScrapStockToOutflow(bundle) is { } r2) return r2;
+
+            if (TryReceiveOrIncreaseInventoryToStock(bundle) is { } r3) return r3;
+
+            if (TryExternalServiceOrPurchaseToOrders(bundle) is { } r4) return r4;
+
+            if (TryAvailabilityToOutflow(bundle) is { } r5) return r5;
+
+            if (TryAvailabilityToAvailability(bundle) is { } r6) return r6;
+
+            if (TryReturnAvailabilityToStock(bundle) is { } r7) return r7;
+
+            return new Result<TransactBundle, TransactError>(null, TransactionIsNotSupportted.Instance);
+        };
+    }
+
+    static Result<TransactBundle, TransactError>? TryIssueStockToAvailability(TransactBundle bundle)
+    {
+        var action = bundle.Action;
+        if (action.Type != ActionType.Issue) return null;
+        if (action.From.Type != CostCenterTypes.Stock) return null;
+        if (action.To.Type != CostCenterTypes.Availability) return null;
+        if (bundle.SitePart is not InternalTransactSitePart internalTransactSitePart) return null;
+        
+        return new Result<TransactBundle, TransactError>(bundle with
+        {
+            Action = SetInstantDone(action),
+            SitePart = internalTransactSitePart.Value with
+            {
+                Available = internalTransactSitePart.Value.Available - action.Value
+            }
+        });
+    }
+
+    static Result<TransactBundle, TransactError>? TryTransferStockToStock(TransactBundle bundle)
+    {
+        var action = bundle.Action;
+        if (action.Type != ActionType.Move) return null;
+        if (action.From.Type != CostCenterTypes.Stock) return null;
+        if (action.To.Type != CostCenterTypes.Stock) return null;
+        if (bundle.SitePart is not TransferSitePart transferSitePart) return null;
+
+        var transferBundle = bundle with { Action = SetInstantDone(action) };
+        var sp = transferSitePart.Value;
+        transferSitePart.Value = sp with
+        {
+            Item1 = sp.Item1 with
+            {
+                Available = sp.Item1.Available - action.Value,
+                Stock = sp.Item1.Stock - action.Value
+            },
+            Item2 = sp.Item2 with
+            {
+                Available = sp.Item2.Available + action.Value,
+                Stock = sp.Item2.Stock + action.Value
+            }
+
+        };
+        transferBundle.SitePart = transferSitePart;
+        return new Result<TransactBundle, TransactError>(transferBundle);
+    }
+
+    static Result<TransactBundle, TransactError>? TryReduceOrScrapStockToOutflow(TransactBundle bundle)
+    {
+        var action = bundle.Action;
+        if (action.Type != ActionType.Reduce && action.Type != ActionType.Scrap) return null;
+        if (action.From.Type != CostCenterTypes.Stock) return null;
+        if (action.To.Type != CostCenterTypes.Consumpation) return null;
+        if (bundle.SitePart is not InternalTransactSitePart internalTransactSitePart) return null;
+
+
+        if (action.Value > internalTransactSitePart.Value.Stock)
+        {
+            return new Result<TransactBundle, TransactError>(null, StockIsTooLow.Instance);
+        }
+
+        return new Result<TransactBundle, TransactError>(bundle with
+        {
+            Action = SetInstantDone(action),
+            SitePart = internalTransactSitePart.Value with
+            {
+                Available = internalTransactSitePart.Value.Available - action.Value,
+                Stock = internalTransactSitePart.Value.Stock - action.Value
+            }
+        });
+    }
+
+    static Result<TransactBundle, TransactError>? TryReceiveOrIncreaseInventoryToStock(TransactBundle bundle)
+    {
+        var action = bundle.Action;
+        var fromOk = (action.Type == ActionType.Receive && action.From.Type == CostCenterTypes.Order)
+                     || (action.Type == ActionType.InventoryIncrease
+                         && (action.From.Type == CostCenterTypes.Overrun || action.From.Type == CostCenterTypes.Consumpation));
+        if (!fromOk) return null;
+
+        if (action.To.Type != CostCenterTypes.Stock) return null;
+        if (bundle.SitePart is not InternalTransactSitePart internalTransactSitePart) return null;
+
+
+        return new Result<TransactBundle, TransactError>(bundle with
+        {
+            Action = action with
+            {
+                EndDate = DateTime.Now,
+                State = action.Type == ActionType.Receive ? ActionState.Done : action.State
+            },
+            SitePart = internalTransactSitePart.Value with
+            {
+                Available = internalTransactSitePart.Value.Available + action.Value,
+                Stock = internalTransactSitePart.Value.Stock + action.Value
+            }
+        });
+    }
+
+    static Result<TransactBundle, TransactError>? TryExternalServiceOrPurchaseToOrders(TransactBundle bundle)
+    {
+        var action = bundle.Action;
+        var fromOk = (action.Type == ActionType.PurchaseExternal && action.From.Type == CostCenterTypes.Consumpation)
+                     || (action.Type == ActionType.Order
+                         && (action.From.Type == CostCenterTypes.Availability ||
+                             action.From.Type == CostCenterTypes.Overrun));
+        if (!fromOk) return null;
+
+        if (action.To.Type != CostCenterTypes.Order) return null;
+        if (bundle.SitePart is not InternalTransactSitePart internalTransactSitePart) return null;
+
+        var result = bundle with { Action = action with { State = ActionState.Ordered, Debit = action.Value } };
+
+        return new Result<TransactBundle, TransactError>(result);
+    }
+
+    static Result<TransactBundle, TransactError>? TryAvailabilityToOutflow(TransactBundle bundle)
+    {
+        var action = bundle.Action;
+        if (action.From.Type != CostCenterTypes.Availability) return null;
+        if (action.To.Type != CostCenterTypes.Consumpation) return null;
+        if (bundle.SitePart is not InternalTransactSitePart internalTransactSitePart) return null;
+
+        return new Result<TransactBundle, TransactError>(bundle with
+        {
+            Action = SetInstantDone(action),
+            SitePart = internalTransactSitePart.Value with
+            {
+                Stock = internalTransactSitePart.Value.Stock - action.Value
+            }
+        });
+    }
+
+    static Result<TransactBundle, TransactError>? TryAvailabilityToAvailability(TransactBundle bundle)
+    {
+        var action = bundle.Action;
+        if (action.From.Type != CostCenterTypes.Availability) return null;
+        if (action.To.Type != CostCenterTypes.Availability) return null;
+        if (bundle.SitePart is not InternalTransactSitePart internalTransactSitePart) return null;
+
+        return new Result<TransactBundle, TransactError>(bundle with
+        {
+            Action = SetInstantDone(action),
+            SitePart = internalTransactSitePart.Value
+        });
+    }
+
+    static Result<TransactBundle, TransactError>? TryReturnAvailabilityToStock(TransactBundle bundle)
+    {
+        var action = bundle.Action;
+        if (action.Type != ActionType.Return) return null;
+        if (action.From.Type != CostCenterTypes.Availability) return null;
+        if (action.To.Type != CostCenterTypes.Stock) return null;
+        if (bundle.SitePart is not InternalTransactSitePart internalTransactSitePart) return null;
+
+        return new Result<TransactBundle, TransactError>(bundle with
+        {
+            Action = SetInstantDone(action),
+            SitePart = internalTransactSitePart.Value with
+            {
+                Available = internalTransactSitePart.Value.Available + action.Value
+            }
+        });
+    }
+
+
+
+    static ((ITransactSitePart, IEnumerable<Domain.Models.Actions.Action>)? Data, TransactError? Error) ContinueTransact(
+    Func<Domain.Models.Actions.Action, ITransactSitePart, bool> checkContinue,
+    Domain.Models.Actions.Action newAction,
+    (ITransactSitePart data, IEnumerable<Domain.Models.Actions.Action> actions) data
+)
+    {
+
+        if (checkContinue(newAction, data.data))
+        {
+            var r = DoTransaction()(new TransactBundle(newAction, data.data));
+
+            if (r.IsOk())
+            {
+                var actions = data.actions.ToList();
+                actions.Add(r.Ok.Action);
+                return (new(r.Ok.SitePart, actions), null);
+            }
+
+
+            return (null, r.Error);
+
+        }
+
+        return (new(data.data, data.actions), null);
+    }
+
+    static async Task<Result<DebitOperation, TransactError>> DecreaseDebitWhenReceiveAsync(
+        GetActionAsyncDelegate getActionAsync,
+        Domain.Models.Actions.Action originalAction,
+        DebitOperation debitOperation,
+        CancellationToken cancellationToken)
+    {
+        if (originalAction.Type == ActionType.Receive && originalAction.From.Type == CostCenterTypes.Order && originalAction.To.Type == CostCenterTypes.Stock)
+        {
+            if (originalAction.CommissionNr.HasValue)
+            {
+                var orderAction = await getActionAsync((CommisionNr)originalAction.CommissionNr.Value, originalAction.PartNr, cancellationToken);
+                if (orderAction is null)
+                {
+                    return new Result<DebitOperation, TransactError>(null, ActionNotFound.Instance);
+                }
+
+                if (orderAction.Debit is not null)
+                {
+                    var debit = orderAction.Debit.Value - originalAction.Value;
+                    var newDebit = debit > 0 ? debit : 0;
+
+                    var list = debitOperation.Actions.ToList();
+                    list.Add(orderAction with { Debit = newDebit });
+                    return new Result<DebitOperation, TransactError>(debitOperation with { Actions = list });
+                }
+                else
+                    return new Result<DebitOperation, TransactError>(null, new ReceiveFailed("Debit is null"));
+
+            }
+        }
+
+        return new Result<DebitOperation, TransactError>(debitOperation);
+    }
+
+    static Domain.Models.CostCenters.CostCenter MapAccountToCostCenter(Account account)
+    {
+        return new Domain.Models.CostCenters.CostCenter((CostCenterNr)account.Nr, (SiteNr)account.SiteNr, account.Caption, (CostCenterTypes)account.AccountTypeNr);
+    }
+
+    GetCostCenterByNrAsyncDelegate GetCostCenterAsync()
+    {
+        return async (nr, cancellationToken) =>
+        {
+            var account = await _dbContext.Accounts.
+                Include(x => x.Location).
+                FirstOrDefaultAsync(x => x.Nr == nr, cancellationToken);
+            if (account is not null)
+            {
+                return MapAccountToCostCenter(account);
+            }
+            return null!;
+        };        
+    }
+
+	GetOrCreateCostCenterDelegateAsync GetOrCreateCostCenterAsync()
+	{
+		return async (siteNr, accountTypeNr, caption, cancellationToken) =>
+		{
+			try
+			{					
+				var account = await _dbContext.Accounts
+					.FirstOrDefaultAsync(x => x.SiteNr == siteNr && x.Caption == caption, cancellationToken);
+					
+				if (account is not null)
+				{
+					return MapAccountToCostCenter(account);
+				}
+				
+				account = new Account
+				{
+					SiteNr = siteNr,
+					AccountTypeNr = (int)accountTypeNr,
+					Caption = caption,
+					Language = 44,
+				};
+				
+				_dbContext.Accounts.Add(account);
+				await _dbContext.SaveChangesAsync(cancellationToken);
+					
+				return MapAccountToCostCenter(account);
+			}
+			catch (Exception e)
+			{
+				return new Exception("Failed to create cost center", e);
+			}
+		};
+	}
+
+    GetSitePartDelegateAsync GetSitePartAsync()
+    {
+        return async (data, cancellationToken) =>
+        {
+            var sitePart = await _dbContext.SiteParts.
+                Include(x => x.Part).
+                ThenInclude(x => x!.BaseUnit).
+                FirstOrDefaultAsync(x => x.SiteNr == data.SiteNr && x.PartId == data.PartNr, cancellationToken);
+            return sitePart!;
+        };
+    }
+
+    GetActionAsyncDelegate GetActionAsync(GetCostCenterByNrAsyncDelegate getCostCenterAsync)
+    {
+        return async (commissionNr, partNr, cancellationToken) =>
+        {
+            var entity = await _dbContext.Actions
+                .Where(a => a.CommissionNr == (int)commissionNr && a.PartNr == (int)partNr)
+                .FirstOrDefaultAsync(cancellationToken);
+
+            if (entity == null) return null;
+
+            var fromCostCenter = await getCostCenterAsync((CostCenterNr)entity.SrcAccountNr, cancellationToken);
+            var toCostCenter = await getCostCenterAsync((CostCenterNr)entity.DestAccountNr, cancellationToken);
+
+            if (fromCostCenter == null || toCostCenter == null) return null;
+
+            return new Domain.Models.Actions.Action(
+                Nr: entity.Nr,
+                TID: (Domain.Models.Logistics.Tid)entity.Tid,
+                PartNr: (Domain.Models.PartNr)entity.PartNr,
+                Type: (ActionType)entity.ActionTypeNr,
+                From: fromCostCenter,
+                To: toCostCenter,
+                StartDate: entity.StartDate,
+                EndDate: entity.EndDate,
+                State: (ActionState)entity.StateNr,
+                Value: entity.Quantity ?? 0,
+                Debit: entity.Debit,
+                UserName: entity.UserId,
+                Comment: entity.Comment,
+                CommissionNr: entity.CommissionNr,
+                OrderInfo: entity.OrderInfo
+            );
+        };
+    }
+
+    SaveNewActionsDelegateAsync SaveNewActionsAsync()
+    {
+        return ExecuteSaveNewActionsAsync;
+    }
+
+    private async Task<Domain.Models.Logistics.Tid> ExecuteSaveNewActionsAsync(
+        IEnumerable<Domain.Models.Actions.Action> actions,
+        CancellationToken cancellationToken)
+    {
+        var tid = actions.FirstOrDefault()?.TID;
+        foreach (var a in actions)
+        {
+            tid = await SaveSingleActionAsync(a, tid, cancellationToken);
+        }
+        return tid ?? 0;
+    }
+
+    private async Task<Domain.Models.Logistics.Tid> SaveSingleActionAsync(
+        Domain.Models.Actions.Action a,
+        Domain.Models.Logistics.Tid? tid,
+        CancellationToken cancellationToken)
+    {
+        var action = await FindOrCreateActionEntityAsync(a, cancellationToken);
+        var finalTid = tid ?? 0;
+        
+        await ApplyActionMappingAsync(action, a, finalTid, cancellationToken);
+        await _dbContext.SaveChangesAsync(cancellationToken);
+        
+        if (finalTid == 0)
+        {
+            action.Tid = action.Nr;
+            await _dbContext.SaveChangesAsync(cancellationToken);
+            return action.Nr;
+		}
+        return finalTid;
+    }
+
+    private async Task<Action> FindOrCreateActionEntityAsync(Domain.Models.Actions.Action a, CancellationToken cancellationToken)
+    {
+        var action = await _dbContext.Actions
+            .FirstOrDefaultAsync(x => x.Nr == a.Nr, cancellationToken);
+            
+        if (action is null)
+        {
+            action = new Action();
+            _dbContext.Actions.Add(action);
+        }
+        
+        return action;
+    }
+
+    private async Task ApplyActionMappingAsync(Action action, Domain.Models.Actions.Action a, Domain.Models.Logistics.Tid tid, CancellationToken cancellationToken)
+    {
+        action.Tid = tid;
+        action.CommissionNr = a.CommissionNr;
+        action.OrderInfo = a.OrderInfo;
+        action.PartNr = (int)a.PartNr;
+        action.StartDate = a.StartDate;
+        action.EndDate = a.EndDate;
+        action.StateNr = (int)a.State;
+        action.SrcAccountNr = (int)a.From.Nr;
+
+        action.DestAccountNr = (int)a.To.Nr;
+
+        action.Quantity = a.Value;
+        action.ActionTypeNr = (int)a.Type;
+        action.Comment = a.Comment;
+        action.Debit = a.Debit;
+        action.UserId = a.UserName;
+
+        await ApplyActionPriceAsync(action, a, cancellationToken);
+    }
+
+    private async Task ApplyActionPriceAsync(Action action, Domain.Models.Actions.Action a, CancellationToken cancellationToken)
+    {
+        var isSingleUnitTransfer = a.Type is ActionType.Move
+                or ActionType.Available
+                or ActionType.Unavailable
+                or ActionType.Reduce
+                or ActionType.Activate
+                or ActionType.Inactivate
+                or ActionType.Trash
+            && a.From.Type == CostCenterTypes.Stock
+            && a.To.Type == CostCenterTypes.Stock;
+
+        if (a.Type == ActionType.Receive ||
+           a.Type == ActionType.PurchaseExternal ||
+           a.Type == ActionType.Scrap ||
+           a.Type == ActionType.Correction ||
+           a.Type == ActionType.Issue ||
+           a.Type == ActionType.Undefined ||
+           a.Type == ActionType.Return ||
+           isSingleUnitTransfer)
+        {
+            action.PriceCalculated = null;
+            action.PriceManual = null;
+        }
+        else
+        {
+            action.PriceCalculated = await _dbContext.SiteParts
+                .Where(x => x.SiteNr == a.From.SiteNr && x.PartId == (int)a.PartNr)
+                .Select(x => x.Price)
+                .FirstOrDefaultAsync(cancellationToken);
+
+            action.PriceManual = null;
+        }
+    }
+
+    SaveSitePartsDelegateAsync SaveSitePartsAsync()
+    {
+        return async (siteParts, cancellationToken) =>
+                {
+                    foreach (var sp in siteParts)
+                    {
+                        var dbSp = await _dbContext.SiteParts.FirstOrDefaultAsync(x => x.SiteNr == sp.SiteNr && x.PartId == sp.PartId, cancellationToken);
+                        if (dbSp is null)
+                        {
+                            return SitePartNotFound.Instance;
+                        }
+                        dbSp.Stock = sp.Stock;
+                        dbSp.Available = sp.Available;
+                        dbSp.Psused = sp.Psused;
+                        dbSp.Price = sp.Price;
+                    }
+                    
+                    await _dbContext.SaveChangesAsync(cancellationToken);
+                    return null;
+                };
+    }
+}
