@@ -1,5 +1,6 @@
 namespace LanriNor.Mobile.Service.Domain.Models;
 using Mobile.Service.Domain.Models.SiteParts;
+using Mobile.Service.Domain.Models.TransactSiteParts;
 public enum WearTypeEnum
 {
     Cosumable = 1,
@@ -7,14 +8,14 @@ public enum WearTypeEnum
     Inspect = 3
 }
 public abstract class
-    TransactSitePart : IEquatable<TransactSitePart>
+    TransactSitePart : IEquatable<TransactSitePart>, ITransactSitePart
 {
     public abstract bool Equals(TransactSitePart other);
 }
 
 public abstract class TransactSitePart<T> : TransactSitePart
 {
-    public T Value { get; }
+    public T Value { get; set; }
 
     protected TransactSitePart(T value) => Value = value;
 

@@ -1,0 +1,11 @@
+using System;
+
+namespace LanriNor.Mobile.Shared.Exceptions
+{
+    public class LanriNorMobileException : Exception
+    {
+        public LanriNorMobileException(string message) : base(message)
+        {
+        }
+    }
+}
