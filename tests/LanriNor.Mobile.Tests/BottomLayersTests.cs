@@ -4,6 +4,8 @@ using LanriNor.Mobile.Service.Domain.Models.Logistics;
 using LanriNor.Mobile.Service.Domain.Models.Permissions;
 using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Dtos.Sounds;
+using LanriNor.Mobile.Shared.Domain.Entities.Data;
+using LanriNor.Mobile.Shared.Domain.Localizations;
 using LanriNor.Mobile.Shared.Domain.Models;
 using LanriNor.Mobile.Shared.Domain.Models.DashboardV2;
 using LanriNor.Mobile.Shared.Infrastructure;
@@ -86,5 +88,23 @@ public class BottomLayersTests
         Assert.True(permission.Target.Equals(new Category(3)));
         Assert.False(permission.Target.Equals(new Dashboard(3)));
         Assert.Equal(0, (int)ModifyPermission.Instance.GetValue());
+    }
+
+    [Fact]
+    public void PasswordHash_FitsPHash_AndChecksOnlyTheSamePasswordForTheSameUser()
+    {
+        var user = new AppUser { AppUserId = 1, Name = "Admin" };
+        user.Phash = user.CreatePasswordHash("pw");
+
+        Assert.Equal(32, user.Phash.Length);
+        Assert.True(user.IsPasswordValid("pw"));
+        Assert.False(user.IsPasswordValid("PW"));
+        Assert.NotEqual(user.Phash, new AppUser { AppUserId = 2 }.CreatePasswordHash("pw"));
+    }
+
+    [Fact]
+    public void Translations_AreReadFromTheEmbeddedResource()
+    {
+        Assert.Equal("Dashboard.Tool.Components", Translations.Dashboard_Tool_Components);
     }
 }

@@ -1,3 +1,5 @@
+using LanriNor.Mobile.Shared.Domain.Dtos.System;
+
 namespace LanriNor.Mobile.Service.Domain.Settings;
 
 /// <summary>
@@ -34,4 +36,9 @@ public class TokenSettings
     public string Issuer { get; set; } = string.Empty;
     public string Audience { get; set; } = string.Empty;
     public int ExpireInDays { get; set; }
+}
+
+public static class AppSettingsExtensions
+{
+    public static SettingsDto ToSettingsDto(this AppSettings settings) => new() { WindowsLogin = settings.WindowsLogin };
 }
