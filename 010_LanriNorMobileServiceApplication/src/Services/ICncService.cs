@@ -31,7 +31,7 @@ public interface ICncService
     /// <summary>
     /// Returns the bytes together with a file name and a content type for the download.
     /// </summary>
-    Task<ErrorOr<(byte[] fileContent, string fileName, string contentType)>> GetNCFileContentAsync(
+    Task<ErrorOr<(byte[] fileContent, string contentType, string fileName)>> GetNCFileContentAsync(
         int nr,
         CancellationToken cancellationToken = default);
 
@@ -65,7 +65,7 @@ public interface ICncService
     /// <summary>
     /// Returns file content in the same shape as GetNCFileContentAsync.
     /// </summary>
-    Task<ErrorOr<(byte[] fileContent, string fileName, string contentType)>> RunSpecialFunctionAsync(
+    Task<ErrorOr<(byte[] fileContent, string contentType, string fileName)>> RunSpecialFunctionAsync(
         int ncFolderNr,
         CancellationToken cancellationToken = default);
 }

@@ -1,6 +1,5 @@
 using ErrorOr;
 using LanriNor.Mobile.Service.Application.Pocos.Sounds;
-using LanriNor.Mobile.Shared.Domain.Models.Sound;
 
 namespace LanriNor.Mobile.Service.Application.Services;
 

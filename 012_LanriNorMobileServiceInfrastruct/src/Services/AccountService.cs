@@ -8,14 +8,8 @@ using Microsoft.Extensions.Logging;
 
 using LanriNor.Mobile.Service.Application.Http.Account;
 using LanriNor.Mobile.Service.Application.Services;
-using LanriNor.Mobile.Service.Application.Protocols.OpenApi.Controller;
-using LanriNor.Mobile.Service.Application.Requests;
-using LanriNor.Mobile.Service.Application.Dtos.Monitoring;
 using LanriNor.Mobile.Service.Application.Dtos.OData;
 using LanriNor.Mobile.Service.Application.Http;
-using LanriNor.Mobile.Service.Application.Http.Versioning;
-using LanriNor.Mobile.Service.Infrastructure.Security;
-using LanriNor.Mobile.Service.Infrastructure.Core;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
 using LanriNor.Mobile.Service.Infrastructure.Persistence.Repositories;
 using LanriNor.Mobile.Shared;
@@ -88,7 +82,7 @@ internal class AccountService : InfrastructureBase, IAccountService
 
     public async Task<ErrorOr<Created>> CreateUserAsync(UserDto userData, CancellationToken cancellationToken = default)
     {
-        return await TransactionContextAsync(_wtDataContext, async () =>
+        return await TransactionContextAsync<Created>(_wtDataContext, async () =>
         {
             // Name uniqueness is checked inside the transaction, before the insert.
             if (await _wtDataContext.AppUsers.AnyAsync(x => x.Name == userData.Name, cancellationToken))
@@ -149,7 +143,7 @@ internal class AccountService : InfrastructureBase, IAccountService
 
     public async Task<ErrorOr<Deleted>> DeleteUserAsync(int id, CancellationToken cancellationToken = default)
     {
-        return await TransactionContextAsync(_wtDataContext, async () =>
+        return await TransactionContextAsync<Deleted>(_wtDataContext, async () =>
         {
             var user = await _wtDataContext.AppUsers.FirstOrDefaultAsync(x => x.AppUserId == id, cancellationToken);
             if (user == null)
@@ -220,7 +214,7 @@ internal class AccountService : InfrastructureBase, IAccountService
 
     public async Task<ErrorOr<Deleted>> DeleteRoleAsync(int id, CancellationToken cancellationToken = default)
     {
-        return await TransactionContextAsync(_wtDataContext, async () =>
+        return await TransactionContextAsync<Deleted>(_wtDataContext, async () =>
         {
             var role = await _wtDataContext.AppUserRoles.FirstOrDefaultAsync(x => x.UserRoleId == id, cancellationToken);
             if (role == null)
@@ -273,7 +267,7 @@ internal class AccountService : InfrastructureBase, IAccountService
 
     public async Task<ErrorOr<Success>> UpdateRoleRightsAsync(int id, RoleRightsChangePayload payload, CancellationToken cancellationToken = default)
     {
-        return await TransactionContextAsync(_wtDataContext, async () =>
+        return await TransactionContextAsync<Success>(_wtDataContext, async () =>
         {
             // The merged list deletes every right named in either list, so a right in RightsToAdd
             // is first removed and then re-inserted; this keeps re-adding an existing right from

@@ -7,7 +7,6 @@ using Microsoft.Extensions.Logging;
 using System.Collections.Generic;
 
 using LanriNor.Mobile.Service.Application.Dtos.Cnc;
-using LanriNor.Mobile.Service.Application.Exceptions;
 using LanriNor.Mobile.Service.Application.Services;
 using LanriNor.Mobile.Service.Infrastructure.Extensions;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;

@@ -195,7 +195,7 @@ namespace LanriNor.Mobile.Service.Infrastructure.Services
         /// Reads the file named by Arguments and returns it as a spreadsheet download with that
         /// file name.
         /// </summary>
-        public async Task<ErrorOr<(byte[] content, string contentType, string fileName)>> RunSpecialFunctionAsync(int ncFolderNr, CancellationToken cancellationToken = default)
+        public async Task<ErrorOr<(byte[] fileContent, string contentType, string fileName)>> RunSpecialFunctionAsync(int ncFolderNr, CancellationToken cancellationToken = default)
         {
 
             ErrorOr<CncProcessStartDto> result = await _cncRepository.RunSpecialFunctionAsync(ncFolderNr, cancellationToken);

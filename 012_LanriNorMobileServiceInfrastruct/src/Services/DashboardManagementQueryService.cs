@@ -1,12 +1,6 @@
 using ErrorOr;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Caching.Memory;
-using LanriNor.Mobile.Service.Application.DTO.Web.DashboardVer2.QueryDTOs;
-using LanriNor.Mobile.Service.Application.DTO.Web.DashboardVer2.RequestDTOs;
-using LanriNor.Mobile.Service.Application.DTO.Web.DashboardVer2.ResponseDTOs;
-using LanriNor.Mobile.Service.Application.Interfaces.Infrastructure;
-using LanriNor.Mobile.Service.Infrastructure.DataContext.WebSettingContext;
-using LanriNor.Mobile.Shared.Domain.Enums;
 
 namespace LanriNor.Mobile.Service.Infrastructure.Services;
 

@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.OData.Query;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Logging;
-using LanriNor.Mobile.Service.Application.Common.Errors;
 using LanriNor.Mobile.Service.Application.Dtos.OData;
 using LanriNor.Mobile.Service.Application.Repositories;
 using LanriNor.Mobile.Service.Application.Serialization;
@@ -37,7 +36,7 @@ class DashboardServiceV1 : ServiceBase, IDashboardServiceV1
     {
         // The cached list is the same for every user, so read rights are checked on each call
         // after it is read from the cache, not before it is stored.
-        var result = await GetOrCreateAsync<DashboardCategory, IEnumerable<DashboardCategoryDto>>(CACHE_KEY_GET_CATEGORIES, () => _dashboardRepository.GetCategoriesAsync(cancellationToken), addToCache: true);
+        var result = await GetOrCreateAsync<DashboardCategory, IEnumerable<DashboardCategoryDto>>(CACHE_KEY_GET_CATEGORIES, () => _dashboardRepository.GetCategoriesAsync(cancellationToken), useQuery: true);
         if (result.IsError)
         {
             // On a repository or cache error the error is passed through and no partial list is
@@ -135,6 +134,6 @@ class DashboardServiceV1 : ServiceBase, IDashboardServiceV1
     {
         // The repository call is synchronous, so it is wrapped in a completed task to fit
         // GetOrCreateAsync.
-        return await GetOrCreateAsync<Dashboard, ODataResult>(CACHE_KEY_GET_DASHBOARDS, () => Task.FromResult(_dashboardRepository.GetDashboards(options).ToErrorOr()), addToCache: true);
+        return await GetOrCreateAsync<Dashboard, ODataResult>(CACHE_KEY_GET_DASHBOARDS, () => Task.FromResult(_dashboardRepository.GetDashboards(options).ToErrorOr()), useQuery: true);
     }
 }

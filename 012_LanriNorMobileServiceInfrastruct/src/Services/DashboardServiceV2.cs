@@ -10,16 +10,12 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
-using LanriNor.Mobile.Service.Application.Configuration;
 using LanriNor.Mobile.Service.Application.Repositories;
 using LanriNor.Mobile.Service.Application.Serialization;
 using LanriNor.Mobile.Service.Application.Services;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
-using LanriNor.Mobile.Service.Infrastructure.Utilities;
-using LanriNor.Mobile.Service.Infrastructure.Validation;
 using LanriNor.Mobile.Shared.Domain.Dtos.Dashboard.V2;
 using LanriNor.Mobile.Shared.Domain.Entities.Web.DashboardVer2;
-using LanriNor.Mobile.Shared.Domain.Models.Base;
 using LanriNor.Mobile.Shared.Domain.Models.DashboardV2;
 
 using Microsoft.AspNetCore.Http;
@@ -62,8 +58,8 @@ internal class DashboardServiceV2 : ServiceBase, IDashboardServiceV2
         // permissions are applied after each fetch and never stored.
         return await GetOrCreateAsync<DashboardCategoryV2, IEnumerable<DashboardCategoryDto>>(
             cacheKey: CACHE_KEY_GET_CATEGORIES,
-            dataFetchFunc: () => _dashboardRepository.GetCategoriesAsync(cancellationToken),
-            isCacheable: true)
+            func: () => _dashboardRepository.GetCategoriesAsync(cancellationToken),
+            useQuery: true)
             .ThenAsync(async allCategories =>
             {
                 var categories = new List<DashboardCategoryDto>();

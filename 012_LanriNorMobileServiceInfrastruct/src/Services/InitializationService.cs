@@ -624,7 +624,7 @@ internal class InitializationService(
     /// </summary>
     /// <param name="cancellationToken"></param>
     public async Task<ErrorOr<Success>> MigrateRmpDatabaseSchemaAsync(CancellationToken cancellationToken = default) =>
-        await ErrorHandlerContextAsync(async () =>
+        await ErrorHandlerContextAsync<Success>(async () =>
         {
             if (Logger.IsEnabled(LogLevel.Information))
                 Logger.LogInformation("Starting RMP database schema migration...");
@@ -648,7 +648,7 @@ internal class InitializationService(
         });
 
     private async Task<ErrorOr<Success>> CopyLegacyMigrationTableAsync(DbConnection connection, CancellationToken cancellationToken = default) =>
-        await ErrorHandlerContextAsync(async () =>
+        await ErrorHandlerContextAsync<Success>(async () =>
         {
             // The connection may already be open after an earlier step, and it is opened only when
             // needed, because calling Open on an open connection throws.
@@ -659,7 +659,7 @@ internal class InitializationService(
         });
 
     private async Task<ErrorOr<Success>> CreateLegacyMigrationTableAsync(DbConnection connection, CancellationToken cancellationToken = default) =>
-        await ErrorHandlerContextAsync(async () =>
+        await ErrorHandlerContextAsync<Success>(async () =>
         {
             if (connection.State != System.Data.ConnectionState.Open)
                 await connection.OpenAsync(cancellationToken);

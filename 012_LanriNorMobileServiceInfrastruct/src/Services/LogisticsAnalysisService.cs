@@ -13,8 +13,9 @@ using LanriNor.Mobile.Service.Application.Serialization;
 using LanriNor.Mobile.Service.Application.Services;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
 using Dapper;
-using LanriNor.Mobile.Shared.Application.Dtos;
 using Action = LanriNor.Mobile.Shared.Domain.Entities.Data.Action;
+using AccountType = LanriNor.Mobile.Service.Infrastructure.Services.Logistics.AccountType;
+using ActionState = LanriNor.Mobile.Service.Infrastructure.Services.Logistics.ActionState;
 using LanriNor.Mobile.Service.Application.Repositories;
 
 namespace LanriNor.Mobile.Service.Infrastructure.Services;

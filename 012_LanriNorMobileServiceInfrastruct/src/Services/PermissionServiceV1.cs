@@ -10,6 +10,7 @@ using LanriNor.Mobile.Service.Infrastructure.Persistence;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 using LanriNor.Mobile.Shared.Domain.Entities.Web.DashboardVer1;
 using Permission = LanriNor.Mobile.Service.Domain.Models.Permissions.Permission;
+using Dashboard = LanriNor.Mobile.Service.Domain.Models.Permissions.Dashboard;
 
 namespace LanriNor.Mobile.Service.Infrastructure.Services;
 
@@ -74,7 +75,7 @@ internal class PermissionServiceV1 : ServiceBase, IPermissionServiceV1
                 // MapPermission returns null for rows it cannot map, so the cached list may hold
                 // nulls. Those entries are skipped here and never grant anything.
                 return permissions
-                    .Any(p => p is { } && p.Target == target && isInRole(p.RoleId) && p.HasRight(right));
+                    .Any(p => p is { } && Equals(p.Target, target) && isInRole(p.RoleId) && p.HasRight(right));
             })
             .Else(_ => false)).Value;
     }
@@ -87,9 +88,9 @@ internal class PermissionServiceV1 : ServiceBase, IPermissionServiceV1
         // only after ExpirePermissionsCacheAsync removes that key, so database edits are not seen
         // until then.
         return await this.GetOrCreateAsync<Shared.Domain.Entities.Web.DashboardVer1.Permission, List<Permission>>(
-            key: PERMISSIONS_CACHE_KEY,
-            valueFactory: () => Task.FromResult(BuildPermissions().ToErrorOr()),
-            useDistributedCache: false);
+            cacheKey: PERMISSIONS_CACHE_KEY,
+            func: () => Task.FromResult(BuildPermissions().ToErrorOr()),
+            useQuery: false);
     }
 
     private List<Permission> BuildPermissions()

@@ -22,7 +22,6 @@ using LanriNor.Mobile.Shared.Domain.Dtos.System;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 
 using LanriNor.Mobile.Service.Application.Dtos.OData;
-using LanriNor.Mobile.Service.Application.Extensions;
 using LanriNor.Mobile.Service.Domain.Models.FolderSettings;
 using LanriNor.Mobile.Service.Application.Repositories;
 using LanriNor.Mobile.Service.Application.Serialization;
@@ -64,12 +63,12 @@ internal class SystemService(
     // ------------------------------------------
     public async Task<ErrorOr<ODataResult>> GetSettingsAsync(ODataQueryOptions<AppSetting> options)
     {
-        // By passing cacheValue: true, we ensure that the OData response
+        // With useQuery: true the OData query is part of the key, and the response
         // is cached as an ODataResult cache value.
         return await GetOrCreateAsync<AppSetting, ODataResult>(CACHE_KEY_APPSETTINGS, () =>
         {
             return Task.FromResult(_appSettingRepository.GetSettings(options).ToErrorOr());
-        }, cacheValue: true);
+        }, useQuery: true);
     }
 
     // ------------------------------------------

@@ -15,7 +15,9 @@ using LanriNor.Mobile.Service.Domain.Models.TransactSiteParts;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
 using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
+using LanriNor.Mobile.Service.Domain.Models;
 using Action = LanriNor.Mobile.Shared.Domain.Entities.Data.Action;
+using ActionType = LanriNor.Mobile.Service.Domain.Models.Actions.ActionType;
 using SitePart = LanriNor.Mobile.Service.Domain.Models.SiteParts.SitePart;
 
 namespace LanriNor.Mobile.Service.Infrastructure.Services;
@@ -41,7 +43,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
             return action.ToTransactResult(null, result.Error);
         }
 
-        return await TransactionContextAsync(_dbContext, async () =>
+        return await TransactionContextAsync<TransactionResultDto>(_dbContext, async () =>
         {
             var b = await DoTransactFlowAsync(result.Ok, cancellationToken);
 
@@ -130,7 +132,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
                 cancellationToken);
     }
 
-    static TransactFlowDelegateAsync TransactFlowAsync(UnValidatedAction unValidAction)
+    internal static TransactFlowDelegateAsync TransactFlowAsync(UnValidatedAction unValidAction)
 	{
         return async (getCostCenterByNrAsync, getUnderCorrectionCostCenterNameAsync, getSpentCostCenterNameAsync, getOrCreateCostCenterAsync, getSitePartAsync, getActionAsync, doTransact, saveNewActionsAsync, saveOrNewSitePartsAsync, cancellationToken) =>
         {
@@ -142,7 +144,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
 				return new Result<Tid, TransactError>(null, SitePartNotFound.Instance);
             }
             SitePart? toSitePart = null;
-            if (unValidAction.Type == ActionType.Move || (toCostCenter.SiteNr != fromCostCenter.SiteNr))
+            if (unValidAction.Type == ActionType.Transfer || (toCostCenter.SiteNr != fromCostCenter.SiteNr))
             {
                 toSitePart = await getSitePartAsync((toCostCenter.SiteNr, unValidAction.PartNr),cancellationToken)!;
             }
@@ -156,7 +158,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
                 toCostCenter,
 				DateTime.Now,
                 null,
-                ActionState.Undefined,
+                ActionState.None,
                 unValidAction.Value,
                 null,
                 unValidAction.UserName,
@@ -202,7 +204,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
             
             await saveOrNewSitePartsAsync(sitePartsToSave, cancellationToken);
             
-            return new Result<Tid, TransactError>(tid);
+            return new Result<Tid, TransactError>(tid, null);
         };
 	}
 
@@ -214,7 +216,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
 			State = ActionState.Done
 		};
 
-    static DoTransactDelegate DoTransaction()
+    internal static DoTransactDelegate DoTransaction()
     {
         return bundle =>
         {
@@ -249,17 +251,17 @@ internal class TransactionService : InfrastructureBase, ITransactionService
         return new Result<TransactBundle, TransactError>(bundle with
         {
             Action = SetInstantDone(action),
-            SitePart = internalTransactSitePart.Value with
+            SitePart = (InternalTransactSitePart)(internalTransactSitePart.Value with
             {
                 Available = internalTransactSitePart.Value.Available - action.Value
-            }
-        });
+            })
+        }, null);
     }
 
     static Result<TransactBundle, TransactError>? TryTransferStockToStock(TransactBundle bundle)
     {
         var action = bundle.Action;
-        if (action.Type != ActionType.Move) return null;
+        if (action.Type != ActionType.Transfer) return null;
         if (action.From.Type != CostCenterTypes.Stock) return null;
         if (action.To.Type != CostCenterTypes.Stock) return null;
         if (bundle.SitePart is not TransferSitePart transferSitePart) return null;
@@ -280,16 +282,16 @@ internal class TransactionService : InfrastructureBase, ITransactionService
             }
 
         };
-        transferBundle.SitePart = transferSitePart;
-        return new Result<TransactBundle, TransactError>(transferBundle);
+        transferBundle = transferBundle with { SitePart = transferSitePart };
+        return new Result<TransactBundle, TransactError>(transferBundle, null);
     }
 
     static Result<TransactBundle, TransactError>? TryReduceOrScrapStockToOutflow(TransactBundle bundle)
     {
         var action = bundle.Action;
-        if (action.Type != ActionType.Reduce && action.Type != ActionType.Scrap) return null;
+        if (action.Type != ActionType.ReduceInventory && action.Type != ActionType.Scrap) return null;
         if (action.From.Type != CostCenterTypes.Stock) return null;
-        if (action.To.Type != CostCenterTypes.Consumpation) return null;
+        if (action.To.Type != CostCenterTypes.Outflow) return null;
         if (bundle.SitePart is not InternalTransactSitePart internalTransactSitePart) return null;
 
 
@@ -301,20 +303,20 @@ internal class TransactionService : InfrastructureBase, ITransactionService
         return new Result<TransactBundle, TransactError>(bundle with
         {
             Action = SetInstantDone(action),
-            SitePart = internalTransactSitePart.Value with
+            SitePart = (InternalTransactSitePart)(internalTransactSitePart.Value with
             {
                 Available = internalTransactSitePart.Value.Available - action.Value,
                 Stock = internalTransactSitePart.Value.Stock - action.Value
-            }
-        });
+            })
+        }, null);
     }
 
     static Result<TransactBundle, TransactError>? TryReceiveOrIncreaseInventoryToStock(TransactBundle bundle)
     {
         var action = bundle.Action;
-        var fromOk = (action.Type == ActionType.Receive && action.From.Type == CostCenterTypes.Order)
-                     || (action.Type == ActionType.InventoryIncrease
-                         && (action.From.Type == CostCenterTypes.Overrun || action.From.Type == CostCenterTypes.Consumpation));
+        var fromOk = (action.Type == ActionType.Receive && action.From.Type == CostCenterTypes.Orders)
+                     || (action.Type == ActionType.IncreaseInventory
+                         && (action.From.Type == CostCenterTypes.Inflow || action.From.Type == CostCenterTypes.Outflow));
         if (!fromOk) return null;
 
         if (action.To.Type != CostCenterTypes.Stock) return null;
@@ -328,46 +330,46 @@ internal class TransactionService : InfrastructureBase, ITransactionService
                 EndDate = DateTime.Now,
                 State = action.Type == ActionType.Receive ? ActionState.Done : action.State
             },
-            SitePart = internalTransactSitePart.Value with
+            SitePart = (InternalTransactSitePart)(internalTransactSitePart.Value with
             {
                 Available = internalTransactSitePart.Value.Available + action.Value,
                 Stock = internalTransactSitePart.Value.Stock + action.Value
-            }
-        });
+            })
+        }, null);
     }
 
     static Result<TransactBundle, TransactError>? TryExternalServiceOrPurchaseToOrders(TransactBundle bundle)
     {
         var action = bundle.Action;
-        var fromOk = (action.Type == ActionType.PurchaseExternal && action.From.Type == CostCenterTypes.Consumpation)
-                     || (action.Type == ActionType.Order
+        var fromOk = (action.Type == ActionType.ExternalService && action.From.Type == CostCenterTypes.Outflow)
+                     || (action.Type == ActionType.Purchase
                          && (action.From.Type == CostCenterTypes.Availability ||
-                             action.From.Type == CostCenterTypes.Overrun));
+                             action.From.Type == CostCenterTypes.Inflow));
         if (!fromOk) return null;
 
-        if (action.To.Type != CostCenterTypes.Order) return null;
+        if (action.To.Type != CostCenterTypes.Orders) return null;
         if (bundle.SitePart is not InternalTransactSitePart internalTransactSitePart) return null;
 
-        var result = bundle with { Action = action with { State = ActionState.Ordered, Debit = action.Value } };
+        var result = bundle with { Action = action with { State = ActionState.Planned, Debit = action.Value } };
 
-        return new Result<TransactBundle, TransactError>(result);
+        return new Result<TransactBundle, TransactError>(result, null);
     }
 
     static Result<TransactBundle, TransactError>? TryAvailabilityToOutflow(TransactBundle bundle)
     {
         var action = bundle.Action;
         if (action.From.Type != CostCenterTypes.Availability) return null;
-        if (action.To.Type != CostCenterTypes.Consumpation) return null;
+        if (action.To.Type != CostCenterTypes.Outflow) return null;
         if (bundle.SitePart is not InternalTransactSitePart internalTransactSitePart) return null;
 
         return new Result<TransactBundle, TransactError>(bundle with
         {
             Action = SetInstantDone(action),
-            SitePart = internalTransactSitePart.Value with
+            SitePart = (InternalTransactSitePart)(internalTransactSitePart.Value with
             {
                 Stock = internalTransactSitePart.Value.Stock - action.Value
-            }
-        });
+            })
+        }, null);
     }
 
     static Result<TransactBundle, TransactError>? TryAvailabilityToAvailability(TransactBundle bundle)
@@ -380,8 +382,8 @@ internal class TransactionService : InfrastructureBase, ITransactionService
         return new Result<TransactBundle, TransactError>(bundle with
         {
             Action = SetInstantDone(action),
-            SitePart = internalTransactSitePart.Value
-        });
+            SitePart = (InternalTransactSitePart)internalTransactSitePart.Value
+        }, null);
     }
 
     static Result<TransactBundle, TransactError>? TryReturnAvailabilityToStock(TransactBundle bundle)
@@ -395,11 +397,11 @@ internal class TransactionService : InfrastructureBase, ITransactionService
         return new Result<TransactBundle, TransactError>(bundle with
         {
             Action = SetInstantDone(action),
-            SitePart = internalTransactSitePart.Value with
+            SitePart = (InternalTransactSitePart)(internalTransactSitePart.Value with
             {
                 Available = internalTransactSitePart.Value.Available + action.Value
-            }
-        });
+            })
+        }, null);
     }
 
 
@@ -436,7 +438,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
         DebitOperation debitOperation,
         CancellationToken cancellationToken)
     {
-        if (originalAction.Type == ActionType.Receive && originalAction.From.Type == CostCenterTypes.Order && originalAction.To.Type == CostCenterTypes.Stock)
+        if (originalAction.Type == ActionType.Receive && originalAction.From.Type == CostCenterTypes.Orders && originalAction.To.Type == CostCenterTypes.Stock)
         {
             if (originalAction.CommissionNr.HasValue)
             {
@@ -453,7 +455,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
 
                     var list = debitOperation.Actions.ToList();
                     list.Add(orderAction with { Debit = newDebit });
-                    return new Result<DebitOperation, TransactError>(debitOperation with { Actions = list });
+                    return new Result<DebitOperation, TransactError>(debitOperation with { Actions = list }, null);
                 }
                 else
                     return new Result<DebitOperation, TransactError>(null, new ReceiveFailed("Debit is null"));
@@ -461,7 +463,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
             }
         }
 
-        return new Result<DebitOperation, TransactError>(debitOperation);
+        return new Result<DebitOperation, TransactError>(debitOperation, null);
     }
 
     static Domain.Models.CostCenters.CostCenter MapAccountToCostCenter(Account account)
@@ -474,7 +476,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
         return async (nr, cancellationToken) =>
         {
             var account = await _dbContext.Accounts.
-                Include(x => x.Location).
+                Include(x => x.Locations).
                 FirstOrDefaultAsync(x => x.Nr == nr, cancellationToken);
             if (account is not null)
             {
@@ -495,7 +497,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
 					
 				if (account is not null)
 				{
-					return MapAccountToCostCenter(account);
+					return new Result<CostCenter, Exception>(MapAccountToCostCenter(account), null);
 				}
 				
 				account = new Account
@@ -503,17 +505,16 @@ internal class TransactionService : InfrastructureBase, ITransactionService
 					SiteNr = siteNr,
 					AccountTypeNr = (int)accountTypeNr,
 					Caption = caption,
-					Language = 44,
 				};
 				
 				_dbContext.Accounts.Add(account);
 				await _dbContext.SaveChangesAsync(cancellationToken);
 					
-				return MapAccountToCostCenter(account);
+				return new Result<CostCenter, Exception>(MapAccountToCostCenter(account), null);
 			}
 			catch (Exception e)
 			{
-				return new Exception("Failed to create cost center", e);
+				return new Result<CostCenter, Exception>(null, new Exception("Failed to create cost center", e));
 			}
 		};
 	}
@@ -524,8 +525,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
         {
             var sitePart = await _dbContext.SiteParts.
                 Include(x => x.Part).
-                ThenInclude(x => x!.BaseUnit).
-                FirstOrDefaultAsync(x => x.SiteNr == data.SiteNr && x.PartId == data.PartNr, cancellationToken);
+                FirstOrDefaultAsync(x => x.SiteNr == (int)data.Item1 && x.PartId == (int)data.Item2, cancellationToken);
             return sitePart!;
         };
     }
@@ -535,32 +535,32 @@ internal class TransactionService : InfrastructureBase, ITransactionService
         return async (commissionNr, partNr, cancellationToken) =>
         {
             var entity = await _dbContext.Actions
-                .Where(a => a.CommissionNr == (int)commissionNr && a.PartNr == (int)partNr)
+                .Where(a => a.CommissionNr == (int)commissionNr && a.PartId == (int)partNr)
                 .FirstOrDefaultAsync(cancellationToken);
 
             if (entity == null) return null;
 
-            var fromCostCenter = await getCostCenterAsync((CostCenterNr)entity.SrcAccountNr, cancellationToken);
-            var toCostCenter = await getCostCenterAsync((CostCenterNr)entity.DestAccountNr, cancellationToken);
+            var fromCostCenter = await getCostCenterAsync((CostCenterNr)entity.AccountNrFrom, cancellationToken);
+            var toCostCenter = await getCostCenterAsync((CostCenterNr)entity.AccountNrTo, cancellationToken);
 
             if (fromCostCenter == null || toCostCenter == null) return null;
 
             return new Domain.Models.Actions.Action(
                 Nr: entity.Nr,
                 TID: (Domain.Models.Logistics.Tid)entity.Tid,
-                PartNr: (Domain.Models.PartNr)entity.PartNr,
+                PartNr: (Domain.Models.PartNr)entity.PartId,
                 Type: (ActionType)entity.ActionTypeNr,
                 From: fromCostCenter,
                 To: toCostCenter,
-                StartDate: entity.StartDate,
-                EndDate: entity.EndDate,
-                State: (ActionState)entity.StateNr,
-                Value: entity.Quantity ?? 0,
+                StartDate: entity.DateStart ?? default,
+                EndDate: entity.DateEnd,
+                State: (ActionState)entity.State,
+                Value: entity.Value,
                 Debit: entity.Debit,
-                UserName: entity.UserId,
-                Comment: entity.Comment,
+                UserName: entity.UserName,
+                Comment: entity.Text,
                 CommissionNr: entity.CommissionNr,
-                OrderInfo: entity.OrderInfo
+                OrderInfo: entity.AddressNr.HasValue ? new OrderInfo(entity.Price, entity.AddressNr.Value) : null
             );
         };
     }
@@ -620,56 +620,46 @@ internal class TransactionService : InfrastructureBase, ITransactionService
     {
         action.Tid = tid;
         action.CommissionNr = a.CommissionNr;
-        action.OrderInfo = a.OrderInfo;
-        action.PartNr = (int)a.PartNr;
-        action.StartDate = a.StartDate;
-        action.EndDate = a.EndDate;
-        action.StateNr = (int)a.State;
-        action.SrcAccountNr = (int)a.From.Nr;
+        action.AddressNr = a.OrderInfo?.AddressNr;
+        action.PartId = (int)a.PartNr;
+        action.DateStart = a.StartDate;
+        action.DateEnd = a.EndDate;
+        action.State = (short)a.State;
+        action.AccountNrFrom = (int)a.From.Nr;
 
-        action.DestAccountNr = (int)a.To.Nr;
+        action.AccountNrTo = (int)a.To.Nr;
 
-        action.Quantity = a.Value;
+        action.Value = a.Value;
         action.ActionTypeNr = (int)a.Type;
-        action.Comment = a.Comment;
-        action.Debit = a.Debit;
-        action.UserId = a.UserName;
+        action.Text = a.Comment;
+        action.Debit = a.Debit ?? 0;
+        action.UserName = a.UserName;
 
         await ApplyActionPriceAsync(action, a, cancellationToken);
     }
 
     private async Task ApplyActionPriceAsync(Action action, Domain.Models.Actions.Action a, CancellationToken cancellationToken)
     {
-        var isSingleUnitTransfer = a.Type is ActionType.Move
-                or ActionType.Available
-                or ActionType.Unavailable
-                or ActionType.Reduce
-                or ActionType.Activate
-                or ActionType.Inactivate
-                or ActionType.Trash
+        var isSingleUnitTransfer = a.Type is ActionType.Transfer
+                or ActionType.ReduceInventory
             && a.From.Type == CostCenterTypes.Stock
             && a.To.Type == CostCenterTypes.Stock;
 
         if (a.Type == ActionType.Receive ||
-           a.Type == ActionType.PurchaseExternal ||
+           a.Type == ActionType.ExternalService ||
            a.Type == ActionType.Scrap ||
-           a.Type == ActionType.Correction ||
            a.Type == ActionType.Issue ||
-           a.Type == ActionType.Undefined ||
            a.Type == ActionType.Return ||
            isSingleUnitTransfer)
         {
-            action.PriceCalculated = null;
-            action.PriceManual = null;
+            action.Price = a.OrderInfo?.Price ?? 0;
         }
         else
         {
-            action.PriceCalculated = await _dbContext.SiteParts
+            action.Price = await _dbContext.SiteParts
                 .Where(x => x.SiteNr == a.From.SiteNr && x.PartId == (int)a.PartNr)
                 .Select(x => x.Price)
                 .FirstOrDefaultAsync(cancellationToken);
-
-            action.PriceManual = null;
         }
     }
 

@@ -13,12 +13,12 @@ public static class DtoHelpers
     /// Casts the error to its type code and maps it to a key and message; unmapped codes throw
     /// instead of yielding a generic error.
     /// </summary>
-    public static TransactDomainError ToDomainError(TransactError transactError) =>
+    public static TransactDomainError ToDomainError(this TransactError transactError) =>
         ((TransactErrorType)transactError) switch
         {
             TransactErrorType.TransactionIsNotSupportted => new TransactDomainError("TransactionIsNotSupportted", "Transaction is not supported"),
             TransactErrorType.StockIsTooLow => new TransactDomainError("StockIsTooLow", "Transact failed because of stock is to low"),
-            TransactErrorType.CannotFindSitePart => new TransactDomainError("CannotFindSitePart", "Cannot find SitePart"),
+            TransactErrorType.SitePartNotFound => new TransactDomainError("CannotFindSitePart", "Cannot find SitePart"),
             TransactErrorType.UserNameIsNotValid => new TransactDomainError("UserNameIsNotValid", "UserName does not exist"),
             TransactErrorType.CostCenterDoesNotExist => new TransactDomainError("CostCenterDoesNotExist", "CostCenter does not exist"),
             TransactErrorType.GetOrCreateCostCenterError => new TransactDomainError("GetOrCreateCostCenterError", ((GetOrCreateCostCenterError)transactError).Exception.ToString()),
@@ -32,7 +32,7 @@ public static class DtoHelpers
     /// Any exception thrown while building the domain object comes back as a DtoError result rather
     /// than propagating.
     /// </summary>
-    public static Result<UnValidatedAction, TransactDomainError> ToDomainObject(UnValidatedActionDto dto)
+    public static Result<UnValidatedAction, TransactDomainError> ToDomainObject(this UnValidatedActionDto dto)
     {
         try
         {
@@ -64,9 +64,9 @@ public static class DtoHelpers
     /// error; on success the id comes from Ok.
     /// </summary>
     public static TransactionResultDto ToTransactResult(
-        UnValidatedActionDto dto,
+        this UnValidatedActionDto dto,
         Result<Tid, TransactError>? transactResult,
-        TransactDomainError? domainError) =>
+        TransactDomainError? domainError = null) =>
         domainError is not null || transactResult!.Value.Error is not null
         ? new TransactionResultDto(dto.Tid, $"From: {dto.AccountNrFrom} To: {dto.AccountNrTo}. ActionTypeNr: {dto.ActionTypeNr} PartId: {dto.PartId}. {(domainError ?? ToDomainError(transactResult!.Value.Error!)).Message} {(domainError ?? ToDomainError(transactResult!.Value.Error!)).Key}")
         : new TransactionResultDto((int)transactResult.Value.Ok!, null);

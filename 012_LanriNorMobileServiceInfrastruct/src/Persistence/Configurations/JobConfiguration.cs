@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
-using LanriNor.Mobile.Service.Infrastructure.Persistence.Configurations.Base;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 
 namespace LanriNor.Mobile.Service.Infrastructure.Persistence.Configurations;

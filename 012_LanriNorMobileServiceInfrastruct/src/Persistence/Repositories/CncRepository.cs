@@ -1,9 +1,12 @@
 using ErrorOr;
 
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.OData.Query;
 
 using LanriNor.Mobile.Service.Application.Dtos.Cnc;
+using LanriNor.Mobile.Service.Application.Dtos.OData;
 using LanriNor.Mobile.Service.Application.Repositories;
+using LanriNor.Mobile.Service.Infrastructure.Extensions;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 
 namespace LanriNor.Mobile.Service.Infrastructure.Persistence.Repositories
@@ -17,6 +20,25 @@ namespace LanriNor.Mobile.Service.Infrastructure.Persistence.Repositories
         private readonly WTDataDbContext _wtDataContext = wtDataContext;
         private readonly IHttpContextAccessor _httpContextAccessor = httpContextAccessor;
         private const string NCFolder_Not_Found = "NCFolder not found";
+
+        public ODataResult GetNCFolders(ODataQueryOptions<Ncfolder> options, NcFolderDto request, int userId)
+        {
+            IQueryable<Ncfolder> query = _wtDataContext.Ncfolders.AsNoTracking();
+
+            if (!_httpContextAccessor.HttpContext.IsAdmin())
+                query = query.Where(x => _wtDataContext.NcroleMachines.Any(r => r.NcmachineNr == x.NcmachineNr && r.UserRole.AppUserRoleLinks.Any(l => l.AppUserId == userId)));
+
+            if (request.RCState.HasValue)
+                query = query.Where(x => x.Rcncfolders.OrderByDescending(r => r.ChangeDate).Select(r => r.ChangeToState).FirstOrDefault() == request.RCState);
+
+            if (request.JobIds is { Length: > 0 })
+                query = query.Where(x => x.Jobs.Any(j => request.JobIds.Contains(j.Id)));
+
+            if (!string.IsNullOrWhiteSpace(request.FileName))
+                query = query.Where(x => x.NcfoldersObjectsFiles.Any(f => f.NcobjectsFilesNrNavigation.FileName.Contains(request.FileName)));
+
+            return options.Query(query);
+        }
 
         public async Task<ErrorOr<Success>> UpdateNCFolderAsync(
         int nr,
@@ -159,7 +181,7 @@ namespace LanriNor.Mobile.Service.Infrastructure.Persistence.Repositories
         {
             short RCState = payload.RCState!.Value;
 
-            Rcncobjectsfile? lastRc = await _wtDataContext.RcncobjectsFiles
+            RcncobjectsFile? lastRc = await _wtDataContext.RcncobjectsFiles
                 .Where(x => x.NcobjectsFilesNr == nr)
                 .OrderByDescending(x => x.Id)
                 .FirstOrDefaultAsync(cancellationToken);
@@ -272,7 +294,7 @@ namespace LanriNor.Mobile.Service.Infrastructure.Persistence.Repositories
             short NewState);
 #pragma warning restore CA1812
 
-        public async Task<ErrorOr<(byte[] Content, string FileType, string FileName)>> GetNCFileContentAsync(
+        public async Task<ErrorOr<(byte[] Content, string MediaType, string FileName)>> GetNCFileContentAsync(
         int nr,
         CancellationToken cancellationToken = default)
         {

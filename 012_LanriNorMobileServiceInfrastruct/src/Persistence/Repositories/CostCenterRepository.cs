@@ -32,7 +32,7 @@ internal class CostCenterRepository(WTDataDbContext dbContext) : ICostCenterRepo
         // Check the uniqueness of caption
         var capCheckResult = await CaptionMustBeUniqueAsync(_dbContext.Accounts.AnyAsync(x => x.Caption.ToLower() == costCenter.Caption.ToLower(), cancellationToken));
 
-        return await capCheckResult.MatchFirstAsync(async result =>
+        return await capCheckResult.MatchFirstAsync<ErrorOr.ErrorOr<int?>>(async result =>
         {
             Account newItem = new();
             UpdateEntityFields(newItem, costCenter);
@@ -52,12 +52,12 @@ internal class CostCenterRepository(WTDataDbContext dbContext) : ICostCenterRepo
         // Check the existence of the account by nr
         ErrorOr.ErrorOr<Account> accExistCheckResult = await EnsureExistAsync(_dbContext.Accounts.FirstOrDefaultAsync(x => x.Nr == costCenter.Nr, cancellationToken));
 
-        return await accExistCheckResult.MatchFirstAsync(async (oldAccount) =>
+        return await accExistCheckResult.MatchFirstAsync<ErrorOr.ErrorOr<ErrorOr.Success>>(async (oldAccount) =>
         {
             // Check the uniqueness of capion, except for the current account
             var capCheckResult = await CaptionMustBeUniqueAsync(_dbContext.Accounts.AnyAsync(x => x.Caption.ToLower() == costCenter.Caption.ToLower()
                                                                                                   && x.Nr != costCenter.Nr, cancellationToken));
-            return await capCheckResult.MatchFirstAsync(async capCheckResultOk =>                          
+            return await capCheckResult.MatchFirstAsync<ErrorOr.ErrorOr<ErrorOr.Success>>(async capCheckResultOk =>                          
                                                         {
                                                             // oldAccount is tracked, so changing its fields is
                                                             // enough for SaveChangesAsync to write them.
@@ -71,7 +71,7 @@ internal class CostCenterRepository(WTDataDbContext dbContext) : ICostCenterRepo
     public async Task<ErrorOr.ErrorOr<ErrorOr.Success>> DeleteCostCenter(int nr, CancellationToken cancellationToken)
     {
         var checkResult = await EnsureExistAsync(_dbContext.Accounts.FirstOrDefaultAsync(x => x.Nr == nr, cancellationToken));
-        return await checkResult.MatchFirstAsync(async (oldAccount) =>
+        return await checkResult.MatchFirstAsync<ErrorOr.ErrorOr<ErrorOr.Success>>(async (oldAccount) =>
                                 {
                                     _dbContext.Accounts.Remove(oldAccount);
                                     await _dbContext.SaveChangesAsync(cancellationToken);

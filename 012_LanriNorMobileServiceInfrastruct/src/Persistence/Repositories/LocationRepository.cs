@@ -82,7 +82,7 @@ internal class LocationRepository(WTDataDbContext wtDataContext) : ILocationRepo
                 // whose name clashes reports a conflict first.
                 ErrorOr<Location> task = await EnsureLocationExistAsync(_dbContext.Locations.FirstOrDefaultAsync(x => x.LocationId == location.LocationId, cancellationToken));
 
-                return await task.MatchFirstAsync(
+                return await task.MatchFirstAsync<ErrorOr<Success>>(
                     async oldItem =>
                     {
                         UpdateLocationWith(oldItem, location);

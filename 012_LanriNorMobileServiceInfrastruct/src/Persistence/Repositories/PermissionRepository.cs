@@ -48,7 +48,7 @@ internal class PermissionRepository : InfrastructureBase, IPermissionRepository
             // than an exception.
             return category
                 .ToErrorOr()
-                .Then(permission =>
+                .Then<Success>(permission =>
                 {
                     if (permission == null)
                     {
@@ -67,7 +67,7 @@ internal class PermissionRepository : InfrastructureBase, IPermissionRepository
             
             return dashboard
                 .ToErrorOr()
-                .Then(permission =>
+                .Then<Success>(permission =>
                 {
                     if (permission == null)
                     {

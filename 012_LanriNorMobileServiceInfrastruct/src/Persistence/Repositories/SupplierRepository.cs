@@ -42,7 +42,7 @@ namespace LanriNor.Mobile.Service.Infrastructure.Persistence.Repositories
         {
             // Caption uniqueness is case-insensitive: "Acme" and "acme" collide. The check and the
             // insert are separate round trips, so two concurrent calls can both pass it.
-            return await (await CaptionMustBeUniqueAsync(_dbContext.Addresses.AnyAsync(x => x.Caption.ToLower() == supplier.Caption.ToLower(), cancellationToken))).MatchFirstAsync(
+            return await (await CaptionMustBeUniqueAsync(_dbContext.Addresses.AnyAsync(x => x.Caption.ToLower() == supplier.Caption.ToLower(), cancellationToken))).MatchFirstAsync<ErrorOr<int?>>(
                 async result =>
                 {
                     var newItem = new Address();
@@ -64,7 +64,7 @@ namespace LanriNor.Mobile.Service.Infrastructure.Persistence.Repositories
             // SaveChangesAsync; the uniqueness check excludes this record so keeping its own
             // caption is not a conflict.
             return await (await EnsureExistAsync(_dbContext.Addresses.FirstOrDefaultAsync(x => x.Nr == supplier.Nr, cancellationToken))).MatchFirstAsync(
-                async (oldAccount) => await (await CaptionMustBeUniqueAsync(_dbContext.Addresses.AnyAsync(x => x.Caption.ToLower() == supplier.Caption.ToLower() && x.Nr != supplier.Nr, cancellationToken))).MatchFirstAsync(
+                async (oldAccount) => await (await CaptionMustBeUniqueAsync(_dbContext.Addresses.AnyAsync(x => x.Caption.ToLower() == supplier.Caption.ToLower() && x.Nr != supplier.Nr, cancellationToken))).MatchFirstAsync<ErrorOr<Success>>(
                     async capCheckResultOk =>
                     {
                         UpdateEntityFields(oldAccount, supplier);
@@ -80,7 +80,7 @@ namespace LanriNor.Mobile.Service.Infrastructure.Persistence.Repositories
         #region [Delete]
         public async Task<ErrorOr<Success>> DeleteSupplierAsync(int nr, CancellationToken cancellationToken)
         {
-            return await (await EnsureExistAsync(_dbContext.Addresses.FirstOrDefaultAsync(x => x.Nr == nr, cancellationToken))).MatchFirstAsync(
+            return await (await EnsureExistAsync(_dbContext.Addresses.FirstOrDefaultAsync(x => x.Nr == nr, cancellationToken))).MatchFirstAsync<ErrorOr<Success>>(
                 async (oldAccount) =>
                 {
                     _dbContext.Addresses.Remove(oldAccount);

@@ -11,7 +11,6 @@ using LanriNor.Mobile.Service.Application.Dtos.OData;
 using LanriNor.Mobile.Service.Application.Dtos.Process;
 using LanriNor.Mobile.Service.Application.Http;
 using LanriNor.Mobile.Service.Application.Repositories;
-using LanriNor.Mobile.Service.Infrastructure.Persistence.DbContexts;
 using LanriNor.Mobile.Shared.Domain.Dtos.Process;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 

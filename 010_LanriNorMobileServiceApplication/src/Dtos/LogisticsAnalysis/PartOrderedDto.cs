@@ -1,0 +1,3 @@
+namespace LanriNor.Mobile.Service.Application.Dtos.LogisticsAnalysis;
+
+public record PartOrderedDto(int Id, int Debit);
