@@ -14,6 +14,7 @@ using LanriNor.Mobile.Service.Infrastructure.Persistence.Repositories;
 using LanriNor.Mobile.Service.Infrastructure.Serialization;
 using LanriNor.Mobile.Service.Infrastructure.Services;
 using LanriNor.Mobile.Shared.Infrastructure;
+using SqlServerStandIn;
 
 namespace LanriNor.Mobile.Service.Infrastructure;
 
@@ -57,6 +58,11 @@ public static class ServiceCollectionExtensions
         // catalog differs.
         string GetConnectionString(string dbCatalog)
         {
+            if (StandInDatabase.TryGetConnectionString(appSettings.DbServer, dbCatalog, out var standInConnectionString))
+            {
+                return standInConnectionString;
+            }
+
             var connectionStringBuilder = new SqlConnectionStringBuilder
             {
                 DataSource = appSettings.DbServer,
@@ -79,7 +85,7 @@ public static class ServiceCollectionExtensions
         WTDataDbContext.ConnectionString = wtCatalogConnectionString;
 
         services.AddDbContext<WTDataDbContext>(
-            config => config.UseSqlServer(wtCatalogConnectionString, sqlOptions =>
+            config => config.UseSqlServerOrStandIn(wtCatalogConnectionString, sqlOptions =>
                         {
                             if (appSettings.DbAllowResilience)
                             {
@@ -94,7 +100,7 @@ public static class ServiceCollectionExtensions
                         .EnableDetailedErrors());
         
         services.AddDbContext<WTRmpDbContext>(
-            config => config.UseSqlServer(webConnectionString, sqlOptions =>
+            config => config.UseSqlServerOrStandIn(webConnectionString, sqlOptions =>
                         {
                             if (appSettings.DbAllowResilience)
                             {

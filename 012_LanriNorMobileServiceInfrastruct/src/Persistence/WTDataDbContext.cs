@@ -1,5 +1,5 @@
 using EntityFramework.Exceptions.SqlServer;
-using Microsoft.Data.SqlClient;
+using SqlServerStandIn;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using System;
@@ -282,10 +282,11 @@ namespace LanriNor.Mobile.Service.Infrastructure.Persistence
                     {
                         // This opens its own connection instead of the context's, because it runs
                         // while the model is still being built.
-                        using var sqlConnection = new SqlConnection(ConnectionString);
+                        using var sqlConnection = StandInDatabase.CreateConnection(ConnectionString!);
                         // The table is expected to hold a single row. With several rows, the
                         // values from the last row read are kept.
-                        using var cmd = new SqlCommand("select MainVersion, Version from WTData", sqlConnection);
+                        using var cmd = sqlConnection.CreateCommand();
+                        cmd.CommandText = "select MainVersion, Version from WTData";
                         sqlConnection.Open();
                         using var reader = cmd.ExecuteReader();
                         while (reader.Read())

@@ -1,5 +1,5 @@
 using ErrorOr;
-using Microsoft.Data.SqlClient;
+using SqlServerStandIn;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using System.Data;
@@ -59,7 +59,7 @@ internal class GridExtensionRepository : IGridExtensionRepository
 
         try
         {
-            await using var connection = new SqlConnection(_connectionString);
+            await using var connection = StandInDatabase.CreateConnection(_connectionString);
             await connection.OpenAsync(cancellationToken);
 
             await using var command = connection.CreateCommand();

@@ -8,6 +8,16 @@ namespace GalviDex.CutCalc
   public class CutCalcException : Exception
   {
     /// <summary>
+    /// Message numbers (WTLang) of the calculation errors.
+    /// </summary>
+    public static class ErrorCodes
+    {
+      public const int ParameterMissingError = 11, ParameterOutOfRange = 12, ParameterMinValue = 13, Ausbohr = 14,
+        Ausladung = 15, BasisNotFound = 16, Schneidstoff = 17, SchneidstoffParameter = 18, Schnitttiefe = 19,
+        Werkzeugdurchmesser = 20;
+    }
+
+    /// <summary>
     /// 消息号 (从消息资源获取错误消息用).
     /// </summary>
     public int MsgNo ;

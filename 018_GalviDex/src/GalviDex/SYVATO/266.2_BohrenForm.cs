@@ -45,6 +45,8 @@ namespace GalviDex.SYVATO
         private Label lbl_pic_L;
         protected TextBox txt_BisD;
 
+        public static DrillingForm GetInstance(CuttingOperation cutting) { return SingletonOperationBaseForm<DrillingForm>.GetInstance(cutting); }
+
         private DrillingForm()
         {
             InitializeComponent();

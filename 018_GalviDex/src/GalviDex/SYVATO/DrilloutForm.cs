@@ -28,6 +28,8 @@ namespace GalviDex.SYVATO
         private System.Windows.Forms.TextBox txt_Schneidenradius;
         private System.Windows.Forms.CheckBox chk_IsLong;
 
+        public static DrilloutForm GetInstance(CuttingOperation cutting) { return SingletonOperationBaseForm<DrilloutForm>.GetInstance(cutting); }
+
         private DrilloutForm()
             : base()
         {

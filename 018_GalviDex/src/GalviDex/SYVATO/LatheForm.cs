@@ -27,6 +27,8 @@ namespace GalviDex.SYVATO
         private System.Windows.Forms.Label lbl_CRad_Units;
         private System.Windows.Forms.TextBox txt_BisD;
 
+        public static LatheForm GetInstance(CuttingOperation cutting) { return SingletonOperationBaseForm<LatheForm>.GetInstance(cutting); }
+
         private LatheForm()
             : base()
         {

@@ -16,6 +16,8 @@ namespace GalviDex.SYVATO
         /// <summary>
         /// initializes component
         /// </summary>
+        public static MillingForm GetInstance(CuttingOperation cutting) { return SingletonOperationBaseForm<MillingForm>.GetInstance(cutting); }
+
         private MillingForm()
         {
             InitializeComponent();

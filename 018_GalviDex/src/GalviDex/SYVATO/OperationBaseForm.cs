@@ -22,6 +22,8 @@ namespace GalviDex.SYVATO
         
         private CuttingDataOut _CutDataOut;
 
+        private bool _UserMaySave = true;
+
         #endregion
 
         #region Öffentliche Klassenvariablen
@@ -157,7 +159,7 @@ namespace GalviDex.SYVATO
         
         private void EnableSaving(bool enable)
         {
-            btnSave.Enabled = wtMasterDataHeader.btnSave.Enabled = enable;
+            btnSave.Enabled = wtMasterDataHeader.btnSave.Enabled = enable & _UserMaySave;
         }
 
         private void InitializeDataBoundControls()
@@ -244,7 +246,7 @@ namespace GalviDex.SYVATO
             // Save stays disabled for an unknown user or one without the "CutData_ND" right.
             if (user == null || !(user.GetRight("CutData_ND")))
             {
-                btnSave.Enabled = false;
+                btnSave.Enabled = _UserMaySave = false;
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using GalviDex.Base;
-using GalviDex.Base.Helper;
 using GalviDex.Base.UI;
 using GalviDex.CutCalc;
 using GalviDex.Platform.WTEntities;
@@ -15,6 +14,8 @@ namespace GalviDex.SYVATO
         /// <summary>
         /// Constructor for Form
         /// </summary>
+        public static PlanenForm GetInstance(CuttingOperation cutting) { return SingletonOperationBaseForm<PlanenForm>.GetInstance(cutting); }
+
         private PlanenForm()
         {
             this.InitializeComponent();

@@ -14,6 +14,8 @@ namespace GalviDex.SYVATO
         /// <summary>
         /// Constructor for Form
         /// </summary>
+        public static ReamingForm GetInstance(CuttingOperation cutting) { return SingletonOperationBaseForm<ReamingForm>.GetInstance(cutting); }
+
         private ReamingForm()
         {
             this.InitializeComponent();

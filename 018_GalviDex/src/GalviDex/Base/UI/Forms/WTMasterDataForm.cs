@@ -1,0 +1,127 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace GalviDex.Base.UI.Forms
+{
+    public class WTMasterDataHeader : UserControl
+    {
+        public Button btnNew, btnCopy, btnDelete, btnSave, btnPrint, btnClose;
+        public Label lblSearchBy;
+
+        public event EventHandler CloseButtonClick;
+        public event EventHandler PrintButtonClick;
+        public event EventHandler SaveButtonClick;
+
+        public WTMasterDataHeader()
+        {
+            Size = new Size(639, 91);
+            btnNew = AddButton("Neu", 0);
+            btnCopy = AddButton("Kopieren", 1);
+            btnDelete = AddButton("Löschen", 2);
+            btnSave = AddButton("Speichern", 3);
+            btnPrint = AddButton("Drucken", 4);
+            btnClose = AddButton("Schliessen", 5);
+            lblSearchBy = new Label { Location = new Point(8, 50), AutoSize = true, Text = "Suchen nach" };
+            Controls.Add(lblSearchBy);
+            btnClose.Click += (s, e) => Raise(CloseButtonClick, e);
+            btnPrint.Click += (s, e) => Raise(PrintButtonClick, e);
+            btnSave.Click += (s, e) => Raise(SaveButtonClick, e);
+        }
+
+        private Button AddButton(string text, int pos)
+        {
+            Button b = new Button { Text = text, Location = new Point(8 + pos * 82, 12), Size = new Size(78, 25) };
+            Controls.Add(b);
+            return b;
+        }
+
+        private void Raise(EventHandler handler, EventArgs e)
+        {
+            if (handler != null) handler(this, e);
+        }
+    }
+
+    public class WTMasterDataFooter : UserControl
+    {
+        public Button btnPrev, btnNext;
+
+        public WTMasterDataFooter()
+        {
+            Size = new Size(639, 30);
+            btnPrev = new Button { Text = "<", Location = new Point(8, 3), Size = new Size(40, 23) };
+            btnNext = new Button { Text = ">", Location = new Point(52, 3), Size = new Size(40, 23) };
+            Controls.Add(btnPrev);
+            Controls.Add(btnNext);
+        }
+    }
+
+    /// <summary>
+    /// Base of the master-data dialogs: header with record buttons, footer with navigation, and
+    /// the message boxes.
+    /// </summary>
+    public class WTMasterDataForm : Form
+    {
+        public WTDataProvider WTDP = WTDataProvider.GetInstance();
+        protected WTMasterDataHeader wtMasterDataHeader = new WTMasterDataHeader();
+        protected WTMasterDataFooter wtMasterDataFooter = new WTMasterDataFooter();
+
+        public virtual string StorablePosAndSizeID
+        {
+            get { return GetType().Name; }
+        }
+
+        public WTMasterDataForm()
+        {
+            Controls.Add(wtMasterDataHeader);
+            Controls.Add(wtMasterDataFooter);
+        }
+
+        public void ShowErrorMessageBox(string message)
+        {
+            MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        public void ShowErrorMessageBox(int msgNo, object args, string msgObject)
+        {
+            ShowErrorMessageBox(string.Format(SYVATO.WTLang.GetMsg(msgNo), args));
+        }
+
+        public DialogResult ShowResultMessageBox(string message)
+        {
+            return MessageBox.Show(this, message, Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+        }
+
+        public void ShowInfoMessageBox(string message)
+        {
+            MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+    }
+
+    public class WTMenuForm : Form
+    {
+        public WTDataProvider WTDP = WTDataProvider.GetInstance();
+        protected Button btnClose = new Button { Text = "Schliessen", Location = new Point(488, 324), Size = new Size(75, 23) };
+        protected Button btnHelp = new Button { Text = "?", Location = new Point(569, 324), Size = new Size(25, 23) };
+        protected GroupBox gbxUserInfo = new GroupBox { Text = "Benutzer", Location = new Point(12, 296), Size = new Size(220, 50) };
+        protected Label lblAppName = new Label { Location = new Point(12, 12), AutoSize = true, Font = new Font(FontFamily.GenericSansSerif, 16f, FontStyle.Bold) };
+        protected Label lblDBUser = new Label { Text = "DB:", Location = new Point(8, 22), AutoSize = true };
+        protected Label lblDBUser2 = new Label { Location = new Point(40, 22), AutoSize = true };
+
+        public WTMenuForm()
+        {
+            gbxUserInfo.Controls.Add(lblDBUser);
+            gbxUserInfo.Controls.Add(lblDBUser2);
+            Controls.Add(gbxUserInfo);
+            Controls.Add(lblAppName);
+            Controls.Add(btnClose);
+            Controls.Add(btnHelp);
+            btnClose.Click += (s, e) => Close();
+        }
+
+        public void ShowHelp()
+        {
+            Help.ShowHelp(this, System.IO.Path.Combine(WTIO.WTApplicationRootDirectory, lblAppName.Text + ".chm"));
+        }
+    }
+}
