@@ -1,9 +1,7 @@
 using System;
 using Microsoft.Extensions.Logging;
-using Protection;
 using GalviDex.Base;
 using LanriNor.Mobile.Service.Ipc.Server.Settings;
-using LanriNor.Mobile.Shared.ReportTask;
 
 namespace LanriNor.Mobile.Service.Ipc.Server.Services
 {

@@ -13,10 +13,7 @@ using LanriNor.Mobile.Service.Ipc.Server.Utils;
 using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Exceptions;
 using LanriNor.Mobile.Shared.Extensions;
-using LanriNor.Mobile.Shared.Helper;
-using LanriNor.Mobile.Shared.Models.Database;
 
-using LanriNor.Mobile.Shared.Services;
 
 using GalviDex.Base;
 using GalviDex.Platform.WTEntities;
@@ -182,7 +179,7 @@ namespace LanriNor.Mobile.Service.Ipc.Server.Services
 
             var parts = reportTemplate.Split(':');
             var reportType = parts[0];
-            var reportTemplateMrt = parts[1];
+            var reportTemplateMrt = parts[1].Replace('\\', Path.DirectorySeparatorChar);
 
             var reportFile = reportType == "UserReport"
                 ? CombineWithinDirectory(DirectoryUtil.GetUserReportsDirectory(serverMainSettings, getUserReportDirFromWTDb), reportTemplateMrt)
