@@ -36,6 +36,7 @@ public class App: ComponentBase {
         builder.AddAttribute(6, "ChildContent", (RenderFragment)(routerBuilder => {
             routerBuilder.OpenComponent<Router>(7);
             routerBuilder.AddComponentParameter(8, "AppAssembly", typeof(App).Assembly);
+            routerBuilder.AddComponentParameter(34, "AdditionalAssemblies", new[] { typeof(LanriNor.Mobile.Client.Docs.ServiceCollectionExtension).Assembly });
             routerBuilder.AddAttribute(9, "Found", (RenderFragment<RouteData>)(routeData => foundBuilder => {
                 foundBuilder.OpenComponent<RouteView>(10);
                 foundBuilder.AddComponentParameter(11, "RouteData", routeData);

@@ -144,12 +144,12 @@ public static class UriExtensions
     /// <summary>
     /// Gets the suffix string used to indicate ascending or descending order for the specified order-by direction.
     /// </summary>
-    /// <param name="orderByEnum">The direction used to order items. Specify OrderByEnum.Ascending to indicate ascending order (" asc") or OrderByEnum.Descending to indicate descending order (" desc").</param>
+    /// <param name="orderByEnum">The direction used to order items. Specify OrderByEnum.Asc to indicate ascending order (" asc") or OrderByEnum.Desc to indicate descending order (" desc").</param>
     /// <returns>A string containing " asc" if <paramref name="orderByEnum"/> is specified as ascending; otherwise, " desc".</returns>
     private static string GetOrderSuffix(OrderByEnum orderByEnum)
     {
         // Every value other than Ascending maps to " desc".
-        return orderByEnum == OrderByEnum.Ascending ? ORDER_BY_ASC : ORDER_BY_DESC;
+        return orderByEnum == OrderByEnum.Asc ? ORDER_BY_ASC : ORDER_BY_DESC;
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using ErrorOr;
 using Flurl;
 using LanriNor.Mobile.Client.Application.Dtos;
-using LanriNor.Mobile.Client.Application.Dtos.ChartDtos;
 using LanriNor.Mobile.Client.Application.Dtos.Logistics;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http;

@@ -79,7 +79,7 @@ internal class SystemApi(IApiHttpService apiHttpService) : RemoteApiBase(apiHttp
         return await ApiHttpService.GetAsync<SettingsDto>(GetUrl(SystemControllerName).AppendPathSegment("Settings").ToUri(), cancellationToken);
     }
 
-    public async Task<ErrorOr<ICollection<(string key, string val)>>> GetTranslationsAsync(CancellationToken cancellationToken = default)
+    public async Task<ErrorOr<ICollection<(string lang, string text)>>> GetTranslationsAsync(CancellationToken cancellationToken = default)
     {
         return await ApiHttpService.GetAsync<ICollection<(string key, string val)>>(GetUrl(SystemControllerName).AppendPathSegment("Translations").ToUri(), cancellationToken);
     }

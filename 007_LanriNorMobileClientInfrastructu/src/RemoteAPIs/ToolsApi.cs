@@ -102,7 +102,7 @@ internal class ToolsApi : RemoteApiBase, IToolsApi
     /// <inheritdoc/>
     public async Task<ErrorOr<Deleted>> DeleteClassGroup1Async(int nr, CancellationToken cancellationToken = default)
         => await ApiHttpService.DeleteAsync<Deleted>(
-            GetUrl(ClassGroups1sControllerName).AppendPathSegment(nr, encode: false).ToUri(),
+            GetUrl(ClassGroups1sControllerName).AppendPathSegment(nr, fullyEncode: false).ToUri(),
             cancellationToken);
 
     // --- ClassGroups2 ---
@@ -127,7 +127,7 @@ internal class ToolsApi : RemoteApiBase, IToolsApi
     /// <inheritdoc/>
     public async Task<ErrorOr<Deleted>> DeleteClassGroup2Async(int nr, CancellationToken cancellationToken = default)
         => await ApiHttpService.DeleteAsync<Deleted>(
-            GetUrl(ClassGroups2sControllerName).AppendPathSegment(nr, encode: false).ToUri(),
+            GetUrl(ClassGroups2sControllerName).AppendPathSegment(nr, fullyEncode: false).ToUri(),
             cancellationToken);
 
     // --- ClassGroups3 ---
@@ -152,7 +152,7 @@ internal class ToolsApi : RemoteApiBase, IToolsApi
     /// <inheritdoc/>
     public async Task<ErrorOr<Deleted>> DeleteClassGroup3Async(int nr, CancellationToken cancellationToken = default)
         => await ApiHttpService.DeleteAsync<Deleted>(
-            GetUrl(ClassGroups3sControllerName).AppendPathSegment(nr, encode: false).ToUri(),
+            GetUrl(ClassGroups3sControllerName).AppendPathSegment(nr, fullyEncode: false).ToUri(),
             cancellationToken);
 
     // --- Parts ---
@@ -168,7 +168,7 @@ internal class ToolsApi : RemoteApiBase, IToolsApi
     public async Task<ErrorOr<Part>> GetPartsAsync(int id, ODataQueryRequest? request = null, CancellationToken cancellationToken = default)
         => await ApiHttpService.GetAsync<Part>(
             GetUrl(PartsControllerName)
-                .AppendPathSegment(id, encode: false)
+                .AppendPathSegment(id, fullyEncode: false)
                 .AddOData(request)
                 .AppendQueryParam(CacheQueryParamName, GetCacheEntry(PartsCacheId))
                 .ToUri(), cancellationToken);
@@ -257,7 +257,7 @@ internal class ToolsApi : RemoteApiBase, IToolsApi
     public async Task<ErrorOr<Tool>> GetToolByIdAsync(int id, ODataQueryRequest? request = null, CancellationToken cancellationToken = default)
         => await ApiHttpService.GetAsync<Tool>(
             GetUrl(ToolsControllerName)
-                .AppendPathSegment(id, encode: false)
+                .AppendPathSegment(id, fullyEncode: false)
                 .AddOData(request)
                 .AppendQueryParam(CacheQueryParamName, GetCacheEntry(ToolsCacheId))
                 .ToUri(), cancellationToken);
@@ -343,17 +343,17 @@ internal class ToolsApi : RemoteApiBase, IToolsApi
     /// <inheritdoc/>
     public async Task<ErrorOr<Created>> AddToolToListAsync(AddToolToListDto dto, CancellationToken cancellationToken = default)
         => await ApiHttpService.PostAsync<AddToolToListDto, Created>(
-            GetUrl(ToolListsControllerName).AppendPathSegment("addTool", encode: false).ToUri(), dto, cancellationToken);
+            GetUrl(ToolListsControllerName).AppendPathSegment("addTool", fullyEncode: false).ToUri(), dto, cancellationToken);
 
     /// <inheritdoc/>
     public async Task<ErrorOr<Created>> AddComponentToListAsync(AddComponentToListDto dto, CancellationToken cancellationToken = default)
         => await ApiHttpService.PostAsync<AddComponentToListDto, Created>(
-            GetUrl(ToolListsControllerName).AppendPathSegment("addComponent", encode: false).ToUri(), dto, cancellationToken);
+            GetUrl(ToolListsControllerName).AppendPathSegment("addComponent", fullyEncode: false).ToUri(), dto, cancellationToken);
 
     /// <inheritdoc/>
     public async Task<ErrorOr<Updated>> UpdateToolListItemAsync(UpdateToolListItemDto dto, CancellationToken cancellationToken = default)
         => await ApiHttpService.PutAsync<UpdateToolListItemDto, Updated>(
-            GetUrl(ToolListsControllerName).AppendPathSegment("item", encode: false).ToUri(), dto, cancellationToken);
+            GetUrl(ToolListsControllerName).AppendPathSegment("item", fullyEncode: false).ToUri(), dto, cancellationToken);
 
     // --- ToolParts ---
     /// <inheritdoc/>

@@ -15,7 +15,7 @@ using LanriNor.Mobile.Client.Components;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.Starter.Application.Data;
 using LanriNor.Mobile.Client.Starter.Application.Events;
-using LanriNor.Mobile.Client.Starter.Extensions.Features;
+using LanriNor.Mobile.Client.Starter.Extensions;
 using LanriNor.Mobile.Client.Starter.Infrastructure;
 using LanriNor.Mobile.Client.Starter.Models;
 using LanriNor.Mobile.Client.Starter.Utils;

@@ -3,7 +3,7 @@ using LanriNor.Mobile.Client.Components;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.Starter.Application.Data;
 using LanriNor.Mobile.Client.Starter.Application.Events;
-using LanriNor.Mobile.Client.Starter.Extensions.Features;
+using LanriNor.Mobile.Client.Starter.Extensions;
 
 namespace LanriNor.Mobile.Client.Starter.Components
 {
@@ -109,7 +109,7 @@ viewModel.Binding.IP = __value;
 return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(
 () => OnRequestValidation.InvokeAsync());
 }
-, viewModel.Binding.IP), viewModel.Binding.IP)));
+, viewModel.Binding.IP))));
                 __builder.CloseComponent();
                 __builder.AddMarkupContent(45, "\n\n        ");
                 __builder.OpenComponent<MudBlazor.MudNumericField<int>>(46);
@@ -137,7 +137,7 @@ viewModel.Binding.Port = __value;
 return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(
 () => OnRequestValidation.InvokeAsync());
 }
-, viewModel.Binding.Port), viewModel.Binding.Port)));
+, viewModel.Binding.Port))));
                 __builder.CloseComponent();
                 __builder.AddMarkupContent(55, "\n\n        ");
                 __builder.OpenElement(56, "div");
@@ -183,7 +183,7 @@ viewModel.Binding.HostHeader = __value;
 return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(
 () => OnRequestValidation.InvokeAsync());
 }
-, viewModel.Binding.HostHeader), viewModel.Binding.HostHeader)));
+, viewModel.Binding.HostHeader))));
                 __builder.CloseComponent();
                 __builder.AddMarkupContent(77, "\n\n        ");
                 __builder.OpenComponent<LanriNor.Mobile.Client.Components.DisplayIf>(78);

@@ -4,10 +4,9 @@ using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
 using LanriNor.Mobile.Client.Starter.Application.Data;
 using LanriNor.Mobile.Client.Starter.Application.Events;
-using LanriNor.Mobile.Client.Starter.Extensions.Features;
+using LanriNor.Mobile.Client.Starter.Extensions;
 using LanriNor.Mobile.Client.Starter.Utils;
 using LanriNor.Mobile.Client.Components;
-using LanriNor.Mobile.Client.Domain.Extensions;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.Starter.Components.CertificateAdmin;
 
@@ -448,7 +447,7 @@ public class SelfHostBindingsComponent : WtComponentBase
     {
         var report = KestrelPortProbe.Check(viewModel.Binding.IP, viewModel.Binding.Port);
 
-        if (report.Verdict == PortCheckVerdict.Free)
+        if (report.Verdict == PortVerdict.Free)
         {
             viewModel.IsPortError = false;
             viewModel.PortValidationError = string.Empty;

@@ -3,9 +3,11 @@ using System.DirectoryServices.AccountManagement;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Reflection;
+using System.Text.Json;
 using ErrorOr;
 using LanriNor.Mobile.Client.Starter.Application.Data;
 using LanriNor.Mobile.Client.Starter.Application.Events;
+using LanriNor.Mobile.Client.Starter.Models;
 using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain;
 using LanriNor.Mobile.Shared.Infrastructure;
@@ -291,6 +293,25 @@ internal static class ServerUtils
         }
     }
 
+    public static Settings LoadSettings() => LoadSettings(SysConsts.DataManipulationData);
+
+    /// <summary>
+    /// Writes the service's ini and user-folder settings, and the V4 cache with the IIS and database passwords
+    /// encrypted as LoadSettings() reads them.
+    /// </summary>
+    public static void SaveSettings(Settings settings, SystemSettings systemSettings)
+    {
+        Directory.CreateDirectory(ServerDir);
+        File.WriteAllLines(SettingsFile, settings.ToIni(systemSettings));
+        File.WriteAllText(UserFoldersSettingsFile, JsonSerializer.Serialize(settings.ToUserFoldersSettings()));
+        var key = SysConsts.DataManipulationData;
+        File.WriteAllText(SysConsts.AppConfigCacheFile, (settings with
+        {
+            IISHost = settings.IISHost with { Password = AesCryptography.AesEncrypt(key, settings.IISHost.Password ?? string.Empty) },
+            Database = settings.Database with { Auth = settings.Database.Auth with { Password = AesCryptography.AesEncrypt(key, settings.Database.Auth.Password ?? string.Empty) } }
+        }).ToJson());
+    }
+
     /// <summary>
     /// Load settings
     /// </summary>
@@ -366,12 +387,14 @@ internal static class ServerUtils
 
     public static readonly string ServerDir = Path.GetFullPath(Path.Combine(InstallDir, "Server.Api"));
 
-    public static readonly string ServerPath = $@"{ServerDir}\LanriNor.Mobile.Service.API.exe";
+    public static readonly string ServerPath = Path.Combine(ServerDir, SysConsts.ServerApiName + (OperatingSystem.IsWindows() ? ".exe" : ""));
 
-    public static readonly string SettingsFile = $@"{ServerDir}\appsettings.Production.ini";
+    public static readonly string IpcServerPath = Path.Combine(InstallDir, SysConsts.IpcServerInstallationFolder, SysConsts.IpcServerName + ".exe");
+
+    public static readonly string SettingsFile = Path.Combine(ServerDir, SysConsts.ProductionAppSettingsFile);
 
     // 用户文件夹归类配置文件路径（与 Server.Api 同级目录下的 appsettings.Userfolders.json）
-    public static readonly string UserFoldersSettingsFile = $@"{ServerDir}\appsettings.Userfolders.json";
+    public static readonly string UserFoldersSettingsFile = Path.Combine(ServerDir, SysConsts.UserFoldersAppSettingsFile);
 
     public static readonly string AutoStartRegKey = InstallDir;
 

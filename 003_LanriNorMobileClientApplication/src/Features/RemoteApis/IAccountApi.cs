@@ -3,7 +3,6 @@ using LanriNor.Mobile.Client.Application.Dtos.Account;
 using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Shared.Domain.Dtos.Users;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using LanriNor.Mobile.Shared.Domain.Models.Account;
 
 namespace LanriNor.Mobile.Client.Application.Features.RemoteApis;
 

@@ -1,6 +1,5 @@
 using ErrorOr;
 using Microsoft.JSInterop;
-using LanriNor.Mobile.Client.Application.Dtos.Cnc;
 using LanriNor.Mobile.Client.Application.Http.Cnc;
 using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Shared.Domain.Dtos.Cnc;

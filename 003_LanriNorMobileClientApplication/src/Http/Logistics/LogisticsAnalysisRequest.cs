@@ -1,5 +1,4 @@
 using System;
-using LanriNor.Mobile.Shared.Domain.Requests;
 
 namespace LanriNor.Mobile.Client.Application.Http.Logistics;
 

@@ -1,4 +1,3 @@
-using LanriNor.Mobile.Shared.Domain.Requests;
 
 namespace LanriNor.Mobile.Client.Application.Http.Logistics;
 

@@ -9,10 +9,7 @@ public class BindingSettings
 
     public int Port { get; set; } = 20261;
 
-    /// <summary>
-    /// Required, so every object initializer must set Schema.
-    /// </summary>
-    public required SchemaType Schema { get; set; }
+    public SchemaType Schema { get; set; }
 }
 
 public class IISBindingSettings : BindingSettings

@@ -2,7 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.Json.Serialization.Metadata;
-using LanriNor.Mobile.Client.Starter.Application.Infrastructure.Services;
 
 namespace LanriNor.Mobile.Client.Starter.Application.Data;
 

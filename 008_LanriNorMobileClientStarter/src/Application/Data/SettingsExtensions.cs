@@ -3,7 +3,7 @@ using System.Text.Encodings.Web;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Text.Unicode;
-using LanriNor.Mobile.Client.Starter.Extensions.Features;
+using LanriNor.Mobile.Client.Starter.Extensions;
 using LanriNor.Mobile.Client.Starter.Models;
 using LanriNor.Mobile.Client.Starter.Utils;
 using LanriNor.Mobile.Shared.Settings;

@@ -1,0 +1,3 @@
+namespace LanriNor.Mobile.Client.Application.Dtos;
+
+public record TransactionResultDto(int? Tid, string Error);

@@ -1,0 +1,8 @@
+namespace LanriNor.Mobile.Client.Application.Features;
+
+public interface IMessagingService
+{
+    event EventHandler? OnDashboardChanged;
+
+    void SendDashboardChanged(object? sender, EventArgs e);
+}

@@ -1,0 +1,3 @@
+namespace LanriNor.Mobile.Client.Application.Http.Authentication;
+
+public record LoginRequest(string Username, string Password);

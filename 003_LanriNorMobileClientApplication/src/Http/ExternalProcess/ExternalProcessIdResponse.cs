@@ -1,0 +1,3 @@
+namespace LanriNor.Mobile.Client.Application.Http.ExternalProcess;
+
+public record ExternalProcessIdResponse(int Id);

@@ -1,0 +1,3 @@
+namespace LanriNor.Mobile.Client.Starter.Utils;
+
+public sealed record PortCheckResult(PortVerdict Verdict, string Message);

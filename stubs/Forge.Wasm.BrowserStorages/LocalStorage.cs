@@ -1,0 +1,30 @@
+// Stand-in for Forge.Wasm.BrowserStorages: ILocalStorageServiceAsync and its registration, handed on to Blazored.LocalStorage.
+using Blazored.LocalStorage;
+using Forge.Wasm.BrowserStorages.Services.Abstraction;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Forge.Wasm.BrowserStorages.Services.Abstraction
+{
+    public interface ILocalStorageServiceAsync
+    {
+        Task<T?> GetAsync<T>(string key);
+
+        Task RemoveAsync(string key);
+    }
+}
+
+namespace Forge.Wasm.BrowserStorages.Services.LocalStorage
+{
+    internal sealed class LocalStorageServiceAsync(ILocalStorageService storage) : ILocalStorageServiceAsync
+    {
+        public async Task<T?> GetAsync<T>(string key) => await storage.GetItemAsync<T>(key);
+
+        public async Task RemoveAsync(string key) => await storage.RemoveItemAsync(key);
+    }
+
+    public static class ServiceCollectionExtensions
+    {
+        public static IServiceCollection AddForgeLocalStorageAsyncOnly(this IServiceCollection services) =>
+            services.AddBlazoredLocalStorage().AddScoped<ILocalStorageServiceAsync, LocalStorageServiceAsync>();
+    }
+}

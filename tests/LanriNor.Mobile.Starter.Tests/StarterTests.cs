@@ -1,0 +1,135 @@
+using System.Diagnostics;
+using System.IO.Pipes;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Bunit;
+using Xunit;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging.Abstractions;
+using MudBlazor.Services;
+using LanriNor.Mobile.Client.Docs.Data;
+using LanriNor.Mobile.Client.Starter.Application.Data;
+using LanriNor.Mobile.Client.Starter.Application.Events;
+using LanriNor.Mobile.Client.Starter.Application.Validators;
+using LanriNor.Mobile.Client.Starter.Components;
+using LanriNor.Mobile.Client.Starter.Infrastructure;
+using LanriNor.Mobile.Client.Starter.Infrastructure.Events;
+using LanriNor.Mobile.Client.Starter.Models;
+using LanriNor.Mobile.Client.Starter.Utils;
+using LanriNor.Mobile.Shared;
+
+namespace LanriNor.Mobile.Starter.Tests;
+
+public class StarterTests
+{
+    [Fact]
+    public async Task SelfHostBindingValidation_RefusesAPortInUseWithTheProbeMessage()
+    {
+        using var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var busyPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+        await using var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        ctx.Services.AddMudServices();
+        ctx.Services.AddLocalization();
+        ctx.Services.AddSingleton<ILogEvents, LogEvents>();
+        var settings = new SelfHostSettings { Bindings = [new BindingSettings { IP = "127.0.0.1", Port = busyPort }] };
+
+        var cut = ctx.Render<SelfHostBindingsComponent>(p => p.Add(c => c.Settings, settings));
+
+        Assert.False(cut.Instance.Validate());
+        cut.WaitForAssertion(() => Assert.Contains($"In use: 127.0.0.1:{busyPort}", cut.Markup));
+        Assert.Equal(PortVerdict.InvalidHostOrPort, KestrelPortProbe.Check("127.0.0.1", 0).Verdict);
+    }
+
+    [Fact]
+    public void SystemSettingsValidator_PassesDefaultsAndListsEveryBadValue()
+    {
+        var validator = new SystemSettingsValidator();
+        Assert.True(validator.Validate(null, new SystemSettings()).Succeeded);
+
+        var result = validator.Validate(null, new SystemSettings { ApiServiceStopTimeoutInSeconds = 0, HealthCheckTimeoutInSeconds = -1 });
+
+        Assert.True(result.Failed);
+        Assert.Equal("HealthCheckTimeoutInSeconds must be non-negative.;ApiServiceStopTimeoutInSeconds must be at least 1 second.", result.FailureMessage);
+    }
+
+    [Fact]
+    public void SaveSettings_WritesIniUserFoldersAndCacheThatLoadSettingsReadsBack()
+    {
+        var settings = new Settings { UserReportsDir = "/reports" };
+        settings.SelfHost.Bindings.Add(new BindingSettings { Port = 20300 });
+        settings.Database.Auth.Password = "db-secret";
+
+        ServerUtils.SaveSettings(settings, new SystemSettings());
+
+        Assert.Contains("urls=http://localhost:20300", File.ReadAllLines(ServerUtils.SettingsFile));
+        Assert.Contains("\"UserReportsDir\":\"/reports\"", File.ReadAllText(ServerUtils.UserFoldersSettingsFile));
+        Assert.DoesNotContain("db-secret", File.ReadAllText(SysConsts.AppConfigCacheFile));
+        var loaded = ServerUtils.LoadSettings();
+        Assert.Equal(settings.SecurityKey, loaded.SecurityKey);
+        Assert.Equal("db-secret", loaded.Database.Auth.Password);
+        Assert.Equal(20300, loaded.SelfHost.Bindings[0].Port);
+    }
+
+    [Fact]
+    public void PipelineServer_FollowsTheStatusLinesTheServiceSends()
+    {
+        var server = new PipelineServer(NullLogger<PipelineServer>.Instance);
+        var states = new List<PipelineServerClientState>();
+        server.OnApiServerStatusChanged += (_, e) => states.Add(e.State);
+        server.Listen();
+
+        using (var client = new NamedPipeClientStream(".", SysConsts.CommunicationStarterPipelineName, PipeDirection.Out))
+        {
+            client.Connect(5000);
+            using var writer = new StreamWriter(client, new UTF8Encoding(false));
+            writer.Write("STARTING\nPING\nSTARTED\n");
+        }
+        SpinWait.SpinUntil(() => states.Count == 2, 5000);
+        server.ReportProcessExit(hasError: true);
+
+        Assert.Equal([PipelineServerClientState.Starting, PipelineServerClientState.Started, PipelineServerClientState.Error], states);
+    }
+
+    [Fact]
+    public void IISUtils_StartsChecksAndRemovesTheSiteAndPool()
+    {
+        var logEvents = new LogEvents();
+        var settings = new IISHostSettings { SiteName = "StarterTestSite" };
+        settings.Bindings.Add(new IISBindingSettings { Port = 8081, HostHeader = "example.test" });
+
+        Assert.False(IISUtils.StartWebsite(logEvents, settings).IsError);
+        Assert.False(IISUtils.CheckSiteAvailability("StarterTestSite").IsError);
+        Assert.False(IISUtils.CheckAppPoolAvailability("StarterTestSite").IsError);
+        Assert.False(IISUtils.RemoveWebsite(logEvents, "StarterTestSite").IsError);
+        Assert.False(IISUtils.RemoveAppPool(logEvents, "StarterTestSite").IsError);
+        Assert.Equal(ErrorOr.ErrorType.NotFound, IISUtils.RemoveWebsite(logEvents, "StarterTestSite").FirstError.Type);
+    }
+
+    [Fact]
+    public void SelfHostUtils_KillEndsTheProcessAndReportsIt()
+    {
+        var logEvents = new LogEvents();
+        var messages = new List<string?>();
+        logEvents.LogEvent += (_, e) => messages.Add(e.Message);
+        using var process = Process.Start("sleep", "30");
+
+        SelfHostUtils.Kill(process, logEvents);
+
+        Assert.True(process.HasExited);
+        Assert.Contains($"[SYS] Process {process.Id} killed", messages);
+    }
+
+    [Fact]
+    public void DocsTree_ShipsTheReleaseNotesAndTheStarterHelpPage()
+    {
+        var tree = DocRootNode.LoadFromFile(ServerUtils.DocTreeFile);
+
+        Assert.NotEmpty(tree.Children.Single(n => n.Name == "Release Notes").Children);
+        var help = tree.Children.Single(n => n.Id == "e9e337d47665afee00c64e3c6312ff9fe16796d1");
+        Assert.Contains("id=\"selfhoststatus\"", File.ReadAllText(Path.Combine(ServerUtils.ServerDir, "wwwroot", "Docs", help.LangUrls["en"])));
+        Assert.True(File.Exists(ServerUtils.HowToUseIISPdfFile));
+    }
+}
