@@ -1,5 +1,5 @@
 // Stand-in for SQL Server (the server can't run here): a SQLite connection that accepts the T-SQL
-// the code sends (TOP, [dbo]., ISNULL, LEN, FORMAT, DATEADD, DATEDIFF, GETDATE).
+// the code sends (TOP, [dbo]., N'', ISNULL, LEN, FORMAT, DATEADD, DATEDIFF, GETDATE, OBJECT_ID guards).
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
@@ -64,10 +64,29 @@ public class SqlServerStandInConnection(string connectionString) : SqliteConnect
 
     private sealed class TSqlCommand : SqliteCommand
     {
+        private static readonly Regex Guard = new(@"IF\s+OBJECT_ID\(\s*'([^']+)'\s*,\s*'U'\s*\)\s+IS\s+(NOT\s+)?NULL\s+BEGIN\s+RETURN;?\s+END", RegexOptions.IgnoreCase);
+
         public override string CommandText
         {
             get => base.CommandText;
             set => base.CommandText = TSql.ToSqlite(value);
+        }
+
+        /// <summary>
+        /// A script's "IF OBJECT_ID(table) IS [NOT] NULL BEGIN RETURN END" guards are decided here,
+        /// since SQLite has no control flow: the script runs without them unless one returns.
+        /// </summary>
+        public override int ExecuteNonQuery()
+        {
+            var guards = Guard.Matches(CommandText);
+            foreach (Match guard in guards)
+            {
+                using var exists = new SqliteCommand("SELECT COUNT(*) FROM sqlite_master WHERE type = 'table' AND name = @name", Connection, Transaction);
+                exists.Parameters.AddWithValue("@name", guard.Groups[1].Value.Replace("[", "").Replace("]", ""));
+                if ((long)exists.ExecuteScalar()! > 0 == guard.Groups[2].Success) return 0;
+            }
+            if (guards.Count > 0) base.CommandText = Guard.Replace(CommandText, string.Empty);
+            return base.ExecuteNonQuery();
         }
     }
 }
@@ -84,7 +103,8 @@ public static class TSql
     public static string ToSqlite(string? sql)
     {
         if (string.IsNullOrEmpty(sql)) return sql ?? string.Empty;
-        sql = sql.Replace("[dbo].", string.Empty, StringComparison.OrdinalIgnoreCase);
+        sql = Regex.Replace(sql, @"\[dbo\]\.|\bdbo\.|\bSET\s+NOCOUNT\s+ON\s*;", string.Empty, RegexOptions.IgnoreCase);
+        sql = Regex.Replace(sql, @"(?<![\w'])N'", "'");
         sql = DatePart.Replace(sql, "$1('$2',");
         sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);
         sql = Regex.Replace(sql, @"\bLEN\s*\(", "LENGTH(", RegexOptions.IgnoreCase);

@@ -35,9 +35,9 @@ namespace LanriNor.Mobile.Service.API.Controllers
             return result.Match(
                 onValue => onValue switch
                 {
-                    Created => NoContent(),
-                    Updated => NoContent(),
-                    Deleted => NoContent(),
+                    ErrorOr.Created => NoContent(),
+                    ErrorOr.Updated => NoContent(),
+                    ErrorOr.Deleted => NoContent(),
                     _ => Ok(onValue)
                 },
                 HandleErrors
@@ -90,5 +90,20 @@ namespace LanriNor.Mobile.Service.API.Controllers
         /// Wraps one error so single-error paths share the same status mapping.
         /// </summary>
         protected ActionResult HandleError(Error error) => HandleErrors(new[] { error });
+
+        /// <summary>
+        /// ErrorOr's error types and the custom ones the services may raise with Error.Custom.
+        /// </summary>
+        private static class ErrorType
+        {
+            public const int NotFound = (int)ErrorOr.ErrorType.NotFound;
+            public const int Unauthorized = (int)ErrorOr.ErrorType.Unauthorized;
+            public const int Conflict = (int)ErrorOr.ErrorType.Conflict;
+            public const int Failure = (int)ErrorOr.ErrorType.Failure;
+            public const int Unexpected = (int)ErrorOr.ErrorType.Unexpected;
+            public const int DescendantsExist = 100;
+            public const int AccessForbidden = 101;
+            public const int BadRequest = 102;
+        }
     }
 }

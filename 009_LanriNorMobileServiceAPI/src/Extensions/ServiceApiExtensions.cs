@@ -152,7 +152,7 @@ internal static class ServiceApiExtensions
                     ValidIssuer = jwtTokenSettings.Issuer,
                     ValidAudience = jwtTokenSettings.Audience,
                     IssuerSigningKey = new SymmetricSecurityKey(
-                        Encoding.UTF8.GetBytes("WTM_JWT_" + AesCryptography.AesDecrypt("<ENCRYPTION_KEY>",
+                        Encoding.UTF8.GetBytes("WTM_JWT_" + AesCryptography.AesDecrypt("<aes-passphrase>",
                             jwtTokenSettings.SecurityKey))),
 
                     ClockSkew = TimeSpan.Zero

@@ -43,7 +43,7 @@ internal static class SwaggerConfigurationExtensions
                 var version = $"{apiDesc.ApiVersion?.MajorVersion ?? 1}.{apiDesc.ApiVersion?.MinorVersion ?? 0}";
                 return $"{apiDesc.GroupName} v{version}" == docName;
             });
-            options.SortSchemasWith<string>(new DefaultStringComparer());
+            options.SortSchemasWith(new DefaultStringComparer());
             options.DocumentFilter<TagSortingDocumentFilter>();
             // Full type names are used as schema ids so that DTOs with the same short name in V1
             // and V2 namespaces do not collide.

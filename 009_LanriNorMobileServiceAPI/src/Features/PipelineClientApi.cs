@@ -31,7 +31,7 @@ namespace LanriNor.Mobile.Service.API.Features
             }
             // ErrorType.Unexpected is passed as the error type for failures raised inside the
             // delegate.
-            var result = await ErrorHandlerContextAsync(async () =>
+            var result = await ErrorHandlerContextAsync<Success>(async () =>
             {
                 if (IsPipelineAllowed == false)
                 {
@@ -63,7 +63,7 @@ namespace LanriNor.Mobile.Service.API.Features
             {
                 return Error.Failure("General.Failure", "Operation was cancelled.");
             }
-            var result = await ErrorHandlerContextAsync(async () =>
+            var result = await ErrorHandlerContextAsync<Success>(async () =>
             {
                 if (IsPipelineAllowed == false)
                 {

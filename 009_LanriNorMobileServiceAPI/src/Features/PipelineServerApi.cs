@@ -140,7 +140,7 @@ namespace LanriNor.Mobile.Service.API.Features
 
         private Task<ErrorOr<Success>> DisconnectAndWaitAsync(CancellationToken cancellationToken)
         {
-            return ErrorHandlerContextAsync(async () =>
+            return ErrorHandlerContextAsync<Success>(async () =>
             {
                 _serverStream!.Disconnect();
                 await Task.Delay(1, cancellationToken);

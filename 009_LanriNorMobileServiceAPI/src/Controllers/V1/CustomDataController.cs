@@ -98,7 +98,7 @@ public sealed class CustomDataController : ApiControllerBase
             .FirstOrErrorAsync(x => x.Nr == id, cancellationToken)
             .ThenAsync(async customData => await dataPathRepository.GetDataPathByNameAsync("FileServerPath", null, cancellationToken)
                 .Then(dataPath => (customData, dataPath)))
-            .Then(tuple =>
+            .Then<(Shared.Domain.Entities.Data.CustomData, Shared.Domain.Entities.Data.DataPath), ActionResult>(tuple =>
             {
                 var (customData, dataPath) = tuple;
                 var fullPath = Path.Combine(dataPath.DataPathValue, customData.ValC.Replace(@".\", ""));

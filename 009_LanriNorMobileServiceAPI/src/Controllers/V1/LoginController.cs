@@ -22,7 +22,6 @@ using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Infrastructure;
 using LanriNor.Mobile.Shared.Domain;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using LanriNor.Mobile.Shared.Infrastructure.Extensions;
 
 namespace LanriNor.Mobile.Service.API.Controllers.V1;
 
@@ -253,7 +252,7 @@ public sealed class LoginController : ApiControllerBase
 
         // Exceptions thrown by the database lookup are turned into a Failure error here, so
         // DoLoginAsync returns an error result instead of throwing.
-        ErrorOr<AppUser> userOrError = await ErrorHandlerContextAsync(async () =>
+        ErrorOr<AppUser> userOrError = await ErrorHandlerContextAsync<AppUser>(async () =>
         {
             return await FindAppUserAsync(userName, cancellationToken);
         });

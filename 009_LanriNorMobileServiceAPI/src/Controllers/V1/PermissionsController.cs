@@ -50,7 +50,7 @@ public sealed class PermissionsController(WTRmpDbContext dbContext, IPermissionS
     {
         // Writes require the Write right on ModifyPermission. Without it the call returns a
         // validation error rather than a forbidden status.
-        if (await _permissionService.HasPermissionForAsync(ModifyPermission.Instance, Right.Write, cancellationToken))
+        if (await _permissionService.HasPermissionForAsync(ModifyPermission.Instance, Right.Update, cancellationToken))
         {
             var userName = HttpContext?.User?.Identity?.Name;
 

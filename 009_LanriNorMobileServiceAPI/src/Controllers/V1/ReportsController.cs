@@ -178,7 +178,7 @@ public sealed class ReportsController : ApiControllerBase
                 Ids = query.Ids.Select(x => Convert.ToInt64(x)).ToArray(),
                 UserId = id,
                 UserName = username,
-                Type = query.ReportType
+                Type = (Ipc.Interfaces.ReportFileType)query.ReportType
             });
         if (generateReport.IsOk())
         {

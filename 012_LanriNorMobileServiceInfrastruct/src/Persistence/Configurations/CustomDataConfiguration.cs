@@ -26,43 +26,33 @@ public class CustomDataConfiguration : IEntityTypeConfiguration<CustomData>
         builder.Property(e => e.ValD).HasColumnType("datetime");
 
         builder.HasOne(d => d.CutDataNrNavigation).WithMany(p => p.CustomData)
-            .HasForeignKey(d => d.CutDataNr)
-            .HasConstraintName("FK_CustomData_CutData");
+            .HasForeignKey(d => d.CutDataNr);
 
         builder.HasOne(d => d.Job).WithMany(p => p.CustomData)
-            .HasForeignKey(d => d.JobId)
-            .HasConstraintName("FK_CustomData_Jobs");
+            .HasForeignKey(d => d.JobId);
 
         builder.HasOne(d => d.JobDuplos).WithMany(p => p.CustomData)
-            .HasForeignKey(d => d.JobDuplosId)
-            .HasConstraintName("FK_CustomData_JobDuplos");
+            .HasForeignKey(d => d.JobDuplosId);
 
         builder.HasOne(d => d.NcfolderNrNavigation).WithMany(p => p.CustomData)
-            .HasForeignKey(d => d.NcfolderNr)
-            .HasConstraintName("FK_CustomData_NCFolders");
+            .HasForeignKey(d => d.NcfolderNr);
 
         builder.HasOne(d => d.NcobjectsFilesNrNavigation).WithMany(p => p.CustomData)
-            .HasForeignKey(d => d.NcobjectsFilesNr)
-            .HasConstraintName("FK_CustomData_NCObjectsFiles");
+            .HasForeignKey(d => d.NcobjectsFilesNr);
 
         builder.HasOne(d => d.Part).WithMany(p => p.CustomData)
-            .HasForeignKey(d => d.PartId)
-            .HasConstraintName("FK_CustomData_Parts");
+            .HasForeignKey(d => d.PartId);
 
         builder.HasOne(d => d.ToolDuplo).WithMany(p => p.CustomData)
-            .HasForeignKey(d => d.ToolDuploId)
-            .HasConstraintName("FK_CustomData_ToolDuplos");
+            .HasForeignKey(d => d.ToolDuploId);
 
         builder.HasOne(d => d.ToolListNrNavigation).WithMany(p => p.CustomData)
-            .HasForeignKey(d => d.ToolListNr)
-            .HasConstraintName("FK_CustomData_ToolLists");
+            .HasForeignKey(d => d.ToolListNr);
 
         builder.HasOne(d => d.ToolListToolNrNavigation).WithMany(p => p.CustomData)
-            .HasForeignKey(d => d.ToolListToolNr)
-            .HasConstraintName("FK_CustomData_ToolList");
+            .HasForeignKey(d => d.ToolListToolNr);
 
         builder.HasOne(d => d.ToolNrNavigation).WithMany(p => p.CustomData)
-            .HasForeignKey(d => d.ToolNr)
-            .HasConstraintName("FK_CustomData_Tools");
+            .HasForeignKey(d => d.ToolNr);
     }
 }

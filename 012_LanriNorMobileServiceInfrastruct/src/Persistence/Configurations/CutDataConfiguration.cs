@@ -14,28 +14,22 @@ public class CutDataConfiguration : IEntityTypeConfiguration<CutData>
         builder.Property(e => e.Rem).HasMaxLength(255);
 
         builder.HasOne(d => d.CoolentTypeNavigation).WithMany(p => p.CutData)
-            .HasForeignKey(d => d.CoolentType)
-            .HasConstraintName("FK_CutData_CoolentTypes");
+            .HasForeignKey(d => d.CoolentType);
 
         builder.HasOne(d => d.MatClassNrNavigation).WithMany(p => p.CutData)
             .HasForeignKey(d => d.MatClassNr)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("FK_CutData_MatClasses");
+            .OnDelete(DeleteBehavior.ClientSetNull);
 
         builder.HasOne(d => d.MaterialNrNavigation).WithMany(p => p.CutData)
-            .HasForeignKey(d => d.MaterialNr)
-            .HasConstraintName("FK_CutData_Materials");
+            .HasForeignKey(d => d.MaterialNr);
 
         builder.HasOne(d => d.Part).WithMany(p => p.CutData)
-            .HasForeignKey(d => d.PartId)
-            .HasConstraintName("FK_CutData_Parts");
+            .HasForeignKey(d => d.PartId);
 
         builder.HasOne(d => d.ToolNrNavigation).WithMany(p => p.CutData)
-            .HasForeignKey(d => d.ToolNr)
-            .HasConstraintName("FK_CutData_Tools");
+            .HasForeignKey(d => d.ToolNr);
 
         builder.HasOne(d => d.TypeOfCutNavigation).WithMany(p => p.CutData)
-            .HasForeignKey(d => d.TypeOfCut)
-            .HasConstraintName("FK_CutData_TypeOfCut");
+            .HasForeignKey(d => d.TypeOfCut);
     }
 }

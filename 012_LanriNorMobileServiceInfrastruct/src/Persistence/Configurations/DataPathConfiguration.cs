@@ -16,11 +16,9 @@ public class DataPathConfiguration : IEntityTypeConfiguration<DataPath>
         builder.Property(e => e.Dpname).IsRequired().HasMaxLength(50).HasColumnName("DPName");
 
         builder.HasOne(d => d.UpNrNavigation).WithMany(p => p.InverseUpNrNavigation)
-            .HasForeignKey(d => d.UpNr)
-            .HasConstraintName("FK_DataPaths_DataPaths");
+            .HasForeignKey(d => d.UpNr);
 
         builder.HasOne(d => d.Workstation).WithMany(p => p.DataPaths)
-            .HasForeignKey(d => d.WorkstationId)
-            .HasConstraintName("FK_DataPaths_Workstations");
+            .HasForeignKey(d => d.WorkstationId);
     }
 }

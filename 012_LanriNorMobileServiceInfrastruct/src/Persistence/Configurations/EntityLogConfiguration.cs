@@ -14,11 +14,9 @@ public class EntityLogConfiguration : IEntityTypeConfiguration<EntityLog>
         builder.Property(e => e.Timestamp).HasColumnType("datetime");
 
         builder.HasOne(d => d.AppUser).WithMany(p => p.EntityLogs)
-            .HasForeignKey(d => d.AppUserId)
-            .HasConstraintName("FK_EntityLogs_AppUsers");
+            .HasForeignKey(d => d.AppUserId);
 
         builder.HasOne(d => d.Workstation).WithMany(p => p.EntityLogs)
-            .HasForeignKey(d => d.WorkstationId)
-            .HasConstraintName("FK_EntityLogs_Workstations");
+            .HasForeignKey(d => d.WorkstationId);
     }
 }

@@ -16,7 +16,6 @@ public class MatClassConfiguration : IEntityTypeConfiguration<MatClass>
 
         builder.HasOne(d => d.MatGroup2NrNavigation).WithMany(p => p.MatClasses)
             .HasForeignKey(d => d.MatGroup2Nr)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("MatGroups2MatClasses");
+            .OnDelete(DeleteBehavior.ClientSetNull);
     }
 }

@@ -16,7 +16,6 @@ public class MatGroups1Configuration : IEntityTypeConfiguration<MatGroups1>
 
         builder.HasOne(d => d.StandardNrNavigation).WithMany(p => p.MatGroups1s)
             .HasForeignKey(d => d.StandardNr)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("StandardsMatGroups1");
+            .OnDelete(DeleteBehavior.ClientSetNull);
     }
 }

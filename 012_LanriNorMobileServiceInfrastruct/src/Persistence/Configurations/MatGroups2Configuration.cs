@@ -16,7 +16,6 @@ public class MatGroups2Configuration : IEntityTypeConfiguration<MatGroups2>
 
         builder.HasOne(d => d.MatGroup1NrNavigation).WithMany(p => p.MatGroups2s)
             .HasForeignKey(d => d.MatGroup1Nr)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("MatGroups1MatGroups2");
+            .OnDelete(DeleteBehavior.ClientSetNull);
     }
 }

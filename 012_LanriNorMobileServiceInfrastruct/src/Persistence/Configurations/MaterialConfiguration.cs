@@ -26,7 +26,6 @@ public class MaterialConfiguration : IEntityTypeConfiguration<Material>
 
         builder.HasOne(d => d.MatClassNrNavigation).WithMany(p => p.Materials)
             .HasForeignKey(d => d.MatClassNr)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("MatClassesMaterials");
+            .OnDelete(DeleteBehavior.ClientSetNull);
     }
 }

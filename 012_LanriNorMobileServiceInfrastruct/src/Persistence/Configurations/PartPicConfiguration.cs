@@ -19,7 +19,6 @@ public class PartPicConfiguration : IEntityTypeConfiguration<PartPic>
 
         builder.HasOne(d => d.OwnerNrNavigation).WithMany(p => p.PartPics)
             .HasForeignKey(d => d.OwnerNr)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("FK_PartPics_Owner");
+            .OnDelete(DeleteBehavior.ClientSetNull);
     }
 }

@@ -15,22 +15,18 @@ public class RoleActionAccountConfiguration : IEntityTypeConfiguration<RoleActio
         // Two keys point to Accounts, so neither cascades (SQL Server allows one cascade path).
         builder.HasOne(d => d.AccountNrFromNavigation).WithMany(p => p.RoleActionAccountAccountNrFromNavigations)
             .HasForeignKey(d => d.AccountNrFrom)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("FK_RoleActionAccounts_AccountsFrom");
+            .OnDelete(DeleteBehavior.ClientSetNull);
 
         builder.HasOne(d => d.AccountNrToNavigation).WithMany(p => p.RoleActionAccountAccountNrToNavigations)
             .HasForeignKey(d => d.AccountNrTo)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("FK_RoleActionAccounts_AccountsTo");
+            .OnDelete(DeleteBehavior.ClientSetNull);
 
         builder.HasOne(d => d.ActionTypeNrNavigation).WithMany(p => p.RoleActionAccounts)
             .HasForeignKey(d => d.ActionTypeNr)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("FK_RoleActionAccounts_ActionTypes");
+            .OnDelete(DeleteBehavior.ClientSetNull);
 
         builder.HasOne(d => d.UserRole).WithMany(p => p.RoleActionAccounts)
             .HasForeignKey(d => d.UserRoleId)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("FK_RoleActionAccounts_AppUserRoles");
+            .OnDelete(DeleteBehavior.ClientSetNull);
     }
 }

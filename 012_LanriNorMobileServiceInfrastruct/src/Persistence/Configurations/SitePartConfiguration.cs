@@ -17,12 +17,10 @@ public class SitePartConfiguration : IEntityTypeConfiguration<SitePart>
 
         builder.HasOne(d => d.Part).WithMany(p => p.SiteParts)
             .HasForeignKey(d => d.PartId)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("FK_SiteParts_Parts");
+            .OnDelete(DeleteBehavior.ClientSetNull);
 
         builder.HasOne(d => d.SiteNrNavigation).WithMany(p => p.SiteParts)
             .HasForeignKey(d => d.SiteNr)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("FK_SiteParts_Sites");
+            .OnDelete(DeleteBehavior.ClientSetNull);
     }
 }

@@ -12,12 +12,10 @@ public class SiteUserRoleLinkConfiguration : IEntityTypeConfiguration<SiteUserRo
 
         builder.HasOne(d => d.SiteNrNavigation).WithMany(p => p.SiteUserRoleLinks)
             .HasForeignKey(d => d.SiteNr)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("FK_SiteUserRoleLinks_Sites");
+            .OnDelete(DeleteBehavior.ClientSetNull);
 
         builder.HasOne(d => d.UserRole).WithMany(p => p.SiteUserRoleLinks)
             .HasForeignKey(d => d.UserRoleId)
-            .OnDelete(DeleteBehavior.ClientSetNull)
-            .HasConstraintName("FK_SiteUserRoleLinks_AppUserRoles");
+            .OnDelete(DeleteBehavior.ClientSetNull);
     }
 }

@@ -20,7 +20,17 @@ namespace GalviDex.SYVATO
                 .Select(a => a.Substring("/entity:".Length)).FirstOrDefault();
             WTE0DP = WTDataProvider.GetInstance();
             Application.EnableVisualStyles();
-            Application.Run(new MainMenuForm(entity));
+            MainMenuForm form;
+            try
+            {
+                form = new MainMenuForm(entity);
+            }
+            catch (Platform.WTEntities.WTEntityException ex)
+            {
+                MessageBox.Show(ex.Message, "SYVATO", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            Application.Run(form);
         }
     }
 

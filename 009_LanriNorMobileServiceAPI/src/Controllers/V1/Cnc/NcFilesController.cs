@@ -8,7 +8,6 @@ using LanriNor.Mobile.Service.Application.Dtos.Cnc;
 using LanriNor.Mobile.Service.Application.Dtos.OData;
 using LanriNor.Mobile.Service.Application.Http.Cnc;
 using LanriNor.Mobile.Service.Application.Services;
-using LanriNor.Mobile.Service.Application.Services.Cnc;
 using LanriNor.Mobile.Service.Infrastructure.Extensions;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
 using LanriNor.Mobile.Shared.Domain;
@@ -78,7 +77,7 @@ public sealed class NcFilesController(WTDataDbContext wtDataContext) : ApiContro
 
         if (request.Content is not null)
         {
-            actions.Add(NCObjectAction.Data);
+            actions.Add(NCObjectAction.Modify);
         }
 
         if (request.Name is not null)
@@ -88,7 +87,7 @@ public sealed class NcFilesController(WTDataDbContext wtDataContext) : ApiContro
 
         if (request.RCState is not null && request.Content is null)
         {
-            actions.Add(NCObjectAction.Data);
+            actions.Add(NCObjectAction.Modify);
         }
 
         var result = await cncPermissionService

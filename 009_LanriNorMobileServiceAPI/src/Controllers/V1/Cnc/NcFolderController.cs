@@ -53,7 +53,7 @@ public sealed class NcFolderController : ApiControllerBase
     public async Task<ActionResult> CopyNCFile(int ncFolderNr, int ncFileNr, [FromServices] ICncService cncService,
         [FromServices] ICncPermissionService cncPermissionService, CancellationToken cancellationToken = default)
     {
-        var result = await cncPermissionService.CanDoNCFileAsync(HttpContext.UserInfo().UserNr, ncFileNr, [NCObjectAction.View], cancellationToken)
+        var result = await cncPermissionService.CanDoNCFileAsync(HttpContext.UserInfo().UserNr, ncFileNr, [NCObjectAction.Retrieve], cancellationToken)
             .ThenAsync(async isAllowed => await isAllowed.IfTrueAsync(
                     () => cncService.GetNCFileContentAsync(ncFileNr, cancellationToken), () => Task.FromResult<ErrorOr<(byte[], string, string)>>(Error.Validation("General.Validation", "No permission to copy the file"))))
             .ThenAsync(async data => await UploadNCFile(ncFolderNr, Path.GetFileNameWithoutExtension(data.Item3) + " copied on " +

@@ -4,13 +4,10 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.OData.Query;
 
 using LanriNor.Mobile.Service.API.Controllers;
-using LanriNor.Mobile.Service.API.Models.Vm;
-using LanriNor.Mobile.Service.Application.Dtos.Odata.Nc;
 using LanriNor.Mobile.Service.Application.Dtos.OData;
 using LanriNor.Mobile.Service.Domain;
 using LanriNor.Mobile.Service.Infrastructure.Extensions;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
-using LanriNor.Mobile.Shared.Models;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
 

@@ -5,13 +5,9 @@ using Microsoft.AspNetCore.OData.Deltas;
 using Microsoft.AspNetCore.OData.Query;
 using Microsoft.AspNetCore.OData.Routing.Controllers;
 using Microsoft.EntityFrameworkCore;
-using LanriNor.Mobile.Service.Api.Controllers;
-using LanriNor.Mobile.Service.API.Attributes;
 using LanriNor.Mobile.Service.Application.Dtos.Cnc;
 using LanriNor.Mobile.Service.Application.Dtos.OData;
-using LanriNor.Mobile.Service.Application.Extensions;
 using LanriNor.Mobile.Service.Application.Http.Cnc;
-using LanriNor.Mobile.Service.Application.Persistence;
 using LanriNor.Mobile.Service.Application.Services;
 using LanriNor.Mobile.Service.Infrastructure.Extensions;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
@@ -153,12 +149,12 @@ namespace LanriNor.Mobile.Service.API.Controllers.V1.Cnc
             [FromServices] ICncPermissionService cncPermissionService,
             CancellationToken cancellationToken = default)
         {
-            var result = await cncPermissionService.CanDoNCFileAsync(HttpContext.UserInfo().workstation, ncFileNr, (List<NCObjectAction>)[NCObjectAction.Read], cancellationToken)
+            var result = await cncPermissionService.CanDoNCFileAsync(HttpContext.UserInfo().workstation, ncFileNr, (List<NCObjectAction>)[NCObjectAction.Retrieve], cancellationToken)
                 .ThenAsync(async isAllowed => await isAllowed.IfTrueAsync(
                     async () => await cncService.GetNCFileContentAsync(ncFileNr, cancellationToken),
-                    () => Task.FromResult((ErrorOr<(byte[] fileContent, string contentType, string name)>)Error.Validation(description: "No permission to copy the file"))))
+                    () => Task.FromResult((ErrorOr<(byte[] fileContent, string contentType, string fileName)>)Error.Validation(description: "No permission to copy the file"))))
                 .ThenAsync(async data => await
-                    UploadNCFile(ncFolderNr, Path.GetFileNameWithoutExtension(data.name) + " copied on " + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss") + Path.GetExtension(data.name), data.fileContent, cncService, cncPermissionService, cancellationToken));
+                    UploadNCFile(ncFolderNr, Path.GetFileNameWithoutExtension(data.fileName) + " copied on " + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss") + Path.GetExtension(data.fileName), data.fileContent, cncService, cncPermissionService, cancellationToken));
 
             return result.Match(result => result, HandleErrors);
         }
@@ -174,7 +170,7 @@ namespace LanriNor.Mobile.Service.API.Controllers.V1.Cnc
             var result = await cncService.RunSpecialFunctionAsync(ncFolderNr, cancellationToken);
             if (result.IsError) return HandleErrors(result.Errors);
             HttpContext.Features.Get<IHttpResponseBodyFeature>()?.DisableBuffering();
-            return File(result.Value.fileContent, result.Value.contentType, result.Value.name);
+            return File(result.Value.fileContent, result.Value.contentType, result.Value.fileName);
         }
 
         /// <inheritdoc />

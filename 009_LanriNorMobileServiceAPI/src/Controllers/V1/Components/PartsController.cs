@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.OData.Query;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Options;
 
-using LanriNor.Mobile.Service.Api.Shared;
 using LanriNor.Mobile.Service.API.Features;
 using LanriNor.Mobile.Service.Application.Dtos.OData;
 using LanriNor.Mobile.Service.Application.Services;

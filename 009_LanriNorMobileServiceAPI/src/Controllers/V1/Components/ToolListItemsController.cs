@@ -5,7 +5,6 @@ using Microsoft.Extensions.Options;
 
 using Serilog;
 
-using LanriNor.Mobile.Service.Api.Shared;
 using LanriNor.Mobile.Service.API.Features;
 using LanriNor.Mobile.Service.Application.Dtos.OData;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;

@@ -3,11 +3,9 @@ using Microsoft.EntityFrameworkCore;
 
 using Serilog;
 
-using LanriNor.Mobile.Service.Api.Shared;
 using LanriNor.Mobile.Service.API.Extensions;
 using LanriNor.Mobile.Service.API.Features;
 using LanriNor.Mobile.Service.Application.Dtos.OData;
-using LanriNor.Mobile.Service.Application.Services.Security;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 

@@ -37,7 +37,7 @@ public sealed class CategoriesController : ApiControllerBase
             return HandleError(Error.Validation("General.Validation", "Need admin rights"));
         }
 
-        return HandleResult(await dashboardService.CreateOrUpdateCategoryAsync(User.Identity.Name!, NewDashboardCategoryRequestExtensions.ToDto(dashboardCategory), cancellationToken: cancellationToken));
+        return HandleResult(await dashboardService.CreateOrUpdateCategoryAsync(User.Identity.Name!, NewDashboardCategoryRequestExtensions.ToDto(dashboardCategory), null, cancellationToken));
     }
 
     /// <summary>
@@ -85,7 +85,7 @@ public sealed class CategoriesController : ApiControllerBase
             return HandleError(Error.Validation("General.Validation", PermissionRequired));
         }
 
-        return HandleResult(await dashboardService.CreateOrUpdateDashboardAsync(User.Identity.Name!, categoryId, NewDashboardRequestExtensions.ToDto(newDashboard), cancellationToken: cancellationToken));
+        return HandleResult(await dashboardService.CreateOrUpdateDashboardAsync(User.Identity.Name!, categoryId, NewDashboardRequestExtensions.ToDto(newDashboard), null, cancellationToken));
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -75,6 +76,36 @@ namespace GalviDex.Base.UI.Forms
         {
             Controls.Add(wtMasterDataHeader);
             Controls.Add(wtMasterDataFooter);
+        }
+
+        private readonly Dictionary<Control, Rectangle> scaledBounds = new Dictionary<Control, Rectangle>();
+
+        /// <summary>
+        /// Mono scales every child again when a derived form's InitializeComponent sets
+        /// AutoScaleDimensions; like .NET, a child's location or size is scaled again only when set since.
+        /// </summary>
+        protected override bool ScaleChildren
+        {
+            get { return false; }
+        }
+
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified);
+            foreach (Control c in Controls)
+            {
+                Rectangle bounds;
+                if (!scaledBounds.TryGetValue(c, out bounds))
+                    c.Scale(factor);
+                else
+                {
+                    if (c.Location != bounds.Location)
+                        c.Location = new Point((int)Math.Round(c.Left * factor.Width), (int)Math.Round(c.Top * factor.Height));
+                    if (c.Size != bounds.Size)
+                        c.Size = new Size((int)Math.Round(c.Width * factor.Width), (int)Math.Round(c.Height * factor.Height));
+                }
+                scaledBounds[c] = c.Bounds;
+            }
         }
 
         public void ShowErrorMessageBox(string message)

@@ -1,0 +1,119 @@
+using CorrelationId;
+using Microsoft.Extensions.AmbientMetadata;
+using Serilog;
+using SqlServerStandIn;
+using LanriNor.Mobile.Client.Application.Features;
+using LanriNor.Mobile.Client.Infrastructure.Services;
+using LanriNor.Mobile.Service.API.Extensions;
+using LanriNor.Mobile.Service.API.Features;
+using LanriNor.Mobile.Service.API.Middlewares;
+using LanriNor.Mobile.Service.Application.Services;
+using LanriNor.Mobile.Service.Infrastructure.Notifications;
+using LanriNor.Mobile.Service.Infrastructure.Persistence;
+using LanriNor.Mobile.Shared;
+using ClientInfrastructure = LanriNor.Mobile.Client.Infrastructure.ServiceCollectionExtensions;
+using ServiceInfrastructure = LanriNor.Mobile.Service.Infrastructure.ServiceCollectionExtensions;
+
+var builder = WebApplication.CreateBuilder(new WebApplicationOptions
+{
+    Args = args,
+    ContentRootPath = AppContext.BaseDirectory
+});
+// The Starter writes the ini (urls, AppSettings); the user folders come from the Starter's json and
+// the one the System controller writes.
+builder.Configuration
+    .AddIniFile(SysConsts.ProductionAppSettingsFile, optional: true, reloadOnChange: false)
+    .AddJsonFile(SysConsts.UserFoldersAppSettingsFile, optional: true, reloadOnChange: false)
+    .AddJsonFile(SysConsts.UserFoldersCustomAppSettingsFile, optional: true, reloadOnChange: true)
+    .AddEnvironmentVariables()
+    .AddCommandLine(args);
+
+builder.Host.UseSerilog((context, configuration) => configuration
+    .ReadFrom.Configuration(context.Configuration)
+    .Enrich.FromLogContext()
+    .Enrich.With<ThreadIdEnricher>()
+    .WriteTo.Console()
+    .WriteTo.File(SysConsts.ServerLogFile, rollingInterval: RollingInterval.Day,
+        outputTemplate: "{Timestamp:yyyy-MM-dd HH:mm:ss.fff} [{Level:u3}] [{ThreadId}] {Message:lj}{NewLine}{Exception}"));
+
+builder.AddApplicationMetadata(new ApplicationMetadata
+{
+    ApplicationName = SysConsts.ServerApiName,
+    BuildVersion = SysConsts.AppVersion
+});
+builder.Services.AddServiceDefaults(builder.Configuration);
+ServiceInfrastructure.AddInfrastructure(builder.Services, builder.Configuration);
+ClientInfrastructure.AddInfrastructure(builder.Services, builder.Configuration, isWasm: false);
+// The server-rendered client (/light) calls this service's API on the address of its request.
+builder.Services.AddScoped<IApplicationContext>(services =>
+{
+    var request = services.GetRequiredService<IHttpContextAccessor>().HttpContext?.Request;
+    return new ApplicationContext { BaseUrl = request is null ? string.Empty : $"{request.Scheme}://{request.Host}/", IsWasm = false };
+});
+builder.Services
+    .AddNotificationService()
+    .AddSystemHealthChecks()
+    .AddSystemSwagger()
+    .AddSystemApiVersioning()
+    .AddLanriNorIpcServices();
+builder.Services.AddSingleton<CancellationTokenSource>();
+builder.Services.AddSingleton<PipelineServerApi>();
+builder.Services.AddSingleton(_ => new PipelineClientApi(_.GetRequiredService<ILogger<PipelineClientApi>>())
+{
+    IsPipelineAllowed = builder.Configuration.GetValue<bool>("AppSettings:UsePipelineCommunication")
+});
+
+var app = builder.Build();
+
+app.UseMiddleware<ExceptionCatchMiddleware>();
+app.UseCorrelationId();
+app.UseResponseCompression();
+app.UseResponseCaching();
+app.UseMiddleware<CacheHeaderByQueryMiddleware>();
+app.UseStaticFiles();
+app.UseRouting();
+app.UseCors();
+app.UseAuthentication();
+app.UseLogEnrichmentAfterAuthentication();
+app.UseAuthorization();
+app.UseSwaggerUi();
+app.MapControllers();
+app.MapHub<NotificationHub>("/hubs/notifications");
+app.MapHealthChecks("/" + SysConsts.HealthCheck_Path);
+
+var pipelineClient = app.Services.GetRequiredService<PipelineClientApi>();
+var stopTokenSource = app.Services.GetRequiredService<CancellationTokenSource>();
+stopTokenSource.Token.Register(() => app.Lifetime.StopApplication());
+using (var timeout = new CancellationTokenSource(TimeSpan.FromSeconds(
+           builder.Configuration.GetValue("AppSettings:StarterPipelineConnectTimeoutInSeconds", 10))))
+{
+    await pipelineClient.ConnectAsync(timeout.Token);
+}
+await pipelineClient.SendStartingAsync(app.Lifetime.ApplicationStopping);
+
+using (var scope = app.Services.CreateScope())
+{
+    var seeds = Path.Combine(AppContext.BaseDirectory, "StandInSeed");
+    StandInDatabase.EnsureCreated(app.Services.GetRequiredKeyedService<string>("WTData"),
+        () => scope.ServiceProvider.GetRequiredService<WTDataDbContext>(),
+        Path.Combine(seeds, "wtdata.sql"), Path.Combine(seeds, "galvidex.sql"));
+    StandInDatabase.EnsureCreated(app.Services.GetRequiredKeyedService<string>("WTWebData"),
+        () => scope.ServiceProvider.GetRequiredService<WTRmpDbContext>());
+}
+var initialization = app.Services.GetRequiredService<IInitializationService>();
+await initialization.MigrateRmpDatabaseSchemaAsync();
+await initialization.InitializeDashboardsAsync();
+await initialization.DoDataMigrationsAsync();
+await initialization.ConfigureFolderPathDefaultsAsync();
+await initialization.DeploySoundFilesAsync();
+
+app.Lifetime.ApplicationStarted.Register(() =>
+{
+    app.Services.GetRequiredService<PipelineServerApi>().Start();
+    _ = pipelineClient.SendStartedAsync(CancellationToken.None);
+});
+app.Lifetime.ApplicationStopping.Register(() => pipelineClient.SendStoppingAsync(CancellationToken.None).GetAwaiter().GetResult());
+
+await app.RunAsync();
+
+public partial class Program;
