@@ -58,6 +58,7 @@ public static class ServiceCollectionExtensions
         services.AddTransient<IWtCoreApi, WtCoreApi>();
         services.AddTransient<IDashboardV2Api, DashboardV2Api>();
         services.AddTransient<IReportsApi, ReportsApi>();
+        services.AddTransient<IReportApi, ReportApi>();
         services.AddTransient<ISystemApi, SystemApi>();
         services.AddTransient<ISoundsApi, SoundsApi>();
         services.AddTransient<IExternalProcessApi, ExternalProcessApi>();

@@ -1,13 +1,10 @@
 using AntDesign;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using LanriNor.Mobile.Client.Application.Queries.DevExpressGrids;
-using LanriNor.Mobile.Client.Application.Services;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Client.UI.Models.Assemblies;
 using LanriNor.Mobile.Client.UI.Pages;
-using LanriNor.Mobile.Shared.Domain.Results;
 using Radzen;
 using Radzen.Blazor;
 

@@ -139,7 +139,7 @@ public abstract class RadzenGridBaseComponent<TComponent, TViewModel> : WtCompon
 
 
             IsGridInitialized = true;
-            return Result.Success;
+            return ErrorOr.Result.Success;
         });
     }
 
@@ -166,7 +166,7 @@ public abstract class RadzenGridBaseComponent<TComponent, TViewModel> : WtCompon
 
         // Success is returned even when loading the stored settings failed, so the grid always
         // falls back to its default layout.
-        return Result.Success;
+        return ErrorOr.Result.Success;
     }
 
 

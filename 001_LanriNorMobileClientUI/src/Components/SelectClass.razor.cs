@@ -7,11 +7,11 @@ using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 
 using LanriNor.Mobile.Shared.Domain.Dtos.Classes;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using LanriNor.Mobile.Client.UI.Common.Extensions;
 using LanriNor.Mobile.Client.UI.Pages;
 using LanriNor.Mobile.Client.Domain.Localization;
 using Entities = LanriNor.Mobile.Shared.Domain.Entities;
 
+using Action = System.Action;
 namespace LanriNor.Mobile.Client.UI.Components
 {
     public class SelectClass : WtComponentBase

@@ -9,7 +9,6 @@ using Pages.Tools;
 using System.Security.Claims;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.UI.Pages;
-using LanriNor.Mobile.Shared.Domain.Identity;
 
 
 public class ToolsOnListGridView : RadzenGridBaseComponent<ToolsOnListGridView, ToolsOnListViewModel>

@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Components;
 using System.Threading.Tasks;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.UI.Features;
+using LanriNor.Mobile.Client.UI.Pages.Logistics;
 
 namespace LanriNor.Mobile.Client.UI.Pages;
 

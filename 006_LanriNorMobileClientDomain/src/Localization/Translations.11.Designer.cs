@@ -639,5 +639,190 @@ namespace LanriNor.Mobile.Client.Domain.Localization {
                 return ResourceManager.GetString("Settings.CostCenter.Search.Placeholder", resourceCulture);
             }
         }
+        public static string Assemblies_Assembly_Label {
+            get {
+                return ResourceManager.GetString("Assemblies.Assembly.Label", resourceCulture);
+            }
+        }
+        public static string Components_BookingType_Control_Text {
+            get {
+                return ResourceManager.GetString("Components.BookingType.Control.Text", resourceCulture);
+            }
+        }
+        public static string Components_BookingType_Retour_Text {
+            get {
+                return ResourceManager.GetString("Components.BookingType.Retour.Text", resourceCulture);
+            }
+        }
+        public static string Components_BookingType_Scrap_Text {
+            get {
+                return ResourceManager.GetString("Components.BookingType.Scrap.Text", resourceCulture);
+            }
+        }
+        public static string Components_BookingType_Text {
+            get {
+                return ResourceManager.GetString("Components.BookingType.Text", resourceCulture);
+            }
+        }
+        public static string Components_Logged_Text {
+            get {
+                return ResourceManager.GetString("Components.Logged.Text", resourceCulture);
+            }
+        }
+        public static string ErrorBookings_AdminNo_Title {
+            get {
+                return ResourceManager.GetString("ErrorBookings.AdminNo.Title", resourceCulture);
+            }
+        }
+        public static string ErrorBookings_Description_Title {
+            get {
+                return ResourceManager.GetString("ErrorBookings.Description.Title", resourceCulture);
+            }
+        }
+        public static string ErrorBookings_ItemNo_Title {
+            get {
+                return ResourceManager.GetString("ErrorBookings.ItemNo.Title", resourceCulture);
+            }
+        }
+        public static string Grid_ResetButton_Title {
+            get {
+                return ResourceManager.GetString("Grid.ResetButton.Title", resourceCulture);
+            }
+        }
+        public static string Jobs_Button_ShowDetails_Text {
+            get {
+                return ResourceManager.GetString("Jobs.Button.ShowDetails.Text", resourceCulture);
+            }
+        }
+        public static string Jobs_Refresh_Button {
+            get {
+                return ResourceManager.GetString("Jobs.Refresh.Button", resourceCulture);
+            }
+        }
+        public static string NcFolders_DataType_Title {
+            get {
+                return ResourceManager.GetString("NcFolders.DataType.Title", resourceCulture);
+            }
+        }
+        public static string NcFolders_FileName_Label {
+            get {
+                return ResourceManager.GetString("NcFolders.FileName.Label", resourceCulture);
+            }
+        }
+        public static string NcFolders_FileName_Placeholder {
+            get {
+                return ResourceManager.GetString("NcFolders.FileName.Placeholder", resourceCulture);
+            }
+        }
+        public static string NcFolders_Identification_Label {
+            get {
+                return ResourceManager.GetString("NcFolders.Identification.Label", resourceCulture);
+            }
+        }
+        public static string NcFolders_Identification_Placeholder {
+            get {
+                return ResourceManager.GetString("NcFolders.Identification.Placeholder", resourceCulture);
+            }
+        }
+        public static string NcFolders_Info1_Label {
+            get {
+                return ResourceManager.GetString("NcFolders.Info1.Label", resourceCulture);
+            }
+        }
+        public static string NcFolders_Info1_Placeholder {
+            get {
+                return ResourceManager.GetString("NcFolders.Info1.Placeholder", resourceCulture);
+            }
+        }
+        public static string NcFolders_Info2_Label {
+            get {
+                return ResourceManager.GetString("NcFolders.Info2.Label", resourceCulture);
+            }
+        }
+        public static string NcFolders_Info2_Placeholder {
+            get {
+                return ResourceManager.GetString("NcFolders.Info2.Placeholder", resourceCulture);
+            }
+        }
+        public static string NcFolders_Info3_Label {
+            get {
+                return ResourceManager.GetString("NcFolders.Info3.Label", resourceCulture);
+            }
+        }
+        public static string NcFolders_Info3_Placeholder {
+            get {
+                return ResourceManager.GetString("NcFolders.Info3.Placeholder", resourceCulture);
+            }
+        }
+        public static string NcFolders_Info4_Label {
+            get {
+                return ResourceManager.GetString("NcFolders.Info4.Label", resourceCulture);
+            }
+        }
+        public static string NcFolders_Info4_Placeholder {
+            get {
+                return ResourceManager.GetString("NcFolders.Info4.Placeholder", resourceCulture);
+            }
+        }
+        public static string NcFolders_PartNo_Label {
+            get {
+                return ResourceManager.GetString("NcFolders.PartNo.Label", resourceCulture);
+            }
+        }
+        public static string NcFolders_PartNo_Placeholder {
+            get {
+                return ResourceManager.GetString("NcFolders.PartNo.Placeholder", resourceCulture);
+            }
+        }
+        public static string NcFolders_Refresh_Button {
+            get {
+                return ResourceManager.GetString("NcFolders.Refresh.Button", resourceCulture);
+            }
+        }
+        public static string NcFolders_Revision_Placeholder {
+            get {
+                return ResourceManager.GetString("NcFolders.Revision.Placeholder", resourceCulture);
+            }
+        }
+        public static string NcFolders_ShootPhoto_Label {
+            get {
+                return ResourceManager.GetString("NcFolders.ShootPhoto.Label", resourceCulture);
+            }
+        }
+        public static string Part_Part_Label {
+            get {
+                return ResourceManager.GetString("Part.Part.Label", resourceCulture);
+            }
+        }
+        public static string SmartBooker_NoSound_Text {
+            get {
+                return ResourceManager.GetString("SmartBooker.NoSound.Text", resourceCulture);
+            }
+        }
+        public static string SmartBooker_UploadSound_Text {
+            get {
+                return ResourceManager.GetString("SmartBooker.UploadSound.Text", resourceCulture);
+            }
+        }
+        public static string ToolAssemblies_CreationDate_Label {
+            get {
+                return ResourceManager.GetString("ToolAssemblies.CreationDate.Label", resourceCulture);
+            }
+        }
+        public static string ToolAssemblies_IdentNo_Text {
+            get {
+                return ResourceManager.GetString("ToolAssemblies.IdentNo.Text", resourceCulture);
+            }
+        }
+        public static string ToolAssemblies_ModificationDate_Label {
+            get {
+                return ResourceManager.GetString("ToolAssemblies.ModificationDate.Label", resourceCulture);
+            }
+        }
+        public static string ToolAssemblies_TNo_Text {
+            get {
+                return ResourceManager.GetString("ToolAssemblies.TNo.Text", resourceCulture);
+            }
+        }
     }
 }

@@ -14,6 +14,7 @@ public class PartViewModel {
     public string Descript { get; set; } = string.Empty;
     public Part? Entity { get; set; }
     public string ImageSrc { get; set; } = string.Empty;
+    public string AddAction { get; set; } = string.Empty;
 }
 public static class PartViewModelExtensions {
     /// <summary>

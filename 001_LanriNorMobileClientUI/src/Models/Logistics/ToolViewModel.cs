@@ -13,6 +13,7 @@ public class ToolViewModel {
     public string Sort { get; set; } = string.Empty;
     public Tool? Entity { get; set; }
     public string ImageSrc { get; set; } = string.Empty;
+    public string AddAction { get; set; } = string.Empty;
 }
 public static class ToolViewModelExtensions {
     /// <summary>

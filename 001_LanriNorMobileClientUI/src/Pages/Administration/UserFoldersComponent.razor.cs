@@ -6,7 +6,6 @@ using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.UI.Models.AdminSettings;
 using LanriNor.Mobile.Shared.Domain;
-using LanriNor.Mobile.Shared.Domain.Errors;
 
 namespace LanriNor.Mobile.Client.UI.Pages.Administration;
 
@@ -303,7 +302,7 @@ public class UserFoldersComponent : WtComponentBase
     /// </summary>
     private async Task<ErrorOr.ErrorOr<UserFoldersViewModel>> LoadSettingsAsync()
     {
-        return await LoadingState.ExecuteAsync(async () =>
+        return await LoadingState.DoExecuteAsync(async () =>
             await (await SystemApi.GetUserFoldersAsync())
             .ThenAsync<UserFoldersViewModel>(async userFoldersDto =>
             {
@@ -456,7 +455,7 @@ public class UserFoldersComponent : WtComponentBase
         // shows Save disabled.
         _isBusy = true;
 
-        (await LoadingState.ExecuteAsync(async () =>
+        (await LoadingState.DoExecuteAsync(async () =>
             await SystemApi.UpdateUserFoldersAsync(_userFoldersModel!.ToDto(), CancellationToken)))
             .Switch(
                 _ => LogInfo("User folders successfully saved"),

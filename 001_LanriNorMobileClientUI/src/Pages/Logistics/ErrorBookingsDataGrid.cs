@@ -190,7 +190,7 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
             if (!odataRequest.MultipleOrderings.Any())
             {
                 odataRequest.OrderBy = "DateStart";
-                odataRequest.OrderByEnum = Application.Http.OData.OrderByEnum.Descending;
+                odataRequest.OrderByEnum = Application.Http.OData.OrderByEnum.Desc;
             }
             await LoadErrorBookingsAsync(odataRequest);
         }

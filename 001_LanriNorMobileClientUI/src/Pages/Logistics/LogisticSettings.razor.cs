@@ -6,6 +6,7 @@ using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Client.Components.Modals;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.Domain.Models;
+using CostCenter = LanriNor.Mobile.Client.Domain.Models.CostCenter;
 using LanriNor.Mobile.Client.UI.Features;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 using ErrorOr;
@@ -331,40 +332,40 @@ public partial class LogisticSettings : WtComponentBase
             // listed here yields an empty from-list rather than every cost center.
             switch (actionType)
             {
-                case CostCenter.ActionTypeEnum.NormalJournalEntry:
+                case CostCenter.ActionTypeEnum.Issue:
                     match = costCenter.AccountTypeNr == 1;
                     break;
-                case CostCenter.ActionTypeEnum.SNormalSupplierStockIn:
+                case CostCenter.ActionTypeEnum.Return:
                     match = costCenter.AccountTypeNr == 1;
                     break;
-                case CostCenter.ActionTypeEnum.SalesOrderSNormalCustomer:
+                case CostCenter.ActionTypeEnum.Purchase:
                     match = costCenter.AccountTypeNr == 4;
                     break;
-                case CostCenter.ActionTypeEnum.PurchaseOrderSNormalInventory:
+                case CostCenter.ActionTypeEnum.Receive:
                     match = costCenter.AccountTypeNr == 3;
                     break;
-                case CostCenter.ActionTypeEnum.SNormalSNormalJournalEntry:
+                case CostCenter.ActionTypeEnum.IncreaseInventory:
                     match = costCenter.AccountTypeNr == 2;
                     break;
-                case CostCenter.ActionTypeEnum.SNormalSNormalMoveOut:
+                case CostCenter.ActionTypeEnum.ReduceInventory:
                     match = costCenter.AccountTypeNr == 3;
                     break;
-                case CostCenter.ActionTypeEnum.SNormalNormalMoveIn:
+                case CostCenter.ActionTypeEnum.Cancel:
                     match = costCenter.AccountTypeNr == 1;
                     break;
-                case CostCenter.ActionTypeEnum.SalesInvoiceSNormalCustomer:
+                case CostCenter.ActionTypeEnum.Extra:
                     match = costCenter.AccountTypeNr == 4;
                     break;
-                case CostCenter.ActionTypeEnum.MaterialRequestSNormalProduction:
+                case CostCenter.ActionTypeEnum.Transfer:
                     match = costCenter.AccountTypeNr == 5;
                     break;
-                case CostCenter.ActionTypeEnum.NormalSNormalJournalEntry:
+                case CostCenter.ActionTypeEnum.Pass:
                     match = costCenter.AccountTypeNr == 2;
                     break;
-                case CostCenter.ActionTypeEnum.SNormalSupplierSNormalStockIn:
+                case CostCenter.ActionTypeEnum.Scrap:
                     match = costCenter.AccountTypeNr == 4;
                     break;
-                case CostCenter.ActionTypeEnum.MaterialConsumedSUnbilledProduction:
+                case CostCenter.ActionTypeEnum.ExternalService:
                     match = costCenter.AccountTypeNr == 2;
                     break;
                 default:
@@ -399,29 +400,29 @@ public partial class LogisticSettings : WtComponentBase
             // with SNormalSupplierStockIn offers only type-2 centers on site 7, excluding the
             // from-center itself.
             _filteredToCostCenters.AddRange(_costCenters.Where(toCostCenter =>
-                (actionType == CostCenter.ActionTypeEnum.NormalJournalEntry ?
+                (actionType == CostCenter.ActionTypeEnum.Issue ?
                     // Для этого типа действия выбираем тип аккаунта = 1
                     toCostCenter.AccountTypeNr == 1
                 :
                     (
                         // Остальные условия: в том же филиале и не тот же номер
                         toCostCenter.SiteNr == fromCC.SiteNr && (
-                            actionType == CostCenter.ActionTypeEnum.MaterialConsumedSUnbilledProduction ?
+                            actionType == CostCenter.ActionTypeEnum.ExternalService ?
                             toCostCenter.AccountTypeNr == 2
                             :
                             toCostCenter.Nr != fromCostCenterNr && (
                                 actionType switch
                                 {
-                                    CostCenter.ActionTypeEnum.SNormalSupplierStockIn => toCostCenter.AccountTypeNr == 2,
-                                    CostCenter.ActionTypeEnum.SalesOrderSNormalCustomer => toCostCenter.AccountTypeNr == 3,
-                                    CostCenter.ActionTypeEnum.PurchaseOrderSNormalInventory => toCostCenter.AccountTypeNr == 4,
-                                    CostCenter.ActionTypeEnum.SNormalSNormalJournalEntry => toCostCenter.AccountTypeNr == 5,
-                                    CostCenter.ActionTypeEnum.SNormalSNormalMoveOut => toCostCenter.AccountTypeNr == 1,
-                                    CostCenter.ActionTypeEnum.SNormalNormalMoveIn => toCostCenter.AccountTypeNr == 5,
-                                    CostCenter.ActionTypeEnum.SalesInvoiceSNormalCustomer => toCostCenter.AccountTypeNr == 1,
-                                    CostCenter.ActionTypeEnum.MaterialRequestSNormalProduction => toCostCenter.AccountTypeNr == 3,
-                                    CostCenter.ActionTypeEnum.NormalSNormalJournalEntry => toCostCenter.AccountTypeNr == 1,
-                                    CostCenter.ActionTypeEnum.SNormalSupplierSNormalStockIn => toCostCenter.AccountTypeNr == 1,
+                                    CostCenter.ActionTypeEnum.Return => toCostCenter.AccountTypeNr == 2,
+                                    CostCenter.ActionTypeEnum.Purchase => toCostCenter.AccountTypeNr == 3,
+                                    CostCenter.ActionTypeEnum.Receive => toCostCenter.AccountTypeNr == 4,
+                                    CostCenter.ActionTypeEnum.IncreaseInventory => toCostCenter.AccountTypeNr == 5,
+                                    CostCenter.ActionTypeEnum.ReduceInventory => toCostCenter.AccountTypeNr == 1,
+                                    CostCenter.ActionTypeEnum.Cancel => toCostCenter.AccountTypeNr == 5,
+                                    CostCenter.ActionTypeEnum.Extra => toCostCenter.AccountTypeNr == 1,
+                                    CostCenter.ActionTypeEnum.Transfer => toCostCenter.AccountTypeNr == 3,
+                                    CostCenter.ActionTypeEnum.Pass => toCostCenter.AccountTypeNr == 1,
+                                    CostCenter.ActionTypeEnum.Scrap => toCostCenter.AccountTypeNr == 1,
                                     _ => (fromCC.AccountTypeNr == 2 && toCostCenter.AccountTypeNr == 5) || (fromCC.AccountTypeNr == 2 && toCostCenter.AccountTypeNr == 2)
                                 }
                             )
@@ -781,9 +782,9 @@ public partial class LogisticSettings : WtComponentBase
     }
 
     // Delete modal choice
-    private async Task OnDeleteModalClosedAsync(QuestionModalCloseReasonEnum reason)
+    private async Task OnDeleteModalClosedAsync(QuestionModalCloseReason reason)
     {
-        if (reason == QuestionModalCloseReasonEnum.Yes)
+        if (reason == QuestionModalCloseReason.Yes)
         {
             await HandleDeleteEntryAsync();
         }

@@ -8,19 +8,13 @@ using Microsoft.JSInterop;
 using MudBlazor;
 
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
-using LanriNor.Mobile.Client.Application.Features.Userdata;
 using LanriNor.Mobile.Client.Application.Http.Config;
 using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Client.Application.Http.Tools;
 using LanriNor.Mobile.Client.Application.Pocos.SmartBooker;
-using LanriNor.Mobile.Client.Components.Button;
-using LanriNor.Mobile.Client.Domain.Enums.Permission;
-using LanriNor.Mobile.Client.Domain.Enums.Role;
 using LanriNor.Mobile.Client.Domain.Models.CostCenter;
-using LanriNor.Mobile.Client.UI.Components.Modals.SmartBooker;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Client.UI.Models.Logistics;
-using LanriNor.Mobile.Client.UI.Utils;
 using LanriNor.Mobile.Shared.Domain.Dtos.Reporting;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 

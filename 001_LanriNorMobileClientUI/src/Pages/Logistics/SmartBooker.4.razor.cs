@@ -5,17 +5,17 @@ using Microsoft.Extensions.Logging;
 using Microsoft.JSInterop;
 using MudBlazor;
 using System;
-using LanriNor.Mobile.Client.Application.Extensions;
 using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.Tools;
-using LanriNor.Mobile.Client.Application.Pocos.Logistics;
 using LanriNor.Mobile.Client.Application.Pocos.Reporting;
 using LanriNor.Mobile.Client.Application.Pocos.SmartBooker;
 using LanriNor.Mobile.Client.Domain.Models.CostCenter;
 using LanriNor.Mobile.Client.UI.Models.Logistics;
 using LanriNor.Mobile.Shared.Domain.Dtos.Reporting;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
+
+using Part = LanriNor.Mobile.Shared.Domain.Entities.Data.Part;
 
 namespace LanriNor.Mobile.Client.UI.Pages.Logistics;
 
@@ -183,8 +183,8 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
         {
             Ids = ids.ToArray(),
             SiteNr = siteNr,
-            ReportType = "SystemReport",
-            Template = $"SystemReport:{ReportsCategory.GetCategoryName(ReportsCategoryEnum.SystemReport)}\\{report}.mrt",
+            ReportType = ReportFileType.Pdf,
+            Template = $"SystemReport:{ReportsCategory.GetCategoryName(ReportsCategoryTypes.Stock)}\\{report}.mrt",
         }, CancellationToken)).ThenAsync(async (report) =>
                 {
             await _openInNewTabModule.InvokeVoidAsync("openInNewTab", report);

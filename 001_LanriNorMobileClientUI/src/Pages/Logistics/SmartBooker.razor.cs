@@ -2,7 +2,6 @@
 
 using System.Linq;
 using System.Timers;
-using DevExpress.Data;
 using ErrorOr;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Forms;
@@ -11,34 +10,16 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.JSInterop;
 using MudBlazor;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
-using LanriNor.Mobile.Client.Application.Features.RemoteApis.Logistics.Services.Responses;
-using LanriNor.Mobile.Client.Application.Features.RemoteApis.WtCore.Services.Responses;
 using LanriNor.Mobile.Client.Application.Http.Config;
 using LanriNor.Mobile.Client.Application.Http.OData;
-using LanriNor.Mobile.Client.Application.Pocos.Account;
 using LanriNor.Mobile.Client.Application.Pocos.Reporting;
 using LanriNor.Mobile.Client.Application.Pocos.SmartBooker;
-using LanriNor.Mobile.Client.Domain.Enumerations;
 using LanriNor.Mobile.Client.Domain.Models.CostCenter;
-using LanriNor.Mobile.Client.Domain.Models.Document;
-using LanriNor.Mobile.Client.Domain.Models.Reporting;
-using LanriNor.Mobile.Client.Domain.Models.Tools;
-using LanriNor.Mobile.Client.Domain.Models.LanriNor;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.UI.Features;
-using LanriNor.Mobile.Client.UI.Features.Filter;
-using LanriNor.Mobile.Client.UI.Features.Grid;
-using LanriNor.Mobile.Client.UI.Features.Grouping;
-using LanriNor.Mobile.Client.UI.Features.ToolRequest;
-using LanriNor.Mobile.Client.UI.Models.Grid;
 using LanriNor.Mobile.Client.UI.Models.Logistics;
-using LanriNor.Mobile.Client.UI.Models.PageComponents;
-using LanriNor.Mobile.Client.UI.Models.ToolRequest;
 using LanriNor.Mobile.Shared.Domain;
-using LanriNor.Mobile.Shared.Domain.Constants;
-using LanriNor.Mobile.Shared.Domain.Entities.Custom;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using LanriNor.Mobile.Shared.Domain.Entities.Security;
 using Blazored.FluentValidation;
 
 namespace LanriNor.Mobile.Client.UI.Pages.Logistics;
@@ -168,7 +149,7 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
                        }
                        GenerateActionDescription();
 
-                       var reportsQuery = await ReportApi.GetTemplatesAsync(ReportsCategory.GetCategoryName(ReportsCategoryEnum.Logistic), CancellationToken);
+                       var reportsQuery = await ReportApi.GetTemplatesAsync(ReportsCategory.GetCategoryName(ReportsCategoryTypes.Stock), CancellationToken);
                        if (reportsQuery.IsError)
                        {
                            LogError("Failed to query report templates");
@@ -252,12 +233,12 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
     {
         // Every required cost centre must pass for its expected type. The && stops at the first
         // failure.
-        return ValidateCostCenter(data.SiteNr, data.CostCenterSpent, CostCenterTypeEnum.Hidden)
-            && ValidateCostCenter(data.SiteNr, data.CostCenterScrap, CostCenterTypeEnum.Hidden)
-            && ValidateCostCenter(data.SiteNr, data.CostCenterToolStore, CostCenterTypeEnum.Storage)
-            && ValidateCostCenter(data.SiteNr, data.CostCenterRackStore, CostCenterTypeEnum.Storage)
-            && ValidateCostCenter(data.SiteNr, data.CostCenterInspection, CostCenterTypeEnum.Workshop)
-            && ValidateCostCenter(data.SiteNr, data.CostCenterNotBookable, CostCenterTypeEnum.NotBookable)
+        return ValidateCostCenter(data.SiteNr, data.CostCenterSpent, CostCenterTypeEnum.Outflow)
+            && ValidateCostCenter(data.SiteNr, data.CostCenterScrap, CostCenterTypeEnum.Outflow)
+            && ValidateCostCenter(data.SiteNr, data.CostCenterToolStore, CostCenterTypeEnum.Stock)
+            && ValidateCostCenter(data.SiteNr, data.CostCenterRackStore, CostCenterTypeEnum.Stock)
+            && ValidateCostCenter(data.SiteNr, data.CostCenterInspection, CostCenterTypeEnum.Availability)
+            && ValidateCostCenter(data.SiteNr, data.CostCenterNotBookable, CostCenterTypeEnum.Orders)
             && (!data.EnableIFH || costCenters.Exists(account => account.Nr == data.CostCenterIFH));
     }
 

@@ -384,7 +384,7 @@ public class ToolRequestorAssembliesGridView : RadzenGridBaseComponent<ToolReque
 
             // Success is returned even when the API call failed, because that error has already
             // been logged and handled above.
-            return ErrorOrFactory.Success();
+            return ErrorOr.Result.Success;
         });
     }
 }

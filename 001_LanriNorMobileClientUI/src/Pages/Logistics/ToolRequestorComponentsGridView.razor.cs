@@ -74,7 +74,7 @@ public class ToolRequestorComponentsGridView : RadzenGridBaseComponent<ToolReque
                     __builder2.SetKey(c.Property);
                     __builder2.CloseComponent();
                 }
-                foreach (var settings in GridSettings.Columns.Values.FindTemplatedColumns())
+                foreach (var settings in GridSettings.Columns.Values.FindTemplatedColumns<PartViewModel>())
                 {
                     __builder2.OpenComponent<global::Radzen.Blazor.RadzenDataGridColumn<global::LanriNor.Mobile.Client.UI.Models.Logistics.PartViewModel>>(45);
                     __builder2.AddComponentParameter(46, "UniqueID", (string)(settings.UniqueID));
@@ -379,6 +379,6 @@ public class ToolRequestorComponentsGridView : RadzenGridBaseComponent<ToolReque
                 return Task.CompletedTask;
             });
 
-            return Result.Success;
+            return ErrorOr.Result.Success;
         });
 }

@@ -2,9 +2,7 @@ using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
-using LanriNor.Mobile.Client.Domain.Extensions;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using LanriNor.Mobile.Shared.Domain.Models.DTOs;
 
 namespace LanriNor.Mobile.Client.UI.Pages.Logistics;
 

@@ -2,13 +2,9 @@ using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
 using MudBlazor;
 using System.Threading.Tasks;
-using LanriNor.Mobile.Client.Application.Communication.Messages.Components;
-using LanriNor.Mobile.Client.Application.Handlers.Components;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.Domain.Models;
-using LanriNor.Mobile.Client.UI.Helpers;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using LanriNor.Mobile.Client.UI.Pages.Jobs;
 using Microsoft.AspNetCore.Components;
 
 namespace LanriNor.Mobile.Client.UI.Pages.Logistics

@@ -268,7 +268,7 @@ public class TransactionsDataGrid : RadzenGridBaseComponent<TransactionsDataGrid
         if (!odataRequest.MultipleOrderings.Any())
         {
             odataRequest.OrderBy = nameof(Action.DateStart);
-            odataRequest.OrderByEnum = OrderByEnum.Descending;
+            odataRequest.OrderByEnum = OrderByEnum.Desc;
         }
 
         await LoadTransactionsAsync(odataRequest);
@@ -287,8 +287,8 @@ public class TransactionsDataGrid : RadzenGridBaseComponent<TransactionsDataGrid
             // 10:00 covers from 2015-06-01 10:00.
             var dateEnd = DateTime.Now;
             var request = new ActionsRequest(
-                DateRangeBegin: dateEnd.AddYears(-10),
-                DateRangeEnd: DateTime.Now);
+                DateStart: dateEnd.AddYears(-10),
+                DateEnd: DateTime.Now);
 
             // Maps account numbers to captions for the From and To columns. The map is rebuilt on
             // every load, so renamed cost centers show up on the next page or sort.

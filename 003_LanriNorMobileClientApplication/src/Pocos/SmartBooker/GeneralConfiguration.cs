@@ -44,6 +44,8 @@ public class GeneralConfiguration
     /// Soundkonfiguration
     /// </summary>
     public SoundConfig Sounds { get; set; }
+
+    public bool NoSound { get; set; }
 }
 
 /// <summary>

@@ -59,7 +59,7 @@ public sealed class SystemController : ApiControllerBase
         var app = typeof(App).Namespace;
         // The version query string makes clients fetch the logo again after an app update instead
         // of using a cached copy.
-        var path = $"./_content/{app}/assets/logo.svg?{SysConsts.CacheByAppVersion}";
+        var path = $"/_content/{app}/assets/logo.svg?{SysConsts.CacheByAppVersion}";
         return Redirect(path);
     }
 

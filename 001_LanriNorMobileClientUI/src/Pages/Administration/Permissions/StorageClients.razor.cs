@@ -125,7 +125,7 @@ public partial class StorageClients : WtComponentBase
         var request = new ODataRequest()
         {
             OrderBy = nameof(Site.Name),
-            OrderByEnum = OrderByEnum.OrderBy
+            OrderByEnum = OrderByEnum.Asc
         };
 
         var sitesResult = await WtCoreApi.GetSitesAsync(
@@ -277,12 +277,12 @@ public partial class StorageClients : WtComponentBase
     }
 
     async Task OnRemoveQuestionModalClosedHandlerAsync(
-        QuestionModalCloseReasonEnum e
+        QuestionModalCloseReason e
     )
     {
         _isRemoveQuestionModalVisible = false;
 
-        if (e == QuestionModalCloseReasonEnum.No)
+        if (e == QuestionModalCloseReason.No)
         {
             return;
         }
@@ -332,12 +332,12 @@ public partial class StorageClients : WtComponentBase
     }
 
     async Task OnDeleteQuestionModalClosedHandlerAsync(
-        QuestionModalCloseReasonEnum e
+        QuestionModalCloseReason e
     )
     {
         _isDeleteQuestionModalVisible = false;
 
-        if (e == QuestionModalCloseReasonEnum.No)
+        if (e == QuestionModalCloseReason.No)
         {
             return;
         }

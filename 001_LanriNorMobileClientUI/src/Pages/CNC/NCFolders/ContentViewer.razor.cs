@@ -245,7 +245,7 @@ public class ContentViewer : WtComponentBase
             contentBuilder.OpenComponent<LoadAsync<Success>>(10);
             // LoadAsync runs this on first render and again on each ReloadAsync from the
             // navigation methods.
-            contentBuilder.AddComponentParameter(11, "LoadAsyncFunc", (Func<Task<ErrorOr<Success>>>)LoadNCFileContentAsync);
+            contentBuilder.AddComponentParameter(11, "LoadFunction", (Func<Task<ErrorOr<Success>>>)LoadNCFileContentAsync);
             contentBuilder.AddComponentParameter(12, "ChildContent", (RenderFragment<Success>)(context => loadBuilder =>
             {
                 loadBuilder.OpenComponent<DisplayIf>(13);

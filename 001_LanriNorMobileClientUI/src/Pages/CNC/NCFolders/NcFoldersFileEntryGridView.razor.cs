@@ -13,10 +13,8 @@ using Radzen.Blazor;
 using LanriNor.Mobile.Client.Components;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.UI.Components;
-using LanriNor.Mobile.Client.UI.Handlers;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Client.UI.Models.NCFolders;
-using LanriNor.Mobile.Client.UI.Services;
 
 namespace LanriNor.Mobile.Client.UI.Pages.CNC.NCFolders
 {

@@ -1,6 +1,5 @@
 using ErrorOr;
 using Radzen;
-using LanriNor.Mobile.Client.Application.Extensions;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.Cnc;
 using LanriNor.Mobile.Client.Application.Http.OData;

@@ -4,9 +4,6 @@ using System.Web;
 using DevExpress.Blazor;
 using ErrorOr;
 using Microsoft.AspNetCore.Components;
-using LanriNor.Mobile.Client.Components.DebugPanel;
-using LanriNor.Mobile.Client.Components.DevExpressWrapper;
-using LanriNor.Mobile.Client.Infrastructure.Utilities;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Shared.Domain.Dtos.Cnc;
 
@@ -37,7 +34,7 @@ public partial class NcFoldersPage : WtComponentBase
                 // succeeded.
                 if (errors[0].Type is ErrorType.Conflict)
                 {
-                    LogWarning(log: "The NC File reference removed from here, but it is in use somewhere else and cannot be deleted.");
+                    LogWarning(message: "The NC File reference removed from here, but it is in use somewhere else and cannot be deleted.");
                     _selectedRows = _selectedRows.Where(x => x.Nr != nr).ToList();
                     CncApi.InvalidateCncCache();
                     await SetMatchingObjectFilesAsync();
@@ -45,7 +42,7 @@ public partial class NcFoldersPage : WtComponentBase
                 else
                 {
                     // Only the first error's description is logged; any further errors are not.
-                    LogError(log: $"An error occurred while deleting NC File: {errors[0].Description}");
+                    LogError(message: $"An error occurred while deleting NC File: {errors[0].Description}");
                 }
                 // Errors are returned in both branches, so callers see a conflict as a failure
                 // even after the refresh.
@@ -64,7 +61,7 @@ public partial class NcFoldersPage : WtComponentBase
             })
             .Else(errors =>
             {
-                LogError(log: $"An error occurred while updating comment for: {errors[0].Description}");
+                LogError(message: $"An error occurred while updating comment for: {errors[0].Description}");
                 return errors;
             });
     }
@@ -81,7 +78,7 @@ public partial class NcFoldersPage : WtComponentBase
             })
             .Else(errors =>
             {
-                LogError(log: $"An error occurred while uploading NC File: {errors[0].Description}");
+                LogError(message: $"An error occurred while uploading NC File: {errors[0].Description}");
                 return errors;
             });
     }

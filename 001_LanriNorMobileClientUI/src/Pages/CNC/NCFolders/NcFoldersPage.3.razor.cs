@@ -5,19 +5,12 @@ using FluentValidation;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.Extensions.Logging;
-using LanriNor.Mobile.Client.Components.Components;
-using LanriNor.Mobile.Client.Domain.Dtos.Ld;
-using LanriNor.Mobile.Client.UI.Components.Dropdowns;
-using LanriNor.Mobile.Client.UI.Components.Dropdowns.Settings;
 using LanriNor.Mobile.Client.UI.Models;
-using LanriNor.Mobile.Client.UI.Services.Main;
 using LanriNor.Mobile.Shared.Domain.Dtos.Cnc;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using LanriNor.Mobile.Shared.Domain.Filters;
 
 namespace LanriNor.Mobile.Client.UI.Pages.CNC.NCFolders;
 
-[Route("/ncfolders/{Id:int?}")]
 public partial class NcFoldersPage
 {
     #region Handler

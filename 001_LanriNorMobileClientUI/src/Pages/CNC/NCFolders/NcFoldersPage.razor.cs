@@ -6,28 +6,19 @@ using ErrorOr;
 using Microsoft.AspNetCore.Components;
 using LanriNor.Mobile.Client.Application;
 using LanriNor.Mobile.Client.Application.Http.OData;
-using LanriNor.Mobile.Client.Application.NCCodes.Contracts;
-using LanriNor.Mobile.Client.Application.NCFolders.Contracts;
 using LanriNor.Mobile.Client.Domain;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using LanriNor.Mobile.Client.UI.Pages.CNC.NCFolders.ComponentFeatures;
 using LanriNor.Mobile.Shared.Domain.Models;
 using Path = System.IO.Path;
 using Microsoft.AspNetCore.Components.Authorization;
 using MudBlazor;
-using LanriNor.Mobile.Client.Application.Authentication;
-using LanriNor.Mobile.Client.Application.Search;
-using LanriNor.Mobile.Client.Components.Base;
-using LanriNor.Mobile.Client.Components.UI;
-using LanriNor.Mobile.Client.Components.UI.SearchInputContainer;
-using LanriNor.Mobile.Client.UI.Pages.CNC.NCFolders.Components;
 
 namespace LanriNor.Mobile.Client.UI.Pages.CNC.NCFolders;
 
-[Route("/ncfolders/{Id:int?}")]
 public partial class NcFoldersPage : WtComponentBase
 {
+    [Parameter]
     public int? Id { get; set; } = null;
 
     private readonly Dictionary<int, string> _rcStatesShortChars = new()

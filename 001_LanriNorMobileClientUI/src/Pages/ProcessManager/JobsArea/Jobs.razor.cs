@@ -11,19 +11,14 @@ using MudBlazor;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Client.Application.Http.Process;
-using LanriNor.Mobile.Client.Application.Http.Process.Models;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.UI.Features;
-using LanriNor.Mobile.Client.UI.Features.Global;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Client.UI.Models.Components;
 using LanriNor.Mobile.Client.UI.Models.Locations;
-using LanriNor.Mobile.Client.UI.Models.Process;
-using LanriNor.Mobile.Client.UI.Models.Process.Localization;
 using LanriNor.Mobile.Client.UI.Pages.LocationArea;
 using LanriNor.Mobile.Shared.Domain;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using LanriNor.Mobile.Shared.Domain.Entities.Data.Process;
 
 namespace LanriNor.Mobile.Client.UI.Pages.ProcessManager.JobsArea;
 

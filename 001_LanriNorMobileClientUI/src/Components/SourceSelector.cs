@@ -1,0 +1,3 @@
+namespace LanriNor.Mobile.Client.UI.Components;
+
+public enum SourceSelector { Tool, Part }
