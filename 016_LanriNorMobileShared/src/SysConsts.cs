@@ -76,7 +76,8 @@ namespace LanriNor.Mobile.Shared
         /// Shared documents are used so that logs, sounds and reports sit in one place for every
         /// user and service account.
         /// </summary>
-        public static readonly string PublicFolder      = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.CommonDocuments), ProductName);
+        // Where the platform has no public documents folder (Linux), the temp folder stands in.
+        public static readonly string PublicFolder      = Path.Combine(Environment.GetFolderPath(System.Environment.SpecialFolder.CommonDocuments) is { Length: > 0 } documents ? documents : Path.GetTempPath(), ProductName);
         public static readonly string ExternalLogoFile  = Path.Combine(PublicFolder, "external-logo.png");
         public static readonly string TempReportFolder  = Path.Combine(PublicFolder, "temp-reports");
         public static readonly string SoundsFolder      = Path.Combine(PublicFolder, "Sounds");

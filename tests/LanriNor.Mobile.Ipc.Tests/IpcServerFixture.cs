@@ -47,7 +47,7 @@ public sealed class IpcServerFixture : IDisposable
                 CREATE TABLE AppUsers (AppUserId INTEGER PRIMARY KEY, Name TEXT);
                 CREATE TABLE WTDIDList (WTGUID TEXT, ID INT, AppUserId INT, PTS DATETIME, PRIMARY KEY (WTGUID, ID));
                 CREATE TABLE Actions (Nr INTEGER PRIMARY KEY, PartId INT, Value INT, Text TEXT);
-                CREATE TABLE DataPaths (Nr INTEGER PRIMARY KEY, Dpname TEXT, DataPathValue TEXT);
+                CREATE TABLE DataPaths (Nr INTEGER PRIMARY KEY, DPName TEXT, DataPath TEXT);
                 INSERT INTO Translations VALUES ('Main', 'Form1', 'btnOk', 'OK');
                 INSERT INTO AppUsers VALUES (7, 'reporter');
                 INSERT INTO Actions VALUES (1, 10, 5, 'Taken out'), (2, 10, 3, 'Given back'), (3, 11, 9, 'Not asked for');

@@ -69,10 +69,10 @@ namespace LanriNor.Mobile.Service.Ipc.Server.Services
         /// </summary>
         private string GetUserReportDirFromWTDb()
         {
-            using (var dataSet = _dataProvider.OpenDataset("SELECT DataPathValue FROM DataPaths WHERE DPName = @DPName",
+            using (var dataSet = _dataProvider.OpenDataset("SELECT DataPath FROM DataPaths WHERE DPName = @DPName",
                        new[] { new QueryParametersDefinition("@DPName", null, DbType.String, 50, DataPathsConsts.DP_NAME_DEF_USER_REPORTS, false) }))
             {
-                return dataSet.IsEmpty() ? string.Empty : dataSet.GetFieldValue<string>("DataPathValue");
+                return dataSet.IsEmpty() ? string.Empty : dataSet.GetFieldValue<string>("DataPath");
             }
         }
     }
