@@ -159,6 +159,7 @@ public static class ServiceCollectionExtensions
         services.AddScoped<ICustomDataService, CustomDataService>();
         services.AddScoped<IConfigService, ConfigService>();
         services.AddScoped<ISoundService, SoundService>();
+        services.AddScoped<IExternalProcessService, ExternalProcessService>();
         services.AddScoped<IGridExtensionService, GridExtensionService>();
         services.AddScoped<IGridFiltersService, GridFiltersService>();
         // Singletons here live for the whole app. They must not take scoped services such as the

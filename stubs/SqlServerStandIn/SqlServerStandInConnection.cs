@@ -1,5 +1,5 @@
 // Stand-in for SQL Server (the server can't run here): a SQLite connection that accepts the T-SQL
-// the code sends (TOP, [dbo]., N'', ISNULL, LEN, FORMAT, DATEADD, DATEDIFF, GETDATE, OBJECT_ID guards).
+// the code sends (TOP, [dbo]., N'' and + on it, ISNULL, LEN, FORMAT, DATEADD, DATEDIFF, GETDATE, OBJECT_ID guards).
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
@@ -104,6 +104,7 @@ public static class TSql
     {
         if (string.IsNullOrEmpty(sql)) return sql ?? string.Empty;
         sql = Regex.Replace(sql, @"\[dbo\]\.|\bdbo\.|\bSET\s+NOCOUNT\s+ON\s*;", string.Empty, RegexOptions.IgnoreCase);
+        sql = Regex.Replace(sql, @"(?<=(?<![\w'])N'[^']*'\s*\)?)\s*\+|\+(?=\s*\(?\s*N')", " ||");
         sql = Regex.Replace(sql, @"(?<![\w'])N'", "'");
         sql = DatePart.Replace(sql, "$1('$2',");
         sql = Regex.Replace(sql, @"\bISNULL\s*\(", "IFNULL(", RegexOptions.IgnoreCase);

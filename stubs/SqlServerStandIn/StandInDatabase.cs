@@ -74,6 +74,8 @@ public static class StandInDatabase
         // The seeds hold only the rows a user needs, not every lookup row these rows point to.
         Execute(connection, "PRAGMA foreign_keys = OFF");
         foreach (var seed in seeds) Execute(connection, seed[^1]);
+        // The connection goes back to the pool: on again, as SQL Server keeps its keys (and cascades).
+        Execute(connection, "PRAGMA foreign_keys = ON");
     }
 
     private static void Execute(SqliteConnection connection, string sql)

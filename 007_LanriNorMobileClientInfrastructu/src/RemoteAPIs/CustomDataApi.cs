@@ -56,9 +56,7 @@ internal class CustomDataApi : RemoteApiBase, ICustomDataApi
         // fails.
         InvalidateCacheEntry(CacheKey);
 
-        // Create uses PUT and update uses POST here; the verbs must match the server routes, not
-        // the usual REST pairing.
-        return await ApiHttpService.PutAsync<CustomDataDto, Created>(
+        return await ApiHttpService.PostAsync<CustomDataDto, Created>(
             GetUrl(CustomDataControllerName).ToUri(),
             request,
             cancellationToken
@@ -69,7 +67,7 @@ internal class CustomDataApi : RemoteApiBase, ICustomDataApi
     {
         InvalidateCacheEntry(CacheKey);
 
-        return await ApiHttpService.PostAsync<CustomDataDto, Updated>(
+        return await ApiHttpService.PutAsync<CustomDataDto, Updated>(
             GetUrl(CustomDataControllerName).AppendPathSegment(nr).ToUri(),
             request,
             cancellationToken

@@ -37,9 +37,9 @@ internal class ReportApi : RemoteApiBase, IReportApi
             return Error.Failure("General.Failure", "request is null.");
         }
 
-        var response = await ApiHttpService.GetAsync<Stream>(GetUrl(ReportsControllerName)
+        var response = await ApiHttpService.PostAsync<GenerateTransactionRequest, Stream>(GetUrl(ReportsControllerName)
             .AppendPathSegments("Actions", "Xls", "File")
-            .ToUri(), cancellationToken);
+            .ToUri(), request, cancellationToken);
 
         // The first error is passed back as it is, and any further errors in the response are
         // dropped.

@@ -47,9 +47,7 @@ internal class ReportsApi(IApiHttpService apiHttpService) : RemoteApiBase(apiHtt
     }
 
     /// <summary>
-    /// The request is only checked for null and is never sent. The GET goes to
-    /// Reports/Actions/Xls/File with no body or query, so the server decides which workbook comes
-    /// back.
+    /// Posts the request to Reports/Actions/Xls/File and returns the file's bytes.
     /// </summary>
     public async Task<ErrorOr<byte[]>> GenerateTransactionXlsFile(GenerateTransactionRequest request, CancellationToken cancellationToken = default)
     {
@@ -58,9 +56,10 @@ internal class ReportsApi(IApiHttpService apiHttpService) : RemoteApiBase(apiHtt
             return Error.Failure(description: "request is null.");
         }
 
-        var response = await ApiHttpService.GetAsync<Stream>(GetUrl(ReportsControllerName)
+        var response = await ApiHttpService.PostAsync<GenerateTransactionRequest, Stream>(GetUrl(ReportsControllerName)
                                                                  .AppendPathSegments(["Actions", "Xls", "File"])
                                                                  .ToUri(),
+                                                             request,
                                                              cancellationToken);
 
         if (response.IsError)

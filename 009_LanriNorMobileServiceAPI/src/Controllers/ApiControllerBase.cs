@@ -103,7 +103,7 @@ namespace LanriNor.Mobile.Service.API.Controllers
             public const int Unexpected = (int)ErrorOr.ErrorType.Unexpected;
             public const int DescendantsExist = 100;
             public const int AccessForbidden = 101;
-            public const int BadRequest = 102;
+            public const int BadRequest = (int)ErrorOr.ErrorType.Validation;
         }
     }
 }

@@ -171,15 +171,13 @@ internal class DashboardServiceV2 : ServiceBase, IDashboardServiceV2
             return Error.Forbidden("General.Forbidden", description: NEED_PERMISSION_DESCRIPTION);
         }
 
-        // Updates and deletes of a single dashboard expire and remove the DashboardV2 entries, not
-        // the DashboardCategoryV2 entries that hold the category list.
-        var result = await ExpireAsync<DashboardV2, Updated>(async () =>
+        var result = await ExpireAsync<DashboardCategoryV2, Updated>(async () =>
             await _dashboardRepository.UpdateDashboardAsync(userName, dashboard, cancellationToken)
             );
 
         if (result.IsError == false)
         {
-            await this.RemoveAsync<DashboardV2>();
+            await this.RemoveAsync<DashboardCategoryV2>();
         }
         return result;
     }
@@ -209,13 +207,13 @@ internal class DashboardServiceV2 : ServiceBase, IDashboardServiceV2
             return Error.Forbidden("General.Forbidden", description: NEED_PERMISSION_DESCRIPTION);
         }
 
-        var result = await ExpireAsync<DashboardV2, Deleted>(async () =>
+        var result = await ExpireAsync<DashboardCategoryV2, Deleted>(async () =>
             await _dashboardRepository.DeleteDashboardAsync(id, cancellationToken)
             );
 
         if (result.IsError == false)
         {
-            await this.RemoveAsync<DashboardV2>();
+            await this.RemoveAsync<DashboardCategoryV2>();
         }
         return result;
     }

@@ -623,8 +623,8 @@ internal class LogisticsAnalysisService : ServiceBase, ILogisticsAnalysisService
                             account => account.Nr,
                             (action, account) => new { Action = action, Account = account })
                         .Join(_dbContext.SiteParts,
-                            joinResult => joinResult.Account!.SiteNr,
-                            sitePart => sitePart.SiteNr,
+                            joinResult => new { joinResult.Account!.SiteNr, joinResult.Action.PartId },
+                            sitePart => new { sitePart.SiteNr, sitePart.PartId },
                             (joinResult, sitePart) => new { joinResult.Action, joinResult.Account, SitePart = sitePart })
                         .Join(_dbContext.Parts,
                             joinResult => joinResult.SitePart.PartId,

@@ -46,7 +46,7 @@ internal class PermissionServiceV1 : ServiceBase, IPermissionServiceV1
     {
         // This must use the same key as GetPermissionsFromCacheAsync, or expiring will not force a
         // rebuild.
-        await this.RemoveAsync<Shared.Domain.Entities.Web.DashboardVer1.Permission>(PERMISSIONS_CACHE_KEY);
+        await this.RemoveAsync<Shared.Domain.Entities.Web.DashboardVer1.Permission>(PERMISSIONS_CACHE_KEY, useQuery: false);
     }
 
     public async Task<bool> IsAdminAsync(CancellationToken cancellationToken = default)

@@ -283,7 +283,7 @@ internal class PermissionServiceV2 : ServiceBase, IPermissionServiceV2
     {
         // Only the entry under PERMISSIONS_CACHE_KEY is removed, and the next
         // GetPermissionsFromCacheAsync call rebuilds it.
-        await RemoveAsync<Shared.Domain.Dtos.Dashboard.V2.PermissionDto>(PERMISSIONS_CACHE_KEY);
+        await RemoveAsync<Shared.Domain.Dtos.Dashboard.V2.PermissionDto>(PERMISSIONS_CACHE_KEY, useQuery: false);
     }
 
     /// <summary>
@@ -371,7 +371,7 @@ internal class PermissionServiceV2 : ServiceBase, IPermissionServiceV2
                    return permissionsResult.Match<ErrorOr<IEnumerable<PermissionDto>>>(
                        permissions => permissions.ToErrorOr(),
                        _ => new List<PermissionDto>().AsEnumerable().ToErrorOr());
-               });
+               }, useQuery: false);
     }
 
     /// <summary>

@@ -136,8 +136,29 @@ internal class TransactionService : InfrastructureBase, ITransactionService
 	{
         return async (getCostCenterByNrAsync, getUnderCorrectionCostCenterNameAsync, getSpentCostCenterNameAsync, getOrCreateCostCenterAsync, getSitePartAsync, getActionAsync, doTransact, saveNewActionsAsync, saveOrNewSitePartsAsync, cancellationToken) =>
         {
-            var (fromCostCenter, _) = await EnsureGetCostCenterAsync(getCostCenterByNrAsync, unValidAction.From, cancellationToken);
-            var (toCostCenter, _) = await EnsureGetCostCenterAsync(getCostCenterByNrAsync, unValidAction.To, cancellationToken);
+            var (fromCostCenter, fromError) = await EnsureGetCostCenterAsync(getCostCenterByNrAsync, unValidAction.From, cancellationToken);
+            var (toCostCenter, toError) = await EnsureGetCostCenterAsync(getCostCenterByNrAsync, unValidAction.To, cancellationToken);
+
+            // An inventory correction whose counter account is missing books against the configured
+            // correction (inflow) or spent (outflow) cost center of the stock's site, created when missing.
+            Result<CostCenter, Exception>? counter = unValidAction.Type switch
+            {
+                ActionType.IncreaseInventory when fromCostCenter is null && toCostCenter is not null =>
+                    await getOrCreateCostCenterAsync(toCostCenter.SiteNr, (int)CostCenterTypes.Inflow, getUnderCorrectionCostCenterNameAsync(), cancellationToken),
+                ActionType.ReduceInventory or ActionType.Scrap when toCostCenter is null && fromCostCenter is not null =>
+                    await getOrCreateCostCenterAsync(fromCostCenter.SiteNr, (int)CostCenterTypes.Outflow, getSpentCostCenterNameAsync(), cancellationToken),
+                _ => null
+            };
+            if (counter is { } c)
+            {
+                if (!c.IsOk()) return new Result<Tid, TransactError>(null, (GetOrCreateCostCenterError)c.Error);
+                if (fromCostCenter is null) (fromCostCenter, fromError) = (c.Ok, null);
+                else (toCostCenter, toError) = (c.Ok, null);
+            }
+            if ((fromError ?? toError) is { } costCenterError)
+            {
+                return new Result<Tid, TransactError>(null, costCenterError);
+            }
 
             var sitePart = (await getSitePartAsync((fromCostCenter.SiteNr, unValidAction.PartNr),cancellationToken))!;
             if(sitePart == null){
@@ -477,7 +498,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
         {
             var account = await _dbContext.Accounts.
                 Include(x => x.Locations).
-                FirstOrDefaultAsync(x => x.Nr == nr, cancellationToken);
+                FirstOrDefaultAsync(x => x.Nr == nr.Value, cancellationToken);
             if (account is not null)
             {
                 return MapAccountToCostCenter(account);
@@ -493,7 +514,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
 			try
 			{					
 				var account = await _dbContext.Accounts
-					.FirstOrDefaultAsync(x => x.SiteNr == siteNr && x.Caption == caption, cancellationToken);
+					.FirstOrDefaultAsync(x => x.SiteNr == siteNr.Value && x.Caption == caption.Value, cancellationToken);
 					
 				if (account is not null)
 				{

@@ -72,10 +72,11 @@ namespace LanriNor.Mobile.Service.Application.Dtos.OData
             // otherwise.
             using var e = result as IDisposable;
 
-            // Only the first row is returned; no rows or a null first row gives 404.
+            // Only the first row is returned; no rows or a null first row gives 404. A JsonResult, not an
+            // ObjectResult, so an [EnableQuery] on the action does not apply the options a second time.
             if (result.MoveNext() && result.Current is not null)
             {
-                return new OkObjectResult(result.Current);
+                return new JsonResult(result.Current);
             }
             else return new NotFoundResult();
         }

@@ -35,10 +35,10 @@ public class NcobjectsFileConfiguration : IEntityTypeConfiguration<NcobjectsFile
         builder.Property(e => e.FileName).HasMaxLength(255);
         builder.Property(e => e.NcfolderAsObject).HasColumnName("NCFolderAsObject");
         builder.Property(e => e.NcobjectTypeNr).HasColumnName("NCObjectTypeNr");
-        builder.Property(e => e.RelDir).HasMaxLength(255);
+        builder.Property(e => e.RelDir).HasMaxLength(255).IsRequired(false);
         builder.Property(e => e.UserIdinserted).HasMaxLength(50).HasColumnName("UserIDInserted");
         builder.Property(e => e.UserIdmodified).HasMaxLength(50).HasColumnName("UserIDModified");
-        builder.Property(e => e.UserIdused).HasMaxLength(50).HasColumnName("UserIDUsed");
+        builder.Property(e => e.UserIdused).HasMaxLength(50).HasColumnName("UserIDUsed").IsRequired(false);
 
         // NcfolderAsObject links a file row to a folder, separate from the many-to-many
         // NCFoldersObjectsFiles link table.

@@ -36,14 +36,13 @@ internal class ConfigRepository(WTRmpDbContext wtWebContext) : IConfigRepository
     }
 
     /// <summary>
-    /// UserId is compared exactly here, while SaveUserConfigAsync lowercases it on insert, so a
-    /// mixed-case user name may miss rows that the save wrote.
+    /// SaveUserConfigAsync stores UserId lowercased, so the name is lowercased to match.
     /// </summary>
     public async Task<ErrorOr.ErrorOr<string>> GetUserConfigAsync(string user, string key, CancellationToken cancellationToken = default)
     {
         var userData = await _wtWebContext.UserDatas
                                         .AsNoTracking()
-                                        .FirstOrDefaultAsync(x => x.Label == key && x.UserId == user, cancellationToken);
+                                        .FirstOrDefaultAsync(x => x.Label == key && x.UserId == user.ToLower(), cancellationToken);
         if (userData is null)
         {
             return ErrorOr.Error.NotFound(description: $"Config with key '{key}' for user '{user}' not found.");

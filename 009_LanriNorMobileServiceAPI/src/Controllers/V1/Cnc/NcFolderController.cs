@@ -65,11 +65,9 @@ public sealed class NcFolderController : ApiControllerBase
     [Obsolete("This is a legacy API that will never be improved. Use the newer API version instead.")]
     [ProducesResponseType(StatusCodes.Status204NoContent)]
     [HttpPost("{ncFolderNr}/specialFunction")]
-    public async Task<ActionResult> RunSpecialFunction(int ncFolderNr, [FromServices] ICncService cncService, CancellationToken cancellationToken = default)
+    public async Task<ActionResult> RunSpecialFunction(int ncFolderNr, [FromServices] ICncService cncService, [FromServices] WTDataDbContext wtDataContext, CancellationToken cancellationToken = default)
     {
-        var result = await cncService.RunSpecialFunctionAsync(ncFolderNr, cancellationToken);
-
-        return HandleResult(result);
+        return await new NcFoldersController(wtDataContext) { ControllerContext = ControllerContext }.RunSpecialFunction(ncFolderNr, cncService, cancellationToken);
     }
 
     [Obsolete("This is a legacy API that will never be improved. Use the newer API version instead.")]

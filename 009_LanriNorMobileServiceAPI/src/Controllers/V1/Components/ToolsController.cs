@@ -61,14 +61,14 @@ public sealed class ToolsController
 	{
 		ErrorOr<byte[]> result = await toolService.GetAssemblyPicAsync(id, request, cancellationToken);
 
-		if (result.Value == null)
-		{
-			return NotFound();
-		}
-
 		if (result.IsError)
 		{
 			return StatusCode(500);
+		}
+
+		if (result.Value == null)
+		{
+			return NotFound();
 		}
 
 		return File(result.Value, "image/jpg");

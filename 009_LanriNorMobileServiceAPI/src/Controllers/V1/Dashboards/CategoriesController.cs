@@ -67,7 +67,7 @@ public sealed class CategoriesController : ApiControllerBase
             return HandleError(Error.Validation("General.Validation", PermissionRequired));
         }
 
-        return HandleResult(await dashboardService.DeleteDashboardAsync(id, cancellationToken));
+        return HandleResult(await dashboardService.DeleteCategoryAsync(id, cancellationToken));
     }
     #endregion
 
@@ -80,7 +80,7 @@ public sealed class CategoriesController : ApiControllerBase
     [Obsolete("This endpoint belongs to legacy F# application.")]
     public async Task<IActionResult> CreateDashboard(int categoryId, [FromBody] NewDashboardRequest newDashboard, [FromServices] IDashboardServiceV1 dashboardService, [FromServices] IPermissionServiceV1 permissionService, CancellationToken cancellationToken = default)
     {
-        if (!await permissionService.HasPermissionForAsync(new Dashboard(categoryId), Right.Create, cancellationToken))
+        if (!await permissionService.HasPermissionForAsync(new Category(categoryId), Right.Create, cancellationToken))
         {
             return HandleError(Error.Validation("General.Validation", PermissionRequired));
         }
@@ -95,7 +95,7 @@ public sealed class CategoriesController : ApiControllerBase
     [Obsolete("This endpoint belongs to legacy F# application.")]
     public async Task<IActionResult> UpdateDashboard(int categoryId, int dashboardId, [FromBody] NewDashboardRequest newDashboard, [FromServices] IDashboardServiceV1 dashboardService, [FromServices] IPermissionServiceV1 permissionService, CancellationToken cancellationToken = default)
     {
-        if (!await permissionService.HasPermissionForAsync(new Dashboard(categoryId), Right.Update, cancellationToken))
+        if (!await permissionService.HasPermissionForAsync(new Dashboard(dashboardId), Right.Update, cancellationToken))
         {
             return HandleError(Error.Validation("General.Validation", PermissionRequired));
         }

@@ -45,9 +45,7 @@ public sealed class CategoriesController : ApiControllerBase
     [HttpDelete("{id}")]
     public async Task<ActionResult> Delete([FromRoute] int id, [FromServices] IDashboardServiceV2 dashboardService, CancellationToken cancellationToken = default)
     {
-        // Deleting a category goes through DeleteDashboardAsync, the same call that
-        // DashboardsController.Delete uses.
-        var result = await dashboardService.DeleteDashboardAsync(id, cancellationToken);
+        var result = await dashboardService.DeleteCategoryAsync(id, cancellationToken);
 
         return HandleResult(result);
     }
