@@ -3,22 +3,34 @@ using Microsoft.Extensions.AmbientMetadata;
 using Serilog;
 using SqlServerStandIn;
 using LanriNor.Mobile.Client.Application.Features;
+using LanriNor.Mobile.Client.Application.Pocos.Authentication;
 using LanriNor.Mobile.Client.Infrastructure.Services;
+using LanriNor.Mobile.Client.UI.Features;
+using LanriNor.Mobile.Client.UI.Features.States;
 using LanriNor.Mobile.Service.API.Extensions;
 using LanriNor.Mobile.Service.API.Features;
 using LanriNor.Mobile.Service.API.Middlewares;
 using LanriNor.Mobile.Service.Application.Services;
+using LanriNor.Mobile.Service.Application.Startup;
 using LanriNor.Mobile.Service.Infrastructure.Notifications;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
 using LanriNor.Mobile.Shared;
+using Microsoft.AspNetCore.Rewrite;
+using MudBlazor.Services;
 using ClientInfrastructure = LanriNor.Mobile.Client.Infrastructure.ServiceCollectionExtensions;
 using ServiceInfrastructure = LanriNor.Mobile.Service.Infrastructure.ServiceCollectionExtensions;
+
+foreach (var folder in new[] { SysConsts.LogFolder, SysConsts.SoundsFolder, SysConsts.TempReportFolder })
+{
+    StartupHelper.EnsureFolder(folder);
+}
 
 var builder = WebApplication.CreateBuilder(new WebApplicationOptions
 {
     Args = args,
     ContentRootPath = AppContext.BaseDirectory
 });
+builder.WebHost.UseStaticWebAssets();
 // The Starter writes the ini (urls, AppSettings); the user folders come from the Starter's json and
 // the one the System controller writes.
 builder.Configuration
@@ -44,12 +56,32 @@ builder.AddApplicationMetadata(new ApplicationMetadata
 builder.Services.AddServiceDefaults(builder.Configuration);
 ServiceInfrastructure.AddInfrastructure(builder.Services, builder.Configuration);
 ClientInfrastructure.AddInfrastructure(builder.Services, builder.Configuration, isWasm: false);
-// The server-rendered client (/light) calls this service's API on the address of its request.
+// The server-rendered client (/light) calls this service's API on the address of its request, as the
+// user its sign-in cookie carries.
 builder.Services.AddScoped<IApplicationContext>(services =>
 {
-    var request = services.GetRequiredService<IHttpContextAccessor>().HttpContext?.Request;
-    return new ApplicationContext { BaseUrl = request is null ? string.Empty : $"{request.Scheme}://{request.Host}/", IsWasm = false };
+    var context = services.GetRequiredService<IHttpContextAccessor>().HttpContext;
+    return new ApplicationContext
+    {
+        BaseUrl = context is null ? string.Empty : $"{context.Request.Scheme}://{context.Request.Host}/",
+        IsWasm = false,
+        CurrentUser = context?.User.Identity?.IsAuthenticated == true ? new User(context.User.Claims) : null
+    };
 });
+builder.Services.AddHttpClient("mobile-api", (services, client) =>
+{
+    var request = services.GetRequiredService<IHttpContextAccessor>().HttpContext?.Request;
+    if (request is null)
+        return;
+    client.BaseAddress = new Uri($"{request.Scheme}://{request.Host}/");
+    client.DefaultRequestHeaders.TryAddWithoutValidation("Cookie", request.Headers.Cookie.ToString());
+}).ConfigurePrimaryHttpMessageHandler(() => new HttpClientHandler { UseCookies = false });
+builder.Services.AddServerSideBlazor();
+builder.Services.AddMudServices();
+builder.Services.AddScoped<GeneralLoadingState>();
+builder.Services.AddScoped<PagePathService>();
+builder.Services.AddScoped<ImageProcessingService>();
+builder.Services.AddScoped<ReportingApi>();
 builder.Services
     .AddNotificationService()
     .AddSystemHealthChecks()
@@ -70,6 +102,12 @@ app.UseCorrelationId();
 app.UseResponseCompression();
 app.UseResponseCaching();
 app.UseMiddleware<CacheHeaderByQueryMiddleware>();
+// The client's pages load the shared _content assets (and /light the client's JS initializers)
+// relative to their base, /client/ or /light/.
+app.UseRewriter(new RewriteOptions()
+    .AddRewrite("^(?:client|light)/(_content/.*)", "$1", skipRemainingRules: true)
+    .AddRewrite("^light/(client/_framework/.*)", "$1", skipRemainingRules: true));
+app.UseBlazorFrameworkFiles("/client");
 app.UseStaticFiles();
 app.UseRouting();
 app.UseCors();
@@ -80,6 +118,10 @@ app.UseSwaggerUi();
 app.MapControllers();
 app.MapHub<NotificationHub>("/hubs/notifications");
 app.MapHealthChecks("/" + SysConsts.HealthCheck_Path);
+app.MapBlazorHub("/light/_blazor");
+app.MapFallbackToPage("/light/{**path}", "/Light");
+app.MapFallbackToFile("/client/{*path:nonfile}", "client/index.html");
+app.MapGet("/", () => Results.Redirect("/light"));
 
 var pipelineClient = app.Services.GetRequiredService<PipelineClientApi>();
 var stopTokenSource = app.Services.GetRequiredService<CancellationTokenSource>();

@@ -104,7 +104,7 @@ namespace LanriNor.Mobile.Client.UI.Pages
             AppContext.CurrentSite = null;
             AppContext.CurrentUser = null;
 
-            NavigationManager.NavigateTo("/", forceLoad: false);
+            NavigationManager.NavigateTo("", forceLoad: false);
         }
 
         /// <summary>
