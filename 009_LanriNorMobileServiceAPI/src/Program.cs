@@ -45,7 +45,7 @@ builder.Host.UseSerilog((context, configuration) => configuration
     .Enrich.FromLogContext()
     .Enrich.With<ThreadIdEnricher>()
     .WriteTo.Console()
-    .WriteTo.File(SysConsts.ServerLogFile, rollingInterval: RollingInterval.Day,
+    .WriteTo.File(SysConsts.ServerLogFile,
         outputTemplate: "{Timestamp:yyyy-MM-dd HH:mm:ss.fff} [{Level:u3}] [{ThreadId}] {Message:lj}{NewLine}{Exception}"));
 
 builder.AddApplicationMetadata(new ApplicationMetadata
@@ -78,6 +78,7 @@ builder.Services.AddHttpClient("mobile-api", (services, client) =>
 }).ConfigurePrimaryHttpMessageHandler(() => new HttpClientHandler { UseCookies = false });
 builder.Services.AddServerSideBlazor();
 builder.Services.AddMudServices();
+builder.Services.AddAntDesign();
 builder.Services.AddScoped<GeneralLoadingState>();
 builder.Services.AddScoped<PagePathService>();
 builder.Services.AddScoped<ImageProcessingService>();

@@ -123,6 +123,22 @@ public class StarterTests
     }
 
     [Fact]
+    public void GetIpcServiceProcess_FindsTheMonoProcessRunningTheInstalledIpcServer()
+    {
+        var mono = Path.Combine(Directory.CreateTempSubdirectory().FullName, "mono");
+        File.CreateSymbolicLink(mono, "/bin/sh");
+        using var process = Process.Start(mono, ["-c", "sleep 30; :", ServerUtils.IpcServerPath]);
+        try
+        {
+            Assert.True(SpinWait.SpinUntil(() => ServerUtils.GetIpcServiceProcess()?.Id == process.Id, 5000));
+        }
+        finally
+        {
+            process.Kill(entireProcessTree: true);
+        }
+    }
+
+    [Fact]
     public void DocsTree_ShipsTheReleaseNotesAndTheStarterHelpPage()
     {
         var tree = DocRootNode.LoadFromFile(ServerUtils.DocTreeFile);

@@ -97,9 +97,10 @@ internal static class ServerUtils
         try
         {
             // Same matching rule as the API lookup. Any exception during the scan ends the search
-            // and the method returns null.
+            // and the method returns null. Under Mono the process is "mono" and its command line names the exe.
             instance = Process.GetProcessesByName("LanriNor.Mobile.Service.Ipc.Server")
-                .FirstOrDefault(x => x.MainModule != null && x.MainModule.FileName.Contains(InstallDir));
+                .FirstOrDefault(x => x.MainModule != null && x.MainModule.FileName.Contains(InstallDir))
+                ?? Process.GetProcessesByName("mono").FirstOrDefault(x => File.ReadAllText($"/proc/{x.Id}/cmdline").Contains(IpcServerPath));
         }
         catch (Exception ex)
         {
