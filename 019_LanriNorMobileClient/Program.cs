@@ -21,6 +21,7 @@ var services = builder.Services;
 services.AddInfrastructure(builder.Configuration, isWasm: true);
 services.AddHttpClient("mobile-api", client => client.BaseAddress = new Uri(apiBase));
 services.AddMudServices();
+services.AddAntDesign();
 services.AddLocalization();
 services.AddAuthorizationCore();
 services.AddScoped<AuthenticationStateProvider>(sp => sp.GetRequiredService<JwtTokenAuthenticationStateProvider>());

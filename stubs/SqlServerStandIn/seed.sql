@@ -106,3 +106,7 @@ INSERT INTO NCRoleMachines (UserRoleId, NCMachineNr) VALUES (1, 6001), (2, 6001)
 INSERT INTO NCRoleObjectTypes (UserRoleId, NCObjectTypeNr) VALUES (1, 6001), (2, 6001);
 INSERT INTO NCRoleFolderStati (UserRoleId, NCFolderStatusNr) VALUES (1, 6001), (2, 6001);
 INSERT OR IGNORE INTO RCStates (ID, name) VALUES (1, 'Editable'), (2, 'Released'), (3, 'Locked'), (4, 'Archived');
+-- issue 11 (CNC archive screen): pdf and png file types for NC folder 6001's machine, so the content viewer has PDF and image files
+INSERT INTO NCObjectTypes (Nr, Caption, FileExtension, EnableRCTool) VALUES (6002, 'PDF document', 'pdf', 0), (6003, 'Picture', 'png', 0);
+INSERT INTO NCMachinePath (NCMachineNr, NCObjectTypeNr, FilePath) SELECT 6001, t.Nr, DataPath || '/nc' FROM DataPaths, NCObjectTypes t WHERE DataPaths.Nr = 6001 AND t.Nr IN (6002, 6003);
+INSERT INTO NCRoleObjectTypes (UserRoleId, NCObjectTypeNr) VALUES (1, 6002), (2, 6002), (1, 6003), (2, 6003);

@@ -1,15 +1,16 @@
 using System.Security.Claims;
 using Microsoft.AspNetCore.Components.Authorization;
 using LanriNor.Mobile.Client.Application.Features;
+using LanriNor.Mobile.Client.Application.Features.Notifications;
 using LanriNor.Mobile.Client.Application.Pocos.Authentication;
 
 namespace LanriNor.Mobile.Client.Infrastructure.Authentication;
 
 /// <summary>
 /// Holds the session's JWT in memory and publishes the authentication state built from its claims;
-/// the signed-in user goes into the application context.
+/// the signed-in user goes into the application context, the user and token into the notification session.
 /// </summary>
-public class JwtTokenAuthenticationStateProvider(IApplicationContext applicationContext)
+public class JwtTokenAuthenticationStateProvider(IApplicationContext applicationContext, INotificationSession notificationSession)
     : AuthenticationStateProvider, IJwtTokenAuthenticationStateProvider
 {
     private ParsedTokenData? _parsedTokenData;
@@ -30,6 +31,7 @@ public class JwtTokenAuthenticationStateProvider(IApplicationContext application
         cancellationToken.ThrowIfCancellationRequested();
         _parsedTokenData = parsedTokenData;
         applicationContext.CurrentUser = new User(parsedTokenData);
+        notificationSession.SetAuthenticated(applicationContext.CurrentUser.UserName, parsedTokenData.AccessToken!);
         NotifyAuthenticationStateChanged(GetAuthenticationStateAsync());
         return Task.CompletedTask;
     }
@@ -37,6 +39,7 @@ public class JwtTokenAuthenticationStateProvider(IApplicationContext application
     public Task LogoutUserAsync(CancellationToken cancellationToken = default)
     {
         _parsedTokenData = null;
+        notificationSession.Clear();
         NotifyAuthenticationStateChanged(GetAuthenticationStateAsync());
         return Task.CompletedTask;
     }

@@ -131,6 +131,11 @@ internal class ApiHttpService : IApiHttpService
                 return (TResult)(object)Result.Success;
             }
 
+            if (typeof(TResult) == typeof(Stream))
+            {
+                return (TResult)(object)new MemoryStream(await response.Content.ReadAsByteArrayAsync(cancellationToken));
+            }
+
             var text = await response.Content.ReadAsStringAsync(cancellationToken);
             if (typeof(TResult) == typeof(string) && !text.TrimStart().StartsWith('"'))
             {

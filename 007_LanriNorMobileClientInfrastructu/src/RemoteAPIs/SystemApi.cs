@@ -133,7 +133,7 @@ internal class SystemApi(IApiHttpService apiHttpService) : RemoteApiBase(apiHttp
     /// </summary>
     public async Task<ErrorOr<Success>> CheckUserFolderExists(string folderPath, CancellationToken cancellationToken = default)
     {
-        return await ApiHttpService.GetAsync<Success>(GetUrl(SystemControllerName).AppendPathSegments([UserFoldersSegment, folderPath]).ToUri(), cancellationToken);
+        return await ApiHttpService.GetAsync<Success>(GetUrl(SystemControllerName).AppendPathSegment(UserFoldersSegment).AppendPathSegment(folderPath, true).ToUri(), cancellationToken);
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ public class SmartBookerEntry
     public string? ToolLists { get; set; }
     public string? Name { get; set; }
     public string? StorageLocation { get; set; }
-    public string? Image { get; set; }
+    public string Image { get; set; } = string.Empty;
 }
 
 public class SmartBookerDraftsEntry

@@ -168,11 +168,10 @@ public partial class BookingAnalysis : WtComponentBase
 
                     foreach (KeyValuePair<string, string> expensePerAccount in getExpensesPerAccountDictionary)
                     {
-                        // int.Parse requires whole-number strings. A value formatted from a
-                        // fractional float, e.g. "12.5", throws a FormatException here.
+                        // A fractional value, e.g. "12.5", is cut to its whole part.
                         _consumptionPerCostCenter.Add(new ConsumptionPerCostCenter()
                         {
-                            Sum = int.Parse(expensePerAccount.Value),
+                            Sum = (int)float.Parse(expensePerAccount.Value, CultureInfo.InvariantCulture),
                             CostCenter = expensePerAccount.Key
                         });
                     }
@@ -192,11 +191,10 @@ public partial class BookingAnalysis : WtComponentBase
 
                     foreach (KeyValuePair<string, string> expensePerUser in getExpensesPerUserDictionary)
                     {
-                        // Same whole-number rule as the cost-centre values: a fractional value
-                        // throws.
+                        // Same whole-number rule as the cost-centre values.
                         _consumptionPerUser.Add(new ConsumptionPerUser()
                         {
-                            Sum = int.Parse(expensePerUser.Value),
+                            Sum = (int)float.Parse(expensePerUser.Value, CultureInfo.InvariantCulture),
                             Username = expensePerUser.Key
                         });
                     }
@@ -275,13 +273,13 @@ public partial class BookingAnalysis : WtComponentBase
 
                     foreach (KeyValuePair<string, string> sitePartMinStockData in getSitePartMinStockDictionary)
                     {
-                        // The value is parsed as an int twice, once for the filter and once for
-                        // Sum. Both parses need a whole-number string.
-                        if (int.Parse(sitePartMinStockData.Value) > 0)
+                        // The value is parsed twice, once for the filter and once for Sum, and
+                        // cut to its whole part.
+                        if ((int)float.Parse(sitePartMinStockData.Value, CultureInfo.InvariantCulture) > 0)
                         {
                             _sitePartMinStock.Add(new SitePartMinStock()
                             {
-                                Sum = int.Parse(sitePartMinStockData.Value),
+                                Sum = (int)float.Parse(sitePartMinStockData.Value, CultureInfo.InvariantCulture),
                                 Name = sitePartMinStockData.Key
                             });
                         }

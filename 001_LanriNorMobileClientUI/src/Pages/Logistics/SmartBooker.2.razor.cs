@@ -7,11 +7,13 @@ using Microsoft.JSInterop;
 
 using MudBlazor;
 
+using LanriNor.Mobile.Client.Application.Dtos.Logistics;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.Config;
 using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Client.Application.Http.Tools;
 using LanriNor.Mobile.Client.Application.Pocos.SmartBooker;
+using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.Domain.Models.CostCenter;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Client.UI.Models.Logistics;
@@ -68,9 +70,34 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
         RestartTimer();
     }
 
-    private void HandleBooking()
+    private async Task HandleBooking()
     {
-        
+        var from = int.Parse(_costCenterFrom);
+        var to = int.Parse(_costCenterTo);
+        // The action type is the one of the allowed movement from → to, as in GenerateActionDescription.
+        var actionTypeNr = _costCenters.First(cc => cc.Nr == to).RoleActionAccountAccountNrToNavigations
+            .First(ra => ra.AccountNrFrom == from).ActionTypeNr;
+        await LogisticsApi.DoTransactionsAsync(_smartBookerList.Select(entry => new UnValidatedActionRequest
+            {
+                PartId = entry.Nr,
+                ActionTypeNr = actionTypeNr,
+                AccountNrFrom = from,
+                AccountNrTo = to,
+                Value = entry.BookingCount,
+                UserName = AppContext.CurrentUser!.UserName,
+                Text = _selectedReason
+            }).ToList(), CancellationToken)
+            .ThenDo(_ =>
+            {
+                _smartBookerList.Clear();
+                _selectedRows = [];
+                LogInfo(Localize[Translations.SmartBooker_BookingDone_Text]);
+            })
+            .Else(errors =>
+            {
+                LogError(errors[0].Description);
+                return errors;
+            });
     }
     
     

@@ -58,7 +58,7 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
         // part whose text is exactly BOOK, LOGOUT, CANCEL or RESTART can never be searched for.
         if (_searchTextValue.ToUpper() == "BOOK")
         {
-            HandleBooking();
+            await HandleBooking();
         }
         else if (_searchTextValue.ToUpper() == "LOGOUT")
         {

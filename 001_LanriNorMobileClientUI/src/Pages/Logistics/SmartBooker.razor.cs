@@ -160,7 +160,9 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
                            {
                                // Keeps only the file name without its extension. For example,
                                // "Reports\Logistic\Stock.mrt" becomes "\Stock.mrt", then "Stock".
-                               var result = file.Substring(file.LastIndexOf(@"\"));
+                               // The IPC server under Mono separates the folders with '/'.
+                               var result = file.Replace('/', '\\');
+                               result = result.Substring(result.LastIndexOf(@"\"));
                                result = result.Replace("\\", "");
                                result = result.Replace(".mrt", "");
                                _systemReportsList.Add(result);

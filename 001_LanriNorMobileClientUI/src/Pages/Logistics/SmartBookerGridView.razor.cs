@@ -361,4 +361,7 @@ public class SmartBookerGridView : RadzenGridBaseComponent<SmartBookerGridView, 
     /// Data comes wholly from SmartBookerList, so there is nothing to load here.
     /// </summary>
     protected override Task OnGridLoadDataAsync(LoadDataArgs args) => Task.CompletedTask;
+
+    // The booking page adds and removes entries in place; each render shows the list as it stands.
+    protected override void OnParametersSet() => Reload();
 }

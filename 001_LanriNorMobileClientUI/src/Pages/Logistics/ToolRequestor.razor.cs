@@ -195,7 +195,7 @@ public class ToolRequestor : WtComponentBase
         var newEntry = new RequestedEntry
         {
             Nr = part.Nr,
-            Image = part.Adapt,
+            Image = part.Adapt ?? string.Empty,
             Type = "Component",
             Description = part.Descript,
             Amount = 1
@@ -221,7 +221,7 @@ public class ToolRequestor : WtComponentBase
         var newEntry = new RequestedEntry
         {
             Nr = tool.Nr,
-            Image = tool.Msign,
+            Image = tool.Msign ?? string.Empty,
             Type = "Assembly",
             Description = tool.Descript,
             Amount = 1
@@ -258,6 +258,7 @@ public class ToolRequestor : WtComponentBase
             title.AddContent(2, "Tool requestor - LanriNor Mobile");
         }));
         builder.CloseComponent();
+        builder.AddMarkupContent(3, "<style>.wtr-toolbar-row,.wtr-toolbar-buttons-group,.wtr-dialog-search-row{display:flex;flex-wrap:wrap;gap:.5rem;align-items:flex-end;margin:.5rem 0}.wtr-field-group{width:16rem}.wtr-content-row{height:calc(100vh - 12rem)}.wtr-dialog-grid-row{height:50vh}</style>");
 
         builder.OpenElement(4, "div");
         builder.AddAttribute(5, "class", "wtr-main-layout");

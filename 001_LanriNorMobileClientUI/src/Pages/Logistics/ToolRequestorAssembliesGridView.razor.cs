@@ -43,7 +43,7 @@ public class ToolRequestorAssembliesGridView : RadzenGridBaseComponent<ToolReque
         builder.AddComponentParameter(70, nameof(MudIconButton.Color), MudBlazor.Color.Primary);
         builder.AddComponentParameter(71, nameof(MudIconButton.Size), Size.Small);
         // The button passes the underlying Tool entity to the parent, not the view model.
-        builder.AddComponentParameter(72, nameof(MudIconButton.OnClick), EventCallback.Factory.Create(this, () => OnAddAssembly.InvokeAsync(model.Entity)));
+        builder.AddComponentParameter(72, nameof(MudIconButton.OnClick), EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, () => OnAddAssembly.InvokeAsync(model.Entity)));
         builder.CloseComponent();
     };
 

@@ -7,9 +7,10 @@ public class ODataResponse<TResult> where TResult : class
 {
     #region Count
     /// <summary>
-    /// Only Newtonsoft.Json reads this name; Count stays null when the payload has no count.
+    /// Count stays null when the payload has no count.
     /// </summary>
     [JsonProperty("@odata.count")]
+    [System.Text.Json.Serialization.JsonPropertyName("@odata.count")]
     public long? Count { get; set; }
     #endregion
 

@@ -89,10 +89,15 @@ public class User
     }
 
     /// <summary>
-    /// True if any assigned role links to an app right whose id equals the enum value.
+    /// True if the token's "Rights" claim names the right, or any assigned role links to an app
+    /// right whose id equals the enum value.
     /// </summary>
     public bool HasWtRight(WtRight right)
 	{
+		if (_rights.Contains(right.ToString()))
+		{
+			return true;
+		}
 		foreach (AppUserRole appUserRole in _appUserRoles)
 		{
 			foreach (AppRoleRightLink appRoleRightLink in appUserRole.AppRoleRightLinks)

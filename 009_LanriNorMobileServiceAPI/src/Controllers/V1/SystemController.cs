@@ -182,9 +182,9 @@ public sealed class SystemController : ApiControllerBase
     )
     {
         // The folder path comes from one route segment, so a path containing unencoded slashes
-        // will not match this route.
+        // will not match this route; encoded ones (%2F) stay encoded in the route value.
         return HandleResult(systemService
-            .CheckUserFolderExists(folderPath));
+            .CheckUserFolderExists(Uri.UnescapeDataString(folderPath)));
     }
     
     

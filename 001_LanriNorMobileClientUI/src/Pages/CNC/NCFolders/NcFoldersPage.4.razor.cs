@@ -1,9 +1,11 @@
 using ErrorOr;
 using Microsoft.AspNetCore.Components;
+using Microsoft.AspNetCore.Components.Forms;
 using Microsoft.JSInterop;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.Cnc;
 using LanriNor.Mobile.Client.Application.Http.OData;
+using LanriNor.Mobile.Client.Components.Modals;
 using LanriNor.Mobile.Client.UI.Features;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Client.UI.Models.NCFolders;
@@ -253,6 +255,27 @@ public partial class NcFoldersPage
 
     private async Task OnSaveCommentAsync(NcFoldersFileEntryViewModel entry) =>
         await Update(entry.Nr, new NcFileUpdateRequest { Name = entry.FileName, Comment = entry.Comment });
+
+    private async Task OnUploadFileChangedAsync(InputFileChangeEventArgs e)
+    {
+        using var content = new MemoryStream();
+        await e.File.OpenReadStream(64 * 1024 * 1024, CancellationToken).CopyToAsync(content, CancellationToken);
+        _showImageUploadModal = _showPhotoCaptureModal = false;
+        await UploadNCFile(new PhotoData { FileName = e.File.Name, ImageData = content.ToArray() });
+        await SetMatchingObjectFilesAsync();
+    }
+
+    private async Task OnUrlModalClosedAsync(TextModalCloseEventArgs e)
+    {
+        _showAddOrEditUrlModal = false;
+        if (e.CloseReason != TextModalCloseReason.OK)
+        {
+            return;
+        }
+        _currentURL = e.Text;
+        (await OnUploadAsync(0)).SwitchFirst(_ => { }, error => LogError($"An error occurred while uploading the URL: {error.Description}"));
+        await SetMatchingObjectFilesAsync();
+    }
 
     private Task OnFileListSelectedRowsChangedAsync(IList<NcFoldersFileEntryViewModel> rows)
     {

@@ -1,0 +1,122 @@
+using System.Net.Http.Json;
+using Bunit;
+using LanriNor.Mobile.Client.Application.Features;
+using LanriNor.Mobile.Client.Application.Features.RemoteApis;
+using LanriNor.Mobile.Client.Application.Http.Logistics;
+using LanriNor.Mobile.Client.Application.Http.OData;
+using LanriNor.Mobile.Client.Application.Http.Process;
+using LanriNor.Mobile.Client.Infrastructure;
+using LanriNor.Mobile.Client.Infrastructure.Authentication;
+using LanriNor.Mobile.Client.Infrastructure.Services;
+using LanriNor.Mobile.Client.UI.Features;
+using LanriNor.Mobile.Client.UI.Features.States;
+using LanriNor.Mobile.Client.UI.Pages.LocationArea;
+using LanriNor.Mobile.Client.UI.Pages.Logistics;
+using LanriNor.Mobile.Shared.Domain.Entities.Data;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor.Services;
+using Xunit;
+
+namespace LanriNor.Mobile.Service.Api.Tests;
+
+/// <summary>
+/// Error bookings, booking analysis, logistic settings, jobs and settings: the client's own components and
+/// remote APIs, wired as the WebAssembly host wires them, against the test service, logged in as Admin on site 1.
+/// </summary>
+[Collection(nameof(ServiceApp))]
+public class ClientScreensBTests(ServiceApp app)
+{
+    private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
+
+    private async Task<BunitContext> ClientAsync()
+    {
+        var ctx = new BunitContext();
+        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
+        var baseUrl = app.CreateClient().BaseAddress!.ToString();
+        var services = ctx.Services;
+        services.AddInfrastructure(new ConfigurationBuilder().Build(), isWasm: true);
+        services.AddHttpClient("mobile-api", client => client.BaseAddress = new Uri(baseUrl));
+        services.AddMudServices();
+        services.AddLocalization();
+        services.AddScoped<IApplicationContext>(_ => new ApplicationContext { BaseUrl = baseUrl, IsWasm = true, CurrentSite = new Site { Nr = 1, Name = "Main" } });
+        services.AddScoped<GeneralLoadingState>();
+        services.AddScoped<PagePathService>();
+        await ctx.Services.GetRequiredService<IAuthenticationService>().AuthenticateUserAsync("Admin", "admin");
+        return ctx;
+    }
+
+    private async Task<int> PostAsync(string path, object body)
+    {
+        var response = await (await app.LoginAsync()).PostAsJsonAsync("/api/wt/v1/" + path, body);
+        response.EnsureSuccessStatusCode();
+        return int.TryParse(await response.Content.ReadAsStringAsync(), out var id) ? id : 0;
+    }
+
+    private Task<int> CostCenterAsync(int type, string caption) => PostAsync("CostCenters", new { accountTypeNr = type, caption = caption + Tag, siteNr = 1 });
+
+    [Fact]
+    public async Task ErrorBookings_TheGridsQueryCountsTheType5Bookings()
+    {
+        var (from, to) = (await CostCenterAsync(4, "EbIn "), await CostCenterAsync(1, "EbStock "));
+        await PostAsync("Actions/transaction", new { partId = 7001, actionTypeNr = 5, accountNrFrom = from, accountNrTo = to, value = 1, userName = "Admin", text = Tag });
+        using var ctx = await ClientAsync();
+
+        var page = (await ctx.Services.GetRequiredService<ILogisticsApi>().GetActionsAsync(new ActionsRequest(),
+            new ODataRequest { Filter = $"(ActionTypeNr eq 5) and (Text eq '{Tag}')", Expand = "part", Count = true })).Value;
+
+        Assert.Equal(1, page.Count);
+        Assert.Equal("WP-7001", Assert.Single(page.Value!).Part!.Uid);
+    }
+
+    [Fact]
+    public async Task BookingAnalysis_ChartsShowTheServicesNumbers()
+    {
+        var (orders, stock) = (await CostCenterAsync(3, "BaOrders "), await CostCenterAsync(1, "BaStock "));
+        var supplier = await PostAsync("Suppliers", new { caption = "BaSupplier " + Tag, address = "Road 7" });
+        await PostAsync("Actions/transaction", new { partId = 7002, actionTypeNr = 4, accountNrFrom = orders, accountNrTo = stock, value = 3, userName = "Admin", text = Tag, addressNr = supplier, price = 7f });
+        using var ctx = await ClientAsync();
+        await Task.Delay(1000); // the page asks up to now, sent in whole seconds
+
+        var page = ctx.Render<BookingAnalysis>();
+
+        page.WaitForAssertion(() => Assert.Matches($"(?s)BaSupplier {Tag}.*>21<", page.Markup), TimeSpan.FromSeconds(20));
+    }
+
+    [Fact]
+    public async Task LogisticSettings_ListsTheSitesCostCenters()
+    {
+        await CostCenterAsync(2, "LsMachine ");
+        using var ctx = await ClientAsync();
+
+        var page = ctx.Render<LogisticSettings>();
+
+        page.WaitForAssertion(() => Assert.Contains("LsMachine " + Tag, page.Markup), TimeSpan.FromSeconds(20));
+    }
+
+    [Fact]
+    public async Task Jobs_TreeShowsTheLocationsAndTheGridsQueryTheirJobs()
+    {
+        using var ctx = await ClientAsync();
+
+        var tree = ctx.Render<LocationTreeComponent>();
+        var jobs = (await ctx.Services.GetRequiredService<IProcessApi>().GetJobsAsync(new JobsRequest(null, [], 7001),
+            new ODataRequest { Expand = "StatusNavigation,NcfolderNrNavigation,ToolListNrNavigation", Count = true })).Value;
+
+        tree.WaitForAssertion(() => Assert.Contains("Magazine 7001", tree.Markup), TimeSpan.FromSeconds(20));
+        Assert.NotEmpty(jobs.Value!);
+        Assert.All(jobs.Value!, j => Assert.True(j.OrderNo.StartsWith("A-700") && j.StatusNavigation.Caption != null));
+        Assert.Equal(jobs.Value!.Count(), jobs.Count);
+    }
+
+    [Fact]
+    public async Task Settings_UserFolderCheckFindsAnExistingFolderOnly()
+    {
+        using var ctx = await ClientAsync();
+        var system = ctx.Services.GetRequiredService<ISystemApi>();
+        var folder = Directory.CreateTempSubdirectory("user folder ").FullName;
+
+        Assert.False((await system.CheckUserFolderExists(folder)).IsError);
+        Assert.True((await system.CheckUserFolderExists(folder + "-missing")).IsError);
+    }
+}
