@@ -34,24 +34,6 @@ public class ClientScreensATests(ServiceApp app)
 {
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
 
-    private async Task<BunitContext> ClientAsync(string user = "Admin", string password = "admin")
-    {
-        var ctx = new BunitContext();
-        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        var baseUrl = app.CreateClient().BaseAddress!.ToString();
-        var services = ctx.Services;
-        services.AddInfrastructure(new ConfigurationBuilder().Build(), isWasm: true);
-        services.AddHttpClient("mobile-api", client => client.BaseAddress = new Uri(baseUrl));
-        services.AddMudServices();
-        services.AddLocalization();
-        services.AddScoped<IApplicationContext>(_ => new ApplicationContext { BaseUrl = baseUrl, IsWasm = true, CurrentSite = new Site { Nr = 1, Name = "Main" } });
-        services.AddScoped<GeneralLoadingState>();
-        services.AddScoped<PagePathService>();
-        services.AddScoped<ImageProcessingService>();
-        services.AddScoped<ReportingApi>();
-        await ctx.Services.GetRequiredService<IAuthenticationService>().AuthenticateUserAsync(user, password);
-        return ctx;
-    }
 
     private async Task<string> PostAsync(string path, object body)
     {
@@ -87,7 +69,7 @@ public class ClientScreensATests(ServiceApp app)
             CostCenterToolStore = stock, CostCenterRackStore = stock, CostCenterInspection = await CostCenterAsync(2, $"SbCheck {name} "),
             CostCenterNotBookable = await CostCenterAsync(3, $"SbOrders {name} ")
         }] };
-        var ctx = await ClientAsync();
+        var ctx = await app.ClientAsync();
         var configApi = ctx.Services.GetRequiredService<IConfigApi>();
         await configApi.SaveSystemConfigAsync("smartbooker-general-config", new CreateUpdateConfigRequest(config));
         await configApi.SaveUserConfigAsync("smartbooker-user-config", new CreateUpdateConfigRequest(new { DefaultFromCostCenter = $"SbIn {name} {Tag}", DefaultToCostCenter = $"SbStock {name} {Tag}" }));
@@ -102,7 +84,7 @@ public class ClientScreensATests(ServiceApp app)
     [Fact]
     public async Task Home_ShowsTheSelectedSite()
     {
-        await using var ctx = await ClientAsync();
+        await using var ctx = await app.ClientAsync();
 
         var page = ctx.Render<LanriNor.Mobile.Client.UI.Pages.Index>();
 
@@ -155,7 +137,7 @@ public class ClientScreensATests(ServiceApp app)
     [Fact]
     public async Task ToolRequestor_ListRules_AndTheRequestIsStored()
     {
-        await using var ctx = await ClientAsync();
+        await using var ctx = await app.ClientAsync();
         var tools = ctx.Services.GetRequiredService<IToolsApi>();
         var part = Assert.Single((await tools.GetPartsAsync(new ODataRequest { Filter = "nr eq 7001" })).Value.Value!);
         var tool = Assert.Single((await tools.GetToolsAsync(new ODataRequest { Filter = "nr eq 6001" })).Value.Value!);
@@ -191,7 +173,7 @@ public class ClientScreensATests(ServiceApp app)
     {
         if (!(await (await app.LoginAsync()).GetStringAsync("/api/wt/v1/Users")).Contains("\"sender\""))
             await PostAsync("Users", new { name = "sender", password = "sender" });
-        await using var ctx = await ClientAsync();
+        await using var ctx = await app.ClientAsync();
         ctx.Render<AuthorizedLayoutBar>();
         var client = ctx.Services.GetRequiredService<LanriNor.Mobile.Client.Application.Features.Notifications.INotificationRealtimeClient>();
         await WaitAsync(() => client.IsConnected);

@@ -29,22 +29,6 @@ public class ClientScreensBTests(ServiceApp app)
 {
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
 
-    private async Task<BunitContext> ClientAsync()
-    {
-        var ctx = new BunitContext();
-        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        var baseUrl = app.CreateClient().BaseAddress!.ToString();
-        var services = ctx.Services;
-        services.AddInfrastructure(new ConfigurationBuilder().Build(), isWasm: true);
-        services.AddHttpClient("mobile-api", client => client.BaseAddress = new Uri(baseUrl));
-        services.AddMudServices();
-        services.AddLocalization();
-        services.AddScoped<IApplicationContext>(_ => new ApplicationContext { BaseUrl = baseUrl, IsWasm = true, CurrentSite = new Site { Nr = 1, Name = "Main" } });
-        services.AddScoped<GeneralLoadingState>();
-        services.AddScoped<PagePathService>();
-        await ctx.Services.GetRequiredService<IAuthenticationService>().AuthenticateUserAsync("Admin", "admin");
-        return ctx;
-    }
 
     private async Task<int> PostAsync(string path, object body)
     {
@@ -60,7 +44,7 @@ public class ClientScreensBTests(ServiceApp app)
     {
         var (from, to) = (await CostCenterAsync(4, "EbIn "), await CostCenterAsync(1, "EbStock "));
         await PostAsync("Actions/transaction", new { partId = 7001, actionTypeNr = 5, accountNrFrom = from, accountNrTo = to, value = 1, userName = "Admin", text = Tag });
-        using var ctx = await ClientAsync();
+        using var ctx = await app.ClientAsync();
 
         var page = (await ctx.Services.GetRequiredService<ILogisticsApi>().GetActionsAsync(new ActionsRequest(),
             new ODataRequest { Filter = $"(ActionTypeNr eq 5) and (Text eq '{Tag}')", Expand = "part", Count = true })).Value;
@@ -75,7 +59,7 @@ public class ClientScreensBTests(ServiceApp app)
         var (orders, stock) = (await CostCenterAsync(3, "BaOrders "), await CostCenterAsync(1, "BaStock "));
         var supplier = await PostAsync("Suppliers", new { caption = "BaSupplier " + Tag, address = "Road 7" });
         await PostAsync("Actions/transaction", new { partId = 7002, actionTypeNr = 4, accountNrFrom = orders, accountNrTo = stock, value = 3, userName = "Admin", text = Tag, addressNr = supplier, price = 7f });
-        using var ctx = await ClientAsync();
+        using var ctx = await app.ClientAsync();
         await Task.Delay(1000); // the page asks up to now, sent in whole seconds
 
         var page = ctx.Render<BookingAnalysis>();
@@ -87,7 +71,7 @@ public class ClientScreensBTests(ServiceApp app)
     public async Task LogisticSettings_ListsTheSitesCostCenters()
     {
         await CostCenterAsync(2, "LsMachine ");
-        using var ctx = await ClientAsync();
+        using var ctx = await app.ClientAsync();
 
         var page = ctx.Render<LogisticSettings>();
 
@@ -97,7 +81,7 @@ public class ClientScreensBTests(ServiceApp app)
     [Fact]
     public async Task Jobs_TreeShowsTheLocationsAndTheGridsQueryTheirJobs()
     {
-        using var ctx = await ClientAsync();
+        using var ctx = await app.ClientAsync();
 
         var tree = ctx.Render<LocationTreeComponent>();
         var jobs = (await ctx.Services.GetRequiredService<IProcessApi>().GetJobsAsync(new JobsRequest(null, [], 7001),
@@ -112,7 +96,7 @@ public class ClientScreensBTests(ServiceApp app)
     [Fact]
     public async Task Settings_UserFolderCheckFindsAnExistingFolderOnly()
     {
-        using var ctx = await ClientAsync();
+        using var ctx = await app.ClientAsync();
         var system = ctx.Services.GetRequiredService<ISystemApi>();
         var folder = Directory.CreateTempSubdirectory("user folder ").FullName;
 

@@ -27,28 +27,11 @@ public class ClientScreensCTests(ServiceApp app)
 {
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
 
-    private async Task<BunitContext> ClientAsync()
-    {
-        var ctx = new BunitContext();
-        ctx.JSInterop.Mode = JSRuntimeMode.Loose;
-        var baseUrl = app.CreateClient().BaseAddress!.ToString();
-        var services = ctx.Services;
-        services.AddInfrastructure(new ConfigurationBuilder().Build(), isWasm: true);
-        services.AddHttpClient("mobile-api", client => client.BaseAddress = new Uri(baseUrl));
-        services.AddMudServices();
-        services.AddAntDesign();
-        services.AddLocalization();
-        services.AddScoped<IApplicationContext>(_ => new ApplicationContext { BaseUrl = baseUrl, IsWasm = true, CurrentSite = new Site { Nr = 1, Name = "Main" } });
-        services.AddScoped<GeneralLoadingState>();
-        services.AddScoped<PagePathService>();
-        await ctx.Services.GetRequiredService<IAuthenticationService>().AuthenticateUserAsync("Admin", "admin");
-        return ctx;
-    }
 
     [Fact]
     public async Task NcFolders_ShowsTheFolderAndItsUploadedFiles()
     {
-        await using var ctx = await ClientAsync();
+        await using var ctx = await app.ClientAsync();
         var cnc = ctx.Services.GetRequiredService<ICncApi>();
         Assert.False((await cnc.UploadNCFileAsync(6001, $"P{Tag}.nc", Encoding.UTF8.GetBytes("G0 X0\n"))).IsError);
 
@@ -63,7 +46,7 @@ public class ClientScreensCTests(ServiceApp app)
     [Fact]
     public async Task NcFolders_FileNameFilterFindsTheFolderAndDisallowedTypesAreRefused()
     {
-        await using var ctx = await ClientAsync();
+        await using var ctx = await app.ClientAsync();
         var cnc = ctx.Services.GetRequiredService<ICncApi>();
         await cnc.UploadNCFileAsync(6001, $"F{Tag}.pdf", Encoding.UTF8.GetBytes("%PDF-1.4\n"));
 
