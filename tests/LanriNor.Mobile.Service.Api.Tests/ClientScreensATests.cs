@@ -2,25 +2,17 @@ using System.Net.Http.Json;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Bunit;
-using LanriNor.Mobile.Client.Application.Features;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.Config;
 using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Client.Application.Pocos.SmartBooker;
-using LanriNor.Mobile.Client.Infrastructure;
-using LanriNor.Mobile.Client.Infrastructure.Authentication;
-using LanriNor.Mobile.Client.Infrastructure.Services;
-using LanriNor.Mobile.Client.UI.Features;
-using LanriNor.Mobile.Client.UI.Features.States;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Client.UI.Models.Logistics;
 using LanriNor.Mobile.Client.UI.Pages.Logistics;
 using LanriNor.Mobile.Client.UI.Shared;
-using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using Microsoft.Extensions.Configuration;
-using Microsoft.Extensions.DependencyInjection;
 using MudBlazor;
-using MudBlazor.Services;
+using Microsoft.Extensions.DependencyInjection;
+using LanriNor.Mobile.Shared.Domain.Entities.Data;
 using Xunit;
 
 namespace LanriNor.Mobile.Service.Api.Tests;
@@ -33,7 +25,6 @@ namespace LanriNor.Mobile.Service.Api.Tests;
 public class ClientScreensATests(ServiceApp app)
 {
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
-
 
     private async Task<string> PostAsync(string path, object body)
     {

@@ -1,21 +1,12 @@
 using System.Net.Http.Json;
 using Bunit;
-using LanriNor.Mobile.Client.Application.Features;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.Logistics;
 using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Client.Application.Http.Process;
-using LanriNor.Mobile.Client.Infrastructure;
-using LanriNor.Mobile.Client.Infrastructure.Authentication;
-using LanriNor.Mobile.Client.Infrastructure.Services;
-using LanriNor.Mobile.Client.UI.Features;
-using LanriNor.Mobile.Client.UI.Features.States;
 using LanriNor.Mobile.Client.UI.Pages.LocationArea;
 using LanriNor.Mobile.Client.UI.Pages.Logistics;
-using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using MudBlazor.Services;
 using Xunit;
 
 namespace LanriNor.Mobile.Service.Api.Tests;
@@ -28,7 +19,6 @@ namespace LanriNor.Mobile.Service.Api.Tests;
 public class ClientScreensBTests(ServiceApp app)
 {
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
-
 
     private async Task<int> PostAsync(string path, object body)
     {

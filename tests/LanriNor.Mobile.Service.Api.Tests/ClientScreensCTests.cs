@@ -1,19 +1,10 @@
 using System.Text;
 using Bunit;
 using ErrorOr;
-using LanriNor.Mobile.Client.Application.Features;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.Cnc;
-using LanriNor.Mobile.Client.Infrastructure;
-using LanriNor.Mobile.Client.Infrastructure.Authentication;
-using LanriNor.Mobile.Client.Infrastructure.Services;
-using LanriNor.Mobile.Client.UI.Features;
-using LanriNor.Mobile.Client.UI.Features.States;
 using LanriNor.Mobile.Client.UI.Pages.CNC.NCFolders;
-using LanriNor.Mobile.Shared.Domain.Entities.Data;
-using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
-using MudBlazor.Services;
 using Xunit;
 
 namespace LanriNor.Mobile.Service.Api.Tests;
@@ -26,7 +17,6 @@ namespace LanriNor.Mobile.Service.Api.Tests;
 public class ClientScreensCTests(ServiceApp app)
 {
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
-
 
     [Fact]
     public async Task NcFolders_ShowsTheFolderAndItsUploadedFiles()
