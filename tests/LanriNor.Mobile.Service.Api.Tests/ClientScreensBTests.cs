@@ -1,11 +1,13 @@
 using System.Net.Http.Json;
 using Bunit;
+using LanriNor.Mobile.Client.Application.Features;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.Logistics;
 using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Client.Application.Http.Process;
 using LanriNor.Mobile.Client.UI.Pages.LocationArea;
 using LanriNor.Mobile.Client.UI.Pages.Logistics;
+using LanriNor.Mobile.Client.UI.Shared;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -58,14 +60,18 @@ public class ClientScreensBTests(ServiceApp app)
     }
 
     [Fact]
-    public async Task LogisticSettings_ListsTheSitesCostCenters()
+    public async Task LogisticSettings_ListsTheSitesCostCentersAndTheUsersRoles()
     {
         await CostCenterAsync(2, "LsMachine ");
-        using var ctx = await app.ClientAsync();
+        await using var ctx = await app.ClientAsync();
+        ctx.Render<AuthorizedLayoutBar>();
 
         var page = ctx.Render<LogisticSettings>();
 
         page.WaitForAssertion(() => Assert.Contains("LsMachine " + Tag, page.Markup), TimeSpan.FromSeconds(20));
+        page.WaitForAssertion(() => Assert.NotEmpty(ctx.Services.GetRequiredService<IApplicationContext>().CurrentUser!.Roles), TimeSpan.FromSeconds(20));
+        page.FindAll("button").First(b => b.TextContent.Trim() == "Transaction").Click();
+        page.WaitForAssertion(() => Assert.Contains(page.FindAll("button"), b => b.TextContent.Trim() == "admins"));
     }
 
     [Fact]

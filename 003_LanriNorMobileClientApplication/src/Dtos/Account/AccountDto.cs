@@ -1,3 +1,5 @@
+using LanriNor.Mobile.Shared.Domain.Entities.Data;
+
 namespace LanriNor.Mobile.Client.Application.Dtos.Account;
 
 public class AccountDto
@@ -5,6 +7,8 @@ public class AccountDto
     public int Id { get; set; }
 
     public string? Name { get; set; }
+
+    public List<AppUserRole> Roles { get; set; } = new();
 }
 
 public class RoleRightsChangePayloadDto
