@@ -61,4 +61,34 @@ public class TransactionServiceTests
         Assert.Same(SitePartNotFound.Instance, result.Error);
         Assert.False(saved);
     }
+
+    [Fact]
+    public async Task Transfer_keeps_the_stock_of_one_site_and_moves_it_between_two()
+    {
+        var stock2 = new CostCenter(new CostCenterNr(11), 1, "Stock 2", CostCenterTypes.Stock);
+        var otherSite = new CostCenter(new CostCenterNr(12), 2, "Site 2", CostCenterTypes.Stock);
+
+        // The site parts as the save leaves them, written in turn as the service writes its rows.
+        async Task<Dictionary<int, SitePart>> TransferAsync(CostCenter to)
+        {
+            var rows = new Dictionary<int, SitePart>();
+            var result = await TransactionService.TransactFlowAsync(new UnValidatedAction(0, 100, ActionType.Transfer, Stock.Nr, to.Nr, 3, "tester", null, null, null))(
+                (nr, _) => Task.FromResult(nr.Equals(Stock.Nr) ? Stock : to),
+                () => "", () => "",
+                (_, _, _, _) => throw new InvalidOperationException(),
+                (id, _) => Task.FromResult<SitePart?>(Part100 with { SiteNr = id.Item1 }),
+                (_, _, _) => Task.FromResult<Action?>(null),
+                TransactionService.DoTransaction(),
+                (_, _) => Task.FromResult<Tid>(1),
+                (parts, _) => { foreach (var sp in parts) rows[sp.SiteNr] = sp; return Task.FromResult<TransactError>(null!); },
+                CancellationToken.None);
+            Assert.True(result.IsOk());
+            return rows;
+        }
+
+        Assert.Equal(Part100, (await TransferAsync(stock2))[1]);
+        var moved = await TransferAsync(otherSite);
+        Assert.Equal(Part100 with { Stock = 2, Available = 2 }, moved[1]);
+        Assert.Equal(Part100 with { SiteNr = 2, Stock = 8, Available = 8 }, moved[2]);
+    }
 }

@@ -289,6 +289,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
 
         var transferBundle = bundle with { Action = SetInstantDone(action) };
         var sp = transferSitePart.Value;
+        if (sp.Item1.SiteNr == sp.Item2.SiteNr) return new Result<TransactBundle, TransactError>(transferBundle, null);
         transferSitePart.Value = sp with
         {
             Item1 = sp.Item1 with
