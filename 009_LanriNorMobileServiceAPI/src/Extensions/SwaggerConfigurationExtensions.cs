@@ -40,7 +40,7 @@ internal static class SwaggerConfigurationExtensions
             {
                 // A missing API version counts as 1.0, so the document name is "{GroupName} v1.0"
                 // and must match the names registered in UseSwaggerUi.
-                var version = $"{apiDesc.ApiVersion?.MajorVersion ?? 1}.{apiDesc.ApiVersion?.MinorVersion ?? 0}";
+                var version = apiDesc.ApiVersion?.ToString() ?? "1.0";
                 return $"{apiDesc.GroupName} v{version}" == docName;
             });
             options.SortSchemasWith(new DefaultStringComparer());
