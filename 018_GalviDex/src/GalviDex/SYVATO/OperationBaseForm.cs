@@ -203,6 +203,9 @@ namespace GalviDex.SYVATO
             if (Site != null && Site.DesignMode)
                 return;
 
+            // Binding the combo selects its first row, and its change event overwrites the
+            // cutting material FillData found for the tool or part.
+            int baseSort = CutOperation.SStoff.BaseSort;
             InitializeDataBoundControls();
             // Empty D must become "0" before the type-relevant block, which replaces "0" with the
             // tool or part DMC.
@@ -237,7 +240,7 @@ namespace GalviDex.SYVATO
                 txt_Design.Text = CutOperation.ToolOrPart.Design;
             }
 
-            cbo_Schneidstoff.SetSelectedIndexById(CutOperation.SStoff.BaseSort);
+            cbo_Schneidstoff.SetSelectedIndexById(baseSort);
 
             lblType.Text = Text;
 
