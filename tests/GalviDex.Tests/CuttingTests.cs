@@ -1,9 +1,13 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using GalviDex.Base;
 using GalviDex.Base.UI;
 using GalviDex.CutCalc;
 using GalviDex.Platform.WTEntities;
+using GalviDex.SYVATO;
 using Xunit;
 
 namespace GalviDex.Tests
@@ -22,8 +26,26 @@ namespace GalviDex.Tests
         }
     }
 
+    /// <summary>The X display the forms need: an Xvfb of its own where DISPLAY is unset.</summary>
+    public class XDisplay : IDisposable
+    {
+        private readonly Process Xvfb;
+
+        public XDisplay()
+        {
+            if (!string.IsNullOrEmpty(Environment.GetEnvironmentVariable("DISPLAY"))) return;
+            Xvfb = Process.Start(new ProcessStartInfo("Xvfb", "-displayfd 1 -screen 0 1024x768x24") { UseShellExecute = false, RedirectStandardOutput = true });
+            Environment.SetEnvironmentVariable("DISPLAY", ":" + Xvfb.StandardOutput.ReadLine());
+        }
+
+        public void Dispose()
+        {
+            if (Xvfb != null) Xvfb.Kill();
+        }
+    }
+
     /// <summary>Seed: tool 1 (Sort HM: V0 100, VFaktor 1.2, R0 3), material class 1, machine 1 (Smax 8000).</summary>
-    public class CuttingTests : IClassFixture<SeedDatabase>
+    public class CuttingTests : IClassFixture<SeedDatabase>, IClassFixture<XDisplay>
     {
         private readonly WTDataProvider WTDP;
 
@@ -97,6 +119,30 @@ namespace GalviDex.Tests
         public void Milling()
         {
             AssertOut(Calc(new Milling(WTDP), new MillingDataIn(5, 2, 10, 4, false)), 120, 0.05f, 3820, 764);
+        }
+
+        [Fact]
+        public void LatheForm_FailedCalculation_LeavesNothingToSave()
+        {
+            TempSettings.GetInstance().ActiveToolNr = 1;
+            TempSettings.GetInstance().UserName = "cutter";
+            CuttingOperation cutOp = new CuttingOperation(WTDP);
+            cutOp.Initialize(ToolAndPartBase.GetCurrentToolPart("Tool", WTDP));
+            using (LatheForm form = LatheForm.GetInstance(cutOp))
+            {
+                Func<string, Control> find = name => form.Controls.Find(name, true)[0];
+                MethodInfo calc = typeof(OperationBaseForm).GetMethod("Calc", BindingFlags.Instance | BindingFlags.NonPublic);
+                find("txt_D").Text = "10";
+                find("txt_ae").Text = "2";
+                calc.Invoke(form, null);
+                Assert.True(find("btnSave").Enabled);
+
+                // b greater than D: the calculation throws after the new input is taken.
+                find("txt_ae").Text = "11";
+                TargetInvocationException ex = Assert.Throws<TargetInvocationException>(() => calc.Invoke(form, null));
+                Assert.IsType<CutCalcException>(ex.InnerException);
+                Assert.False(find("btnSave").Enabled);
+            }
         }
 
         [Fact]

@@ -361,6 +361,8 @@ namespace GalviDex.SYVATO
 
         protected virtual void Calc()
         {
+            // The last results are dropped first, so nothing can be saved after a failed calculation.
+            CutDataOut = null;
             try
             {
                 CheckCalcParams();
