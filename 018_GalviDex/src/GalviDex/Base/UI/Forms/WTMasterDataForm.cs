@@ -110,7 +110,7 @@ namespace GalviDex.Base.UI.Forms
 
         public void ShowErrorMessageBox(string message)
         {
-            MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            ShowMessageBox(message, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         public void ShowErrorMessageBox(int msgNo, object args, string msgObject)
@@ -120,12 +120,24 @@ namespace GalviDex.Base.UI.Forms
 
         public DialogResult ShowResultMessageBox(string message)
         {
-            return MessageBox.Show(this, message, Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
+            return ShowMessageBox(message, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
         }
 
         public void ShowInfoMessageBox(string message)
         {
-            MessageBox.Show(this, message, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            ShowMessageBox(message, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>
+        /// Mono's message box is a form owned by this one that nothing disposes; finalized at exit, it
+        /// would lay this form out after its fonts are gone. So it is disposed once it is closed.
+        /// </summary>
+        private DialogResult ShowMessageBox(string message, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            DialogResult result = MessageBox.Show(this, message, Text, buttons, icon);
+            foreach (Form box in OwnedForms)
+                box.Dispose();
+            return result;
         }
     }
 
