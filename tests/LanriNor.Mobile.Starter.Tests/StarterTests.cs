@@ -2,6 +2,8 @@ using System.Diagnostics;
 using System.IO.Pipes;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using Bunit;
 using Xunit;
@@ -13,6 +15,7 @@ using LanriNor.Mobile.Client.Starter.Application.Data;
 using LanriNor.Mobile.Client.Starter.Application.Events;
 using LanriNor.Mobile.Client.Starter.Application.Validators;
 using LanriNor.Mobile.Client.Starter.Components;
+using LanriNor.Mobile.Client.Starter.Extensions;
 using LanriNor.Mobile.Client.Starter.Infrastructure;
 using LanriNor.Mobile.Client.Starter.Infrastructure.Events;
 using LanriNor.Mobile.Client.Starter.Models;
@@ -106,6 +109,28 @@ public class StarterTests
         Assert.False(IISUtils.RemoveWebsite(logEvents, "StarterTestSite").IsError);
         Assert.False(IISUtils.RemoveAppPool(logEvents, "StarterTestSite").IsError);
         Assert.Equal(ErrorOr.ErrorType.NotFound, IISUtils.RemoveWebsite(logEvents, "StarterTestSite").FirstError.Type);
+    }
+
+    [Fact]
+    public void ToSiteBindings_TakesTheHttpsCertificateFromTheUsersStoreWhereThereIsNoMachineStore()
+    {
+        using var key = RSA.Create(2048);
+        using var certificate = new CertificateRequest("CN=StarterTest", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1)
+            .CreateSelfSigned(DateTimeOffset.Now, DateTimeOffset.Now.AddDays(1));
+        using var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+        store.Open(OpenFlags.ReadWrite);
+        store.Add(certificate);
+        try
+        {
+            var settings = new IISHostSettings();
+            settings.Bindings.Add(new IISBindingSettings { Schema = SchemaType.https, Port = 8443, CertificateSettings = { Thumbprint = certificate.Thumbprint } });
+
+            Assert.Equal(certificate.GetCertHash(), settings.ToSiteBindings().Single().CertificateHash);
+        }
+        finally
+        {
+            store.Remove(certificate);
+        }
     }
 
     [Fact]

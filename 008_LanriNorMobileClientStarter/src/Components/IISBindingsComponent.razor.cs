@@ -66,6 +66,7 @@ default)));
                         __builder4.AddContent(26, viewModel.Binding.Schema.ToString());
                     }
                     ));
+                    __builder2.AddComponentParameter(27, "OnClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, e => context.ToggleAsync(e)));
                     __builder2.CloseComponent();
                 }
                 ));

@@ -118,7 +118,7 @@ public class SelfHostBindingsComponent : WtComponentBase
         builder.AddComponentParameter(4, "Class", "wtm-max-width");
         // The button text is the row's current scheme, and the menu items switch between http and
         // https.
-        builder.AddComponentParameter(5, "ActivatorContent", (RenderFragment<MenuContext>)(_ => activatorBuilder =>
+        builder.AddComponentParameter(5, "ActivatorContent", (RenderFragment<MenuContext>)(context => activatorBuilder =>
         {
             activatorBuilder.OpenComponent<MudButton>(0);
             activatorBuilder.AddComponentParameter(1, "Variant", Variant.Outlined);
@@ -126,6 +126,7 @@ public class SelfHostBindingsComponent : WtComponentBase
             activatorBuilder.AddComponentParameter(3, "Class", "wtm-max-width");
             activatorBuilder.AddComponentParameter(4, "Size", Size.Small);
             activatorBuilder.AddComponentParameter(5, "ChildContent", (RenderFragment)(textBuilder => textBuilder.AddContent(0, viewModel.Binding.Schema.ToString())));
+            activatorBuilder.AddComponentParameter(6, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, e => context.ToggleAsync(e)));
             activatorBuilder.CloseComponent();
         }));
         builder.AddComponentParameter(6, "ChildContent", (RenderFragment)(itemsBuilder =>

@@ -403,9 +403,11 @@ internal static class ServerUtils
 
     /// <summary>
     /// Computed once when the class is first used. It falls back to "..." when the server
-    /// executable is missing at that moment.
+    /// executable is missing at that moment, and to the service's assembly beside it when the
+    /// executable carries no version (the native launcher off Windows).
     /// </summary>
-    public static readonly string Version = File.Exists(ServerPath) ? FileVersionInfo.GetVersionInfo(ServerPath).FileVersion : "...";
+    public static readonly string Version = File.Exists(ServerPath) ? FileVersionInfo.GetVersionInfo(ServerPath).FileVersion is { Length: > 0 } fileVersion
+        ? fileVersion : FileVersionInfo.GetVersionInfo(Path.Combine(ServerDir, SysConsts.ServerApiName + ".dll")).FileVersion : "...";
 
     public static readonly string HowToUseIISPdfFile = Path.Combine(ServerDir, "wwwroot", "Docs", "How to use IIS.pdf");
 
