@@ -39,7 +39,7 @@ internal static class ReportApiExtensions
         // Ids may be null or empty, and then no Ids key is written.
         if (query.Ids != null && query.Ids.Length > 0)
         {
-            query.Ids.ToList().ForEach(x => url.SetQueryParam("Ids", x));
+            query.Ids.ToList().ForEach(x => url.AppendQueryParam("Ids", x));
         }
 
         return url;
