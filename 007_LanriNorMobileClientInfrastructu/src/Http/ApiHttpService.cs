@@ -183,12 +183,22 @@ internal class ApiHttpService : IApiHttpService
         }, cancellationToken);
     }
 
-    private static async Task<Error> ToErrorAsync(HttpResponseMessage response, CancellationToken cancellationToken)
+    /// <summary>
+    /// A refused call's body lists the service's errors ([{"code","description","type"}]), which come back as they
+    /// are; any other body becomes one error of the status's type.
+    /// </summary>
+    private static async Task<List<Error>> ToErrorAsync(HttpResponseMessage response, CancellationToken cancellationToken)
     {
         var body = await response.Content.ReadAsStringAsync(cancellationToken);
+        var listed = ReadErrorList(body);
+        if (listed is { Count: > 0 } && listed.TrueForAll(e => e.Description is not null))
+        {
+            return listed.ConvertAll(e => Error.Custom(e.Type, e.Code ?? string.Empty, e.Description!));
+        }
+
         var code = $"Http.{(int)response.StatusCode}";
         var description = string.IsNullOrWhiteSpace(body) ? response.ReasonPhrase ?? code : body;
-        return response.StatusCode switch
+        return [response.StatusCode switch
         {
             HttpStatusCode.BadRequest => Error.Validation(code, description),
             HttpStatusCode.Unauthorized => Error.Unauthorized(code, description),
@@ -196,8 +206,22 @@ internal class ApiHttpService : IApiHttpService
             HttpStatusCode.NotFound => Error.NotFound(code, description),
             HttpStatusCode.Conflict => Error.Conflict(code, description),
             _ => Error.Failure(code, description),
-        };
+        }];
     }
+
+    private static List<ListedError>? ReadErrorList(string body)
+    {
+        try
+        {
+            return body.TrimStart().StartsWith('[') ? JsonSerializer.Deserialize<List<ListedError>>(body, JsonOptions) : null;
+        }
+        catch (JsonException)
+        {
+            return null;
+        }
+    }
+
+    private sealed record ListedError(string? Code, string? Description, int Type);
 
     public void Dispose()
     {
