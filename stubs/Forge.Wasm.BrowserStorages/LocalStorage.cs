@@ -9,6 +9,8 @@ namespace Forge.Wasm.BrowserStorages.Services.Abstraction
     {
         Task<T?> GetAsync<T>(string key);
 
+        Task SetAsync<T>(string key, T data);
+
         Task RemoveAsync(string key);
     }
 }
@@ -18,6 +20,8 @@ namespace Forge.Wasm.BrowserStorages.Services.LocalStorage
     internal sealed class LocalStorageServiceAsync(ILocalStorageService storage) : ILocalStorageServiceAsync
     {
         public async Task<T?> GetAsync<T>(string key) => await storage.GetItemAsync<T>(key);
+
+        public async Task SetAsync<T>(string key, T data) => await storage.SetItemAsync(key, data);
 
         public async Task RemoveAsync(string key) => await storage.RemoveItemAsync(key);
     }

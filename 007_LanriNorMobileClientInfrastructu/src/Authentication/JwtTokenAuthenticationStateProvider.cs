@@ -1,4 +1,5 @@
 using System.Security.Claims;
+using Forge.Wasm.BrowserStorages.Services.Abstraction;
 using Microsoft.AspNetCore.Components.Authorization;
 using LanriNor.Mobile.Client.Application.Features;
 using LanriNor.Mobile.Client.Application.Features.Notifications;
@@ -7,18 +8,55 @@ using LanriNor.Mobile.Client.Application.Pocos.Authentication;
 namespace LanriNor.Mobile.Client.Infrastructure.Authentication;
 
 /// <summary>
-/// Holds the session's JWT in memory and publishes the authentication state built from its claims;
-/// the signed-in user goes into the application context, the user and token into the notification session.
+/// Holds the session's JWT, kept in the browser's local storage (under WebAssembly it is restored from there
+/// while it has not expired), and publishes the authentication state built from its claims; the signed-in user
+/// goes into the application context, the user and token into the notification session.
 /// </summary>
-public class JwtTokenAuthenticationStateProvider(IApplicationContext applicationContext, INotificationSession notificationSession)
+public class JwtTokenAuthenticationStateProvider(IApplicationContext applicationContext, INotificationSession notificationSession,
+    ILocalStorageServiceAsync localStorage)
     : AuthenticationStateProvider, IJwtTokenAuthenticationStateProvider
 {
-    private ParsedTokenData? _parsedTokenData;
+    private const string TokenStorageKey = "AccessToken";
 
-    public override Task<AuthenticationState> GetAuthenticationStateAsync()
+    private ParsedTokenData? _parsedTokenData;
+    private Task? _restore;
+
+    public override async Task<AuthenticationState> GetAuthenticationStateAsync()
     {
+        await RestoreAsync();
         var identity = _parsedTokenData is null ? new ClaimsIdentity() : new ClaimsIdentity(_parsedTokenData.Claims, "jwt");
-        return Task.FromResult(new AuthenticationState(new ClaimsPrincipal(identity)));
+        return new AuthenticationState(new ClaimsPrincipal(identity));
+    }
+
+    /// <summary>
+    /// Once per session, under WebAssembly only (the server-rendered client signs in by cookie and has no
+    /// storage before its first render): the stored token signs the user in again while it has not expired.
+    /// </summary>
+    private Task RestoreAsync() => _restore ??= applicationContext.IsWasm ? RestoreStoredTokenAsync() : Task.CompletedTask;
+
+    private async Task RestoreStoredTokenAsync()
+    {
+        var accessToken = await localStorage.GetAsync<string>(TokenStorageKey);
+        if (string.IsNullOrWhiteSpace(accessToken) || _parsedTokenData is not null)
+        {
+            return;
+        }
+
+        var parsedTokenData = await ParseTokenAsync(accessToken);
+        if (parsedTokenData.AccessTokenExpireAt < DateTime.UtcNow)
+        {
+            await localStorage.RemoveAsync(TokenStorageKey);
+            return;
+        }
+
+        SetAuthenticated(parsedTokenData);
+    }
+
+    private void SetAuthenticated(ParsedTokenData parsedTokenData)
+    {
+        _parsedTokenData = parsedTokenData;
+        applicationContext.CurrentUser = new User(parsedTokenData);
+        notificationSession.SetAuthenticated(applicationContext.CurrentUser.UserName, parsedTokenData.AccessToken!);
     }
 
     public async Task AuthenticateUserAsync(string accessToken, CancellationToken cancellationToken = default)
@@ -26,27 +64,26 @@ public class JwtTokenAuthenticationStateProvider(IApplicationContext application
         await AuthenticateUserAsync(await ParseTokenAsync(accessToken, cancellationToken), cancellationToken);
     }
 
-    public Task AuthenticateUserAsync(ParsedTokenData parsedTokenData, CancellationToken cancellationToken = default)
+    public async Task AuthenticateUserAsync(ParsedTokenData parsedTokenData, CancellationToken cancellationToken = default)
     {
         cancellationToken.ThrowIfCancellationRequested();
-        _parsedTokenData = parsedTokenData;
-        applicationContext.CurrentUser = new User(parsedTokenData);
-        notificationSession.SetAuthenticated(applicationContext.CurrentUser.UserName, parsedTokenData.AccessToken!);
+        SetAuthenticated(parsedTokenData);
+        await localStorage.SetAsync(TokenStorageKey, parsedTokenData.AccessToken);
         NotifyAuthenticationStateChanged(GetAuthenticationStateAsync());
-        return Task.CompletedTask;
     }
 
-    public Task LogoutUserAsync(CancellationToken cancellationToken = default)
+    public async Task LogoutUserAsync(CancellationToken cancellationToken = default)
     {
         _parsedTokenData = null;
+        await localStorage.RemoveAsync(TokenStorageKey);
         notificationSession.Clear();
         NotifyAuthenticationStateChanged(GetAuthenticationStateAsync());
-        return Task.CompletedTask;
     }
 
-    public Task<ParsedTokenData?> GetParsedTokenDataAsync(CancellationToken cancellationToken = default)
+    public async Task<ParsedTokenData?> GetParsedTokenDataAsync(CancellationToken cancellationToken = default)
     {
-        return Task.FromResult<ParsedTokenData?>(_parsedTokenData ?? new ParsedTokenData());
+        await RestoreAsync();
+        return _parsedTokenData ?? new ParsedTokenData();
     }
 
     /// <summary>
