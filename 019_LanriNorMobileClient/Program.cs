@@ -5,6 +5,9 @@ using LanriNor.Mobile.Client.Infrastructure.Services;
 using LanriNor.Mobile.Client.UI;
 using LanriNor.Mobile.Client.UI.Features;
 using LanriNor.Mobile.Client.UI.Features.States;
+using LanriNor.Mobile.Client.UI.Pages.Authentication;
+using LanriNor.Mobile.Client.UI.Pages.Authentication.Validators;
+using FluentValidation;
 using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Components.Web;
 using Microsoft.AspNetCore.Components.WebAssembly.Hosting;
@@ -30,5 +33,6 @@ services.AddScoped<GeneralLoadingState>();
 services.AddScoped<PagePathService>();
 services.AddScoped<ImageProcessingService>();
 services.AddScoped<ReportingApi>();
+services.AddScoped<IValidator<LoginViewModel>, LoginViewModelValidator>();
 
 await builder.Build().RunAsync();

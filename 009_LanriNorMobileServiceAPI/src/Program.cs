@@ -7,6 +7,9 @@ using LanriNor.Mobile.Client.Application.Pocos.Authentication;
 using LanriNor.Mobile.Client.Infrastructure.Services;
 using LanriNor.Mobile.Client.UI.Features;
 using LanriNor.Mobile.Client.UI.Features.States;
+using LanriNor.Mobile.Client.UI.Pages.Authentication;
+using LanriNor.Mobile.Client.UI.Pages.Authentication.Validators;
+using FluentValidation;
 using LanriNor.Mobile.Service.API.Extensions;
 using LanriNor.Mobile.Service.API.Features;
 using LanriNor.Mobile.Service.API.Middlewares;
@@ -83,6 +86,7 @@ builder.Services.AddScoped<GeneralLoadingState>();
 builder.Services.AddScoped<PagePathService>();
 builder.Services.AddScoped<ImageProcessingService>();
 builder.Services.AddScoped<ReportingApi>();
+builder.Services.AddScoped<IValidator<LoginViewModel>, LoginViewModelValidator>();
 builder.Services
     .AddNotificationService()
     .AddSystemHealthChecks()
