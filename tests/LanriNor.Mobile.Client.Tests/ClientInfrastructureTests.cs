@@ -1,12 +1,15 @@
 using System.Net;
 using System.Security.Claims;
 using System.Text;
+using Bunit;
 using ErrorOr;
 using LanriNor.Mobile.Client.Application.Features;
+using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Infrastructure;
 using LanriNor.Mobile.Client.Infrastructure.Authentication;
 using LanriNor.Mobile.Client.Infrastructure.Http;
 using LanriNor.Mobile.Client.Infrastructure.Services;
+using LanriNor.Mobile.Shared.Domain.Dtos.Reporting;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -26,7 +29,8 @@ public class ClientInfrastructureTests
         }
     }
 
-    private static IServiceProvider Wire(ServerHandler handler)
+    /// <summary>The client's services over the handler; the browser's JS (local storage) is bUnit's, loose unless given.</summary>
+    private static IServiceProvider Wire(ServerHandler handler, BunitJSInterop? browser = null)
     {
         var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
         {
@@ -34,6 +38,7 @@ public class ClientInfrastructureTests
             ["HttpRetryPolicySettings:WaitInMilliSecs"] = "1",
         }).Build();
         var services = new ServiceCollection().AddLogging();
+        services.AddSingleton((browser ?? new BunitJSInterop { Mode = JSRuntimeMode.Loose }).JSRuntime);
         services.AddScoped<IApplicationContext>(_ => new ApplicationContext { IsWasm = true, BaseUrl = "http://api/" });
         services.AddInfrastructure(configuration, isWasm: false);
         services.AddHttpClient("mobile-api", c => c.BaseAddress = new Uri("http://api/")).ConfigurePrimaryHttpMessageHandler(() => handler);
@@ -120,5 +125,52 @@ public class ClientInfrastructureTests
         Assert.Equal(new DateTime(2030, 1, 1, 0, 0, 0, DateTimeKind.Utc), parsed.AccessTokenExpireAt);
         Assert.Equal(DateTime.MinValue, noExp.AccessTokenExpireAt);
         Assert.False((await provider.GetAuthenticationStateAsync()).User.Identity!.IsAuthenticated);
+    }
+
+    [Fact]
+    public async Task ApiHttpService_TurnsTheServicesErrorListIntoTheErrorsItLists()
+    {
+        var handler = new ServerHandler(_ => new HttpResponseMessage(HttpStatusCode.BadRequest)
+        {
+            Content = new StringContent("[{\"code\":\"Stock\",\"description\":\"Not enough in stock.\",\"type\":2,\"numericType\":2},{\"code\":\"Other\",\"description\":\"Second.\",\"type\":4}]"),
+        });
+
+        var result = await Wire(handler).GetRequiredService<IApiHttpService>().PostAsync(new Uri("api/wt/v1/Transactions", UriKind.Relative), new { });
+
+        Assert.Equal(new[] { ("Stock", "Not enough in stock.", ErrorType.Validation), ("Other", "Second.", ErrorType.NotFound) },
+            result.Errors.Select(e => (e.Code, e.Description, e.Type)));
+    }
+
+    [Fact]
+    public async Task ReportApi_SendsEverySelectedId()
+    {
+        var handler = new ServerHandler(_ => new HttpResponseMessage(HttpStatusCode.OK) { Content = new ByteArrayContent([1]) });
+
+        await Wire(handler).GetRequiredService<IReportApi>().GenerateReportAsync(new ReportQuery { SiteNr = 1, Ids = [3, 5] });
+
+        Assert.EndsWith("Ids=3&Ids=5", handler.Requests[0].RequestUri!.Query);
+    }
+
+    [Fact]
+    public async Task SignIn_IsKeptInLocalStorage_AndRestoredAfterAReloadWhileNotExpired()
+    {
+        var handler = new ServerHandler(_ => new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent(Token) });
+        var browser = new BunitJSInterop { Mode = JSRuntimeMode.Loose };
+        var auth = Wire(handler, browser).GetRequiredService<IAuthenticationService>();
+        await auth.AuthenticateUserAsync("Admin", "admin");
+        var stored = (string)browser.VerifyInvoke("localStorage.setItem").Arguments[1]!;
+        await auth.LogoutUserAsync();
+        browser.VerifyInvoke("localStorage.removeItem");
+
+        async Task<bool> SignedInAfterReload(string token)
+        {
+            var reloaded = new BunitJSInterop { Mode = JSRuntimeMode.Loose };
+            reloaded.Setup<string>("localStorage.getItem", "AccessToken").SetResult(token);
+            var state = await Wire(handler, reloaded).GetRequiredService<JwtTokenAuthenticationStateProvider>().GetAuthenticationStateAsync();
+            return state.User.Identity!.IsAuthenticated;
+        }
+
+        Assert.True(await SignedInAfterReload(stored));
+        Assert.False(await SignedInAfterReload(Jwt("{\"exp\":1000000000}")));
     }
 }
