@@ -1,4 +1,5 @@
 using System.Collections.Specialized;
+using System.Linq.Expressions;
 using System.Web;
 using Blazored.FluentValidation;
 using ErrorOr;
@@ -371,6 +372,8 @@ public class Login : ComponentBase
         builder.AddComponentParameter(27, "Class", "login-form-username");
         builder.AddComponentParameter(28, "Value", Model.Username);
         builder.AddComponentParameter(29, "ValueChanged", usernameChanged);
+        // For ties the field to the EditContext, so the validator's message shows under it.
+        builder.AddComponentParameter(30, "For", (Expression<Func<string>>)(() => Model.Username));
         builder.CloseComponent();
         builder.CloseElement();
 
