@@ -4,6 +4,7 @@ using Serilog;
 using SqlServerStandIn;
 using LanriNor.Mobile.Client.Application.Features;
 using LanriNor.Mobile.Client.Application.Pocos.Authentication;
+using LanriNor.Mobile.Client.Docs;
 using LanriNor.Mobile.Client.Infrastructure.Services;
 using LanriNor.Mobile.Client.UI.Features;
 using LanriNor.Mobile.Client.UI.Features.States;
@@ -83,6 +84,7 @@ builder.Services.AddScoped<GeneralLoadingState>();
 builder.Services.AddScoped<PagePathService>();
 builder.Services.AddScoped<ImageProcessingService>();
 builder.Services.AddScoped<ReportingApi>();
+builder.Services.AddDocumentSite();
 builder.Services
     .AddNotificationService()
     .AddSystemHealthChecks()
@@ -121,6 +123,9 @@ app.MapHub<NotificationHub>("/hubs/notifications");
 app.MapHealthChecks("/" + SysConsts.HealthCheck_Path);
 app.MapBlazorHub("/light/_blazor");
 app.MapFallbackToPage("/light/{**path}", "/Light");
+// The docs site (its own root, routed from the site root as SysConsts.RMPDocsRouteSegment puts it).
+app.MapBlazorHub();
+app.MapFallbackToPage("/" + SysConsts.RMPDocsRouteSegment, "/Docs");
 app.MapFallbackToFile("/client/{*path:nonfile}", "client/index.html");
 app.MapGet("/", () => Results.Redirect("/light"));
 
