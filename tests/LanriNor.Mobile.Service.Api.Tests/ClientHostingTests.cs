@@ -40,6 +40,6 @@ public class ClientHostingTests(ServiceApp app)
         Assert.Equal(HttpStatusCode.Redirect, right.StatusCode);
         var home = await client.GetStringAsync("/light/");
         Assert.DoesNotContain("id=\"loginForm\"", home);
-        Assert.Contains("Admin", home);
+        Assert.Contains("action=\"/api/logout\"", home);
     }
 }
