@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
+using MiniExcelLibs;
 using Xunit;
 
 namespace LanriNor.Mobile.Service.Api.Tests;
@@ -161,14 +162,19 @@ public class Issue7JobsTests(ServiceApp app)
     }
 
     [Fact]
-    public async Task TransactionReport_ListsTheChosenActions()
+    public async Task TransactionReport_ListsTheBookingsOfTheChosenParts()
     {
         var client = await app.LoginAsync();
         var (stock, inflow) = (await CostCenterAsync(client, 1, "RStock "), await CostCenterAsync(client, 4, "RIn "));
         var tid = (await Send(client, HttpMethod.Post, "Actions/transaction", Booking(7002, 5, inflow, stock, 1))).GetProperty("tid").GetInt32();
 
-        var file = (await Send(client, HttpMethod.Post, "Reports/actions/xls", new { siteNr = 1, ids = new[] { tid } })).GetString()!;
+        var response = await client.PostAsJsonAsync(Api + "Reports/actions/xls/file", new { siteNr = 1, ids = new[] { 7002 } });
 
-        Assert.Contains($"IncreaseInventory;7002;;1;40;RIn {Tag};RStock {Tag};Admin;{Tag}", await File.ReadAllTextAsync(file));
+        Assert.True(response.IsSuccessStatusCode);
+        var rows = MiniExcel.Query(new MemoryStream(await response.Content.ReadAsByteArrayAsync()), useHeaderRow: true)
+            .Cast<IDictionary<string, object>>().ToList();
+        Assert.All(rows, r => Assert.Equal("7002", Convert.ToString(r["PartNr"])));
+        var row = Assert.Single(rows, r => Convert.ToInt32(r["Tid"]) == tid);
+        Assert.Equal(("IncreaseInventory", $"RIn {Tag}", $"RStock {Tag}", Tag), ((string)row["ActionType"], (string)row["From"], (string)row["To"], (string)row["Text"]));
     }
 }

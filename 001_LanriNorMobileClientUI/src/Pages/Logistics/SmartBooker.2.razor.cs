@@ -184,8 +184,7 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
 
     public async Task ReportSelectedAsync(string report)
     {
-        // The site number is fixed at 1 regardless of the site chosen on the page.
-        var siteNr = 1;
+        var siteNr = AppContext.CurrentSite.Nr;
         var ids = new List<int>();
         
         foreach (var id in _selectedRows.Select(x => x.Nr))
