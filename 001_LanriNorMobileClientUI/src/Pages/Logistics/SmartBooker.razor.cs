@@ -120,7 +120,7 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
                        _step1Visible = _isCostCenterConfigurationValid = IsConfigValid();
                        // Fills the source list for the current site without opening the selection
                        // modal. The default-source lookup below searches the list built here.
-                       HandleSelectCostCenter(AppContext.CurrentSite.Nr, "", false);
+                       HandleSelectCostCenter(1, "", false);
                        _config.NoSound = true;
                        _soundFiles.Add("Success");
                        _soundFiles.Add("Error");
@@ -331,10 +331,13 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
     private void HandleSelectCostCenter(int siteNr = 0, string searchText = "", bool showModal = true)
     {
         _currentSelectedTypeSiteNr = siteNr;
-        // All three collections are cleared first, so every call rebuilds them from _costCenters.
+        // The table and the list of this mode are cleared first, so the call rebuilds them from
+        // _costCenters. The other list keeps what an earlier call built.
         _costCenterTable.Clear();
-        _costCentersFiltered.Clear();
-        _costCentersTo.Clear();
+        if (siteNr == 1)
+            _costCentersFiltered.Clear();
+        if (siteNr == 2)
+            _costCentersTo.Clear();
         foreach (var cc in _costCenters)
         {
             if (cc.SiteNr == AppContext.CurrentSite.Nr )
