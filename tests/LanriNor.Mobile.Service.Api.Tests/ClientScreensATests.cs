@@ -88,6 +88,7 @@ public class ClientScreensATests(ServiceApp app)
         var (ctx, page) = await SmartBookerAsync("Book");
         await using var _ = ctx;
         var before = await StockAsync();
+        Assert.Contains(page.FindAll("div[role=combobox]"), field => field.TextContent == $"SbIn Book {Tag}");
 
         await page.InvokeAsync(() => (Task)Call(page.Instance, "HandleBooking")!);
 
