@@ -84,12 +84,17 @@ public partial class AssemblyDetail : WtComponentBase
                     );
                 }
 
+                if (assemblies.Count == 0)
+                {
+                    return Error.NotFound("General.NotFound", "A 'Not Found' error has occurred.");
+                }
+
                 _assembly = assemblies[0];
                 // The raw entity is kept for the machine and class navigation names that the
                 // dialog binds to.
                 _rawAssembly = result.Value.FirstOrDefault();
 
-                return Result.Success;
+                return (ErrorOr<Success>)Result.Success;
             })
             .ElseDo(errors =>
             {
