@@ -1,6 +1,7 @@
 using AntDesign;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
+using System.Linq.Dynamic.Core;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Client.UI.Models.Assemblies;
@@ -293,13 +294,28 @@ public class AssemblyDetailGridView : RadzenGridBaseComponent<AssemblyDetailGrid
     }
 
     /// <summary>
-    /// The args are not used. The whole Parts list is handed to the grid, and the total is its
-    /// count, so an empty list gives 0 items.
+    /// The Parts list is filtered and sorted by the args, the total is the filtered count, and
+    /// the requested page is handed to the grid, so an empty list gives 0 items.
     /// </summary>
     protected override Task OnGridLoadDataAsync(LoadDataArgs args)
     {
-        GridViewModels = Parts;
-        GridTotal = Parts.Count;
+        var query = Parts.AsQueryable();
+
+        if (!string.IsNullOrEmpty(args.Filter))
+            query = query.Where(args.Filter);
+
+        if (!string.IsNullOrEmpty(args.OrderBy))
+            query = query.OrderBy(args.OrderBy);
+
+        GridTotal = query.Count();
+
+        if (args.Skip.HasValue)
+            query = query.Skip(args.Skip.Value);
+
+        if (args.Top.HasValue)
+            query = query.Take(args.Top.Value);
+
+        GridViewModels = query.ToList();
 
         return Task.CompletedTask;
     }
