@@ -198,6 +198,7 @@ public abstract class RadzenGridBaseComponent<TComponent, TViewModel> : WtCompon
         InitializeColumns();
         DataGrid.Reset(true, false);
         DataGrid.Reload();
+        _ = SaveGridSettingsAsync();
     }
 
     /// <summary>
