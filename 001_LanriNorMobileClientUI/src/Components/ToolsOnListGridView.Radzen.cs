@@ -7,6 +7,7 @@ using Models;
 using Models.Toollists;
 using Pages.Tools;
 using System.Security.Claims;
+using System.Linq.Dynamic.Core;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.UI.Pages;
 
@@ -348,11 +349,20 @@ public class ToolsOnListGridView : RadzenGridBaseComponent<ToolsOnListGridView, 
 
     protected override Task OnGridLoadDataAsync(Radzen.LoadDataArgs args)
     {
-        // The grid always receives the whole Tools list, and the count always equals the list
-        // length. For example, 37 tools with page size 10 give the summary "Page 1 of 4 (37
-        // items)".
-        GridViewModels = Tools;
-        GridTotal = Tools.Count;
+        // The grid receives the filtered, sorted page of the Tools list, and the count equals the
+        // filtered length. For example, 37 tools with page size 10 give the summary "Page 1 of 4
+        // (37 items)".
+        var query = Tools.AsQueryable();
+        if (!string.IsNullOrEmpty(args.Filter))
+        {
+            query = query.Where(args.Filter);
+        }
+        if (!string.IsNullOrEmpty(args.OrderBy))
+        {
+            query = query.OrderBy(args.OrderBy);
+        }
+        GridTotal = query.Count();
+        GridViewModels = query.AsEnumerable().Skip(args.Skip ?? 0).Take(args.Top ?? GridTotal).ToList();
 
         return Task.CompletedTask;
     }
