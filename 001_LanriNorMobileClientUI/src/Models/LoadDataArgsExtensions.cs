@@ -23,6 +23,16 @@ namespace LanriNor.Mobile.Client.UI.Models;
                 : fieldName;
         }
 
+        private static string? FormatFilterValue(object value) => value switch
+        {
+            string s => s,
+            DateTime d => new DateTimeOffset(d).ToString("o"),
+            DateTimeOffset o => o.ToString("o"),
+            System.Collections.IEnumerable items => string.Join(",", items.Cast<object?>().Select(v =>
+                v is string s2 ? $"'{s2.Replace("'", "''")}'" : v is null ? "null" : FormatFilterValue(v))),
+            _ => value.ToString()
+        };
+
         public static string GetFilterOperator(
             Radzen.FilterOperator filterOperator, 
             string propertyName, 
@@ -54,7 +64,7 @@ namespace LanriNor.Mobile.Client.UI.Models;
                 Radzen.FilterOperator.IsEmpty => $"{propertyName} eq ''",
                 Radzen.FilterOperator.IsNotEmpty => $"{propertyName} ne ''",
                 Radzen.FilterOperator.In => $"{propertyName} in ({getValue()})",
-                Radzen.FilterOperator.NotIn => $"{propertyName} not in ({getValue()})",
+                Radzen.FilterOperator.NotIn => $"not ({propertyName} in ({getValue()}))",
                 Radzen.FilterOperator.DoesNotContain => $"not contains({propertyName}, {getValue()})",
                 _ => string.Empty
             };
@@ -62,7 +72,8 @@ namespace LanriNor.Mobile.Client.UI.Models;
 
         public static ODataRequest CreateODataRequest(
             this LoadDataArgs args,
-            Dictionary<string, string>? fieldNameMappings = null)
+            Dictionary<string, string>? fieldNameMappings = null,
+            Radzen.LogicalFilterOperator logicalFilterOperator = Radzen.LogicalFilterOperator.Or)
         {
             var multipleOrderings = new List<MultipleOrdering>();
 
@@ -93,7 +104,7 @@ namespace LanriNor.Mobile.Client.UI.Models;
                     // Null or whitespace-only values add no condition for that column.
                     if (x.FilterValue is not null)
                     {
-                        string? filterValue = x.FilterValue.ToString();
+                        string? filterValue = FormatFilterValue(x.FilterValue);
 
                         if (!string.IsNullOrWhiteSpace(filterValue))
                             complexFilter.Append($"({GetFilterOperator(x.FilterOperator, GetMappedFieldName(fieldNameMappings, x.Property), filterValue, x.FilterValue is string)}");
@@ -101,28 +112,29 @@ namespace LanriNor.Mobile.Client.UI.Models;
                     
                     if (x.SecondFilterValue is not null)
                     {
-                        string? secondFilterValue = x.SecondFilterValue.ToString();
+                        string? secondFilterValue = FormatFilterValue(x.SecondFilterValue);
 
                         if (!string.IsNullOrWhiteSpace(secondFilterValue))
                         {
                             // Closes the first condition before the logical operator. A column
                             // with both values gives "(A eq 'x') and (A ne 'y') ". With only the
-                            // second value it gives "and (A ne 'y') ".
+                            // second value it gives "(A ne 'y') ".
                             if (complexFilter.Length > 0)
-                                complexFilter.Append(") ");
+                                complexFilter.Append($") {x.LogicalFilterOperator.ToString().ToLower()} ");
 
-                            complexFilter.Append($"{x.LogicalFilterOperator.ToString().ToLower()}");
-                            // Quoting follows the type of the first value, not the second.
-                            complexFilter.Append($" ({GetFilterOperator(x.SecondFilterOperator, GetMappedFieldName(fieldNameMappings, x.Property), secondFilterValue, x.FilterValue is string)}");
+                            // Quoting follows the type of the first value, or of the second when
+                            // the first is unset.
+                            complexFilter.Append($"({GetFilterOperator(x.SecondFilterOperator, GetMappedFieldName(fieldNameMappings, x.Property), secondFilterValue, (x.FilterValue ?? x.SecondFilterValue) is string)}");
                         }
                     }
 
                     if (complexFilter.Length > 0)
                         complexFilter.Append(") ");
 
-                    // Conditions from different columns are joined with " or ", not " and ".
+                    // Conditions from different columns are joined with logicalFilterOperator,
+                    // " or " unless the caller passes And.
                     if (filter.Length > 0 && complexFilter.Length > 0)
-                        filter.Append($" or ");
+                        filter.Append($" {logicalFilterOperator.ToString().ToLower()} ");
 
                     filter.Append(complexFilter.ToString());
                 });
