@@ -125,7 +125,7 @@ public class ContentViewer : WtComponentBase
     /// <summary>
     /// Captures Current before awaiting. The lambda then writes to the entry that was current when
     /// the request started, even if CurrentNcObjectFileNr changes meanwhile. Entries already
-    /// acquired skip the request and only report success.
+    /// acquired skip the request and show their cached content.
     /// </summary>
     private async Task<ErrorOr<Success>> LoadNCFileContentAsync()
     {
@@ -168,6 +168,11 @@ public class ContentViewer : WtComponentBase
                         });
             _isLoading = false;
             StateHasChanged();
+        }
+        else
+        {
+            _fileContent = current.FileContent!;
+            _contentType = current.ContentViewerType;
         }
         return ErrorOr.Result.Success;
     }
