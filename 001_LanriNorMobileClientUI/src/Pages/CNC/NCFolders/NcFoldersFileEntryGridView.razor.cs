@@ -363,20 +363,29 @@ namespace LanriNor.Mobile.Client.UI.Pages.CNC.NCFolders
         }
 
         /// <summary>
-        /// Paging, sorting and filtering arguments are ignored here. The whole FileEntries list is
-        /// mapped and handed to the grid each time, and a null list shows an empty grid with a
+        /// Paging, sorting and filtering arguments are applied to the mapped FileEntries list, and
+        /// only the requested page is handed to the grid. A null list shows an empty grid with a
         /// total of 0.
         /// </summary>
         protected override Task OnGridLoadDataAsync(LoadDataArgs args)
         {
-            var filtered = this.FileEntries?.Select(x => x.ToViewModel()) ??
-                Enumerable.Empty<NcFoldersFileEntryViewModel>();
+            var filtered = (this.FileEntries?.Select(x => x.ToViewModel()).ToList() ??
+                Enumerable.Empty<NcFoldersFileEntryViewModel>()).AsQueryable();
 
-            // Count() enumerates the projection, and the grid enumerates it again, so ToViewModel
-            // runs twice per entry. Because of this, the view models bound to rows are new
-            // instances after every load.
+            if (args.Filters != null && args.Filters.Any())
+            {
+                filtered = filtered.Where(args.Filters, Radzen.LogicalFilterOperator.Or, Radzen.FilterCaseSensitivity.CaseInsensitive);
+            }
+
+            if (!string.IsNullOrEmpty(args.OrderBy))
+            {
+                filtered = filtered.OrderBy(args.OrderBy);
+            }
+
+            // The page is materialized once, so the view models bound to rows stay the same
+            // instances until the next load.
             this.GridTotal = filtered.Count();
-            this.GridViewModels = filtered;
+            this.GridViewModels = filtered.Skip(args.Skip ?? 0).Take(args.Top ?? this.GridTotal).ToList();
 
             return Task.CompletedTask;
         }
