@@ -274,32 +274,32 @@ public partial class NcFoldersFoldersGridView : RadzenGridBaseComponent<NcFolder
                         if (int.TryParse(SearchFieldValue, out int nr))
                         {
                             var searchProp = $"Nr eq {nr}";
-                            // The new condition is joined to the existing filter with "or", the
-                            // same way BuildFilter joins its general search.
-                            filter = filter != null ? $"{filter} or {searchProp}" : searchProp;
+                            // The new condition is joined to the existing filter with "and", so it
+                            // narrows the matches further.
+                            filter = filter != null ? $"({filter}) and {searchProp}" : searchProp;
                         }
                         break;
                     case "Partsnumber":
                         // The user text is escaped before it goes into the quoted literal, for
                         // example "A'1" becomes "A''1".
                         var searchDescript1 = $"contains(Descript1,'{EscapeODataLiteral(SearchFieldValue)}')";
-                        filter = filter != null ? $"{filter} or {searchDescript1}" : searchDescript1;
+                        filter = filter != null ? $"({filter}) and {searchDescript1}" : searchDescript1;
                         break;
                     case "Info1":
                         var searchInfo1 = $"contains(Info1,'{EscapeODataLiteral(SearchFieldValue)}')";
-                        filter = filter != null ? $"{filter} or {searchInfo1}" : searchInfo1;
+                        filter = filter != null ? $"({filter}) and {searchInfo1}" : searchInfo1;
                         break;
                     case "Info2":
                         var searchInfo2 = $"contains(Info2,'{EscapeODataLiteral(SearchFieldValue)}')";
-                        filter = filter != null ? $"{filter} or {searchInfo2}" : searchInfo2;
+                        filter = filter != null ? $"({filter}) and {searchInfo2}" : searchInfo2;
                         break;
                     case "Info3":
                         var searchInfo3 = $"contains(Info3,'{EscapeODataLiteral(SearchFieldValue)}')";
-                        filter = filter != null ? $"{filter} or {searchInfo3}" : searchInfo3;
+                        filter = filter != null ? $"({filter}) and {searchInfo3}" : searchInfo3;
                         break;
                     case "Info4":
                         var searchInfo4 = $"contains(Info4,'{EscapeODataLiteral(SearchFieldValue)}')";
-                        filter = filter != null ? $"{filter} or {searchInfo4}" : searchInfo4;
+                        filter = filter != null ? $"({filter}) and {searchInfo4}" : searchInfo4;
                         break;
                 }
             }
@@ -374,10 +374,8 @@ public partial class NcFoldersFoldersGridView : RadzenGridBaseComponent<NcFolder
 
                     viewModels.Add(vm);
 
-                    // After an image error the loop stops. The page then shows only the folders up
-                    // to and including the failing one, and the machine dictionary covers only
-                    // those.
-                    if (isImageError) break;
+                    // An image error does not stop the loop, so every folder of the page is
+                    // still shown.
                 }
 
                 // Replaces the whole list, so the grid shows only the current page.
@@ -471,8 +469,8 @@ public partial class NcFoldersFoldersGridView : RadzenGridBaseComponent<NcFolder
                     $" or contains(Info3,'{searchValue}')" +
                     $" or contains(Info4,'{searchValue}')" +
                     $" or contains(Rem,'{searchValue}')";
-            // The general search is appended with "or", after the "and" group built above.
-            combinedFilter = combinedFilter != null ? $"{combinedFilter} or {generalFilter}" : generalFilter;
+            // The general search is appended with "and", after the "and" group built above.
+            combinedFilter = combinedFilter != null ? $"{combinedFilter} and ({generalFilter})" : generalFilter;
         }
 
         // Null when no filter value is set, which sends the request without a $filter.
