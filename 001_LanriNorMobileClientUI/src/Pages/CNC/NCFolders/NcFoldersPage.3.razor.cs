@@ -19,17 +19,19 @@ public partial class NcFoldersPage
     {
         var fileContent = System.Text.Encoding.UTF8.GetBytes(_currentURL);
 
-        if (_currentURL.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+        var linkName = _currentURL;
+
+        if (linkName.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
         {
-            _currentURL = _currentURL["https://".Length..];
+            linkName = linkName["https://".Length..];
         }
-        else if (_currentURL.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
+        else if (linkName.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
         {
-            _currentURL = _currentURL["http://".Length..];
+            linkName = linkName["http://".Length..];
         }
 
-        _currentURL = _currentURL.Replace("/", "__");
-        var fileName = _currentURL + ".lnk";
+        linkName = linkName.Replace("/", "__");
+        var fileName = linkName + ".lnk";
 
         // Zero means no existing file, so a new one is uploaded under the derived name; otherwise
         // only the content of the current entry changes and its name stays.
