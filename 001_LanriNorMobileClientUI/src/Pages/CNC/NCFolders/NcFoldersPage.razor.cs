@@ -33,7 +33,7 @@ public partial class NcFoldersPage : WtComponentBase
             var value = new RevisionData()
             {
                 Id = result.Id,
-                ShortChar = _rcStatesShortChars[result.Id],
+                ShortChar = _rcStatesShortChars.GetValueOrDefault(result.Id, string.Empty),
                 DivId = "select-rev-" + result.Id, 
                 Description = result.Name,
                 BackgroundColor = "background-color: yellow;",
