@@ -75,7 +75,7 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
             builder.AddComponentParameter(18, "FilterCaseSensitivity", Radzen.FilterCaseSensitivity.CaseInsensitive);
             builder.AddComponentParameter(19, "FilterMode", Radzen.FilterMode.Advanced);
             builder.AddComponentParameter(20, "Density", Radzen.Density.Compact);
-            builder.AddComponentParameter(21, "LogicalFilterOperator", Radzen.LogicalFilterOperator.Or);
+            builder.AddComponentParameter(21, "LogicalFilterOperator", Radzen.LogicalFilterOperator.And);
             builder.AddComponentParameter(22, "SelectionMode", Radzen.DataGridSelectionMode.Single);
             builder.AddComponentParameter(23, "ColumnReordered", EventCallback.Factory.Create<DataGridColumnReorderedEventArgs<ErrorBookingsViewModel>>(this, OnGridColumnReorderedAsync));
             builder.AddComponentParameter(24, "ColumnResized", EventCallback.Factory.Create<DataGridColumnResizedEventArgs<ErrorBookingsViewModel>>(this, OnDataGridColumnResizedAsync));
@@ -185,7 +185,7 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
 
         protected override async Task OnGridLoadDataAsync(LoadDataArgs args)
         {
-            var odataRequest = args.CreateODataRequest(GridFieldNameODataMappings);
+            var odataRequest = args.CreateODataRequest(GridFieldNameODataMappings, Radzen.LogicalFilterOperator.And);
             // Default ordering: newest bookings first
             if (!odataRequest.MultipleOrderings.Any())
             {
