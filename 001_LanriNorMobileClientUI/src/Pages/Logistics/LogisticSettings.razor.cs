@@ -645,7 +645,7 @@ public partial class LogisticSettings : WtComponentBase
         {
             // Names only need to be unique per site, and the record being edited is excluded so
             // saving it unchanged is not a conflict.
-            if (_costCenter.Name == costCenter.Caption && costCenter.SiteNr == AppContext.CurrentSite.Nr && costCenter.Nr != _costCenter.Nr)
+            if (_costCenter.Name == costCenter.Caption && costCenter.SiteNr == _costCenter.SiteNr && costCenter.Nr != _costCenter.Nr)
             {
                 LogError("Cost center already exists");
                 return Error.Conflict("General.Conflict", "Cost center already exists");
@@ -662,15 +662,25 @@ public partial class LogisticSettings : WtComponentBase
         // Nr 0 means a new record; any other number updates the existing one.
         if (_costCenter.Nr == 0)
         {
-            await LogisticsApi.CreateCostCenterAsync(costCenterRequest);
+            var createResult = await LogisticsApi.CreateCostCenterAsync(costCenterRequest);
+            if (createResult.IsError)
+            {
+                LogError($"{nameof(LogisticsApi)}.{nameof(LogisticsApi.CreateCostCenterAsync)}: {createResult.Errors[0].Description}");
+                return createResult.Errors;
+            }
         }
         else
         {
-            await LogisticsApi.UpdateCostCenterAsync(_costCenter.Nr, costCenterRequest); 
+            var updateResult = await LogisticsApi.UpdateCostCenterAsync(_costCenter.Nr, costCenterRequest); 
+            if (updateResult.IsError)
+            {
+                LogError($"{nameof(LogisticsApi)}.{nameof(LogisticsApi.UpdateCostCenterAsync)}: {updateResult.Errors[0].Description}");
+                return updateResult.Errors;
+            }
         }
 
-        // The cost-center cache is not invalidated here, unlike in the delete path, so this reload
-        // may return cached data.
+        // CreateCostCenterAsync and UpdateCostCenterAsync invalidate the cost-center cache
+        // themselves, so this reload returns fresh data.
         await GetCostCentersAsync();
         StateHasChanged();
         return Result.Success;
@@ -702,11 +712,21 @@ public partial class LogisticSettings : WtComponentBase
 
         if (_currentSupplier.Nr == 0)
         {
-            await LogisticsApi.CreateSupplierAsync(supplierRequest);
+            var createResult = await LogisticsApi.CreateSupplierAsync(supplierRequest);
+            if (createResult.IsError)
+            {
+                LogError($"{nameof(LogisticsApi)}.{nameof(LogisticsApi.CreateSupplierAsync)}: {createResult.Errors[0].Description}");
+                return createResult.Errors;
+            }
         }
         else
         {
-            await LogisticsApi.UpdateSupplierAsync(_currentSupplier.Nr, supplierRequest);
+            var updateResult = await LogisticsApi.UpdateSupplierAsync(_currentSupplier.Nr, supplierRequest);
+            if (updateResult.IsError)
+            {
+                LogError($"{nameof(LogisticsApi)}.{nameof(LogisticsApi.UpdateSupplierAsync)}: {updateResult.Errors[0].Description}");
+                return updateResult.Errors;
+            }
         }
 
         await GetSuppliersAsync();
