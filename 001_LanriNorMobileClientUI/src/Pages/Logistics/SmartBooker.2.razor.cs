@@ -132,11 +132,10 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
         // Find matching indices for each selected row
         foreach (var selectedRow in _selectedRows)
         {
-            // Rows are matched by ArticleNr rather than by reference, so every list entry that
-            // shares a selected row's ArticleNr is removed as well.
+            // Rows are matched by reference, so only the selected list entries are removed.
             for (int i = 0; i < _smartBookerList.Count; i++)
             {
-                if (_smartBookerList[i].ArticleNr == selectedRow.ArticleNr)
+                if (ReferenceEquals(_smartBookerList[i], selectedRow))
                 {
                     indicesToRemove.Add(i);
                 }
@@ -212,6 +211,7 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
         {
             await _openInNewTabModule.DisposeAsync();
         }
+        Dispose(true);
     }
 
     protected override void Dispose(bool disposing)
@@ -237,10 +237,11 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
 
         if (toolRequests.Entries.Count > 0)
         {
+            _draftsTable.Clear();
             foreach (var toolRequestEntry in toolRequests.Entries)
             {
-                // Rows are appended on every call without clearing first, so opening the modal
-                // again adds the same drafts a second time.
+                // The table is cleared first, so opening the modal again does not duplicate
+                // drafts.
                 _draftsTable.Add(new SmartBookerDraftsEntry()
                 {
                     Id = toolRequestEntry.Id,
@@ -267,8 +268,12 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
         if (!response.IsError)
             toolRequests.Entries = response.Value;
 
-        // Matching entries add their numbers to _assemblyNrs and _componentNrs, which are not
-        // reset here, so numbers from drafts opened earlier are loaded again.
+        // Matching entries add their numbers to _assemblyNrs and _componentNrs, which are reset
+        // here so numbers from drafts opened earlier are not loaded again.
+        _assemblyNrs.Clear();
+        _componentNrs.Clear();
+        _toolsList.Clear();
+        _partsList.Clear();
         foreach (var toolRequestEntry in toolRequests.Entries)
         {
             if (toolRequestEntry.Id == entry.Id)
@@ -306,8 +311,8 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
                     Nr = tool.Nr,
                     ArticleNr = "",
                     EDVNr = "",
-                    BookingCount = toolRequests.Entries.SelectMany(c => c.StoredRequests)
-                        .Where(request => request.Nr == tool.Nr).Select(request => request.Amount).First(),
+                    BookingCount = toolRequests.Entries.Where(c => c.Id == entry.Id).SelectMany(c => c.StoredRequests)
+                        .Where(request => request.Nr == tool.Nr && request.Type == ToolRequestEntryTypes.Assembly).Select(request => request.Amount).First(),
                     Available = 0,
                     Stored = 0,
                     Min = 0,
@@ -330,8 +335,8 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
                     Nr = part.Nr,
                     ArticleNr = part.Mid,
                     EDVNr = part.Uid,
-                    BookingCount = toolRequests.Entries.SelectMany(d => d.StoredRequests)
-                        .Where(request => request.Nr == part.Nr).Select(request => request.Amount).First(),
+                    BookingCount = toolRequests.Entries.Where(d => d.Id == entry.Id).SelectMany(d => d.StoredRequests)
+                        .Where(request => request.Nr == part.Nr && request.Type == ToolRequestEntryTypes.Component).Select(request => request.Amount).First(),
                     Available = part.SiteParts.First().Available,
                     Stored = part.SiteParts.First().Stock,
                     Min = part.SiteParts.First().OrderMin,
