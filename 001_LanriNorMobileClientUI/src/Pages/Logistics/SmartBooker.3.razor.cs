@@ -104,9 +104,9 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
         {
             await base.OnAfterRenderAsync(firstRender);
 
-            // This runs after every render, not only the first, and starts the timer whenever step
-            // 1 is hidden.
-            if (_step1Visible)
+            // This runs after every render, not only the first, and starts the timer when step 1
+            // is hidden and no timer is running.
+            if (_step1Visible || _timer is not null)
                 return;
             // After page refresh
             StartTimer();
@@ -114,6 +114,8 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
         #region Axial
         protected override async Task DisposeAsyncCore()
         {
+            _timer?.Dispose();
+            _timer = null;
             await CloseConnection();
             await base.DisposeAsyncCore();
         }
@@ -241,6 +243,7 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
             _searchTextValue = string.Empty;
             _remainingTimerDurationInSec = 0;
             // One-second ticks drive the remaining-seconds display in the toolbar.
+            _timer?.Dispose();
             _timer = new System.Timers.Timer(1000);// Interval in ms
             _timer.Elapsed += OnTimerElapsedAsync;
             _timer.Start();
@@ -389,12 +392,11 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
             Logger.LogDebug<SmartBooker>($"SmartBooker.IncreaseAmount > Start");
             if (_walkInCard)
             {
-                // For walk-in cards _selectedRow must be non-null. If a row has an order as well,
-                // the amount is applied a second time.
+                // For walk-in cards _selectedRow must be non-null.
                 _selectedRow!.Part.Quantity.Value = _selectedRow.Part.Quantity.Value + _actAmount;
             }
             // Check for walk in cards where incresement is no use because we receive single parts no document.
-            if (_selectedRow?.Order is not null)
+            else if (_selectedRow?.Order is not null)
             {
                 _selectedRow.Part.Quantity.Value = _selectedRow.Part.Quantity.Value + _actAmount;
             }
@@ -410,7 +412,7 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
                 _selectedRow!.Part.Quantity.Value = _selectedRow.Part.Quantity.Value - _actAmount;
             }
             // Check for walk in cards where incresement is no use because we receive single parts no document.
-            if (_selectedRow?.Order is not null)
+            else if (_selectedRow?.Order is not null)
             {
                 _selectedRow.Part.Quantity.Value = _selectedRow.Part.Quantity.Value - _actAmount;
             }
@@ -521,7 +523,7 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
             {
                 // Check existence
                 // Leave if invalid
-                if (_defaultReasonsList.Where(x => x.Equals(defaultReasonCookie)).FirstOrDefault() != null)
+                if (_defaultReasonsList.Where(x => x.Caption == defaultReasonCookie).FirstOrDefault() != null)
                     _selectedReason = defaultReasonCookie;
             }
             else
@@ -585,8 +587,11 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
             {
                 _timer.Dispose();
                 _timer = null;
-                _step1Visible = true;
-                StateHasChanged();
+                await InvokeAsync(() =>
+                {
+                    _step1Visible = true;
+                    StateHasChanged();
+                });
                 return;
             }
             // TimeSpan.Seconds is only the seconds component (0 to 59), not TotalSeconds, so 75 s
@@ -599,8 +604,11 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
             { //Gets the first following bookings where the leafpicker might be empty
                 if (_isCostCenterConfigurationValid)
                 {
-                    ShowFollowingReservationEntries();
-                    StateHasChanged();
+                    await InvokeAsync(() =>
+                    {
+                        ShowFollowingReservationEntries();
+                        StateHasChanged();
+                    });
                 }
             }
             else if (_remainingTimerDurationInSec == 0)
