@@ -75,8 +75,12 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
         else
         {
             var filter = "";
-            // An empty search leaves the filter empty, so the request is sent with no condition
-            // and returns the first page of all parts.
+            // An empty search sends no request, since a request with no condition would return
+            // the first page of all parts.
+            if (string.IsNullOrEmpty(_searchTextValue))
+            {
+                return;
+            }
             if (_searchTextValue != null && _searchTextValue.Length > 0)
             {
                 // Single quotes are doubled because that is how OData escapes a quote inside a
