@@ -143,7 +143,7 @@ public class ClientScreensATests(ServiceApp app)
             Call(page.Instance, "AddAssembly", tool);
             Call(page.Instance, "AddAssembly", new Tool { Nr = 7001 });
         });
-        Assert.Equal([("Component", 7001, 3), ("Assembly", 6001, 1)], list.Select(e => (e.Type, e.Nr, e.Amount)));
+        Assert.Equal([("Component", 7001, 2), ("Assembly", 6001, 1), ("Assembly", 7001, 1)], list.Select(e => (e.Type, e.Nr, e.Amount)));
         var request = page.FindAll("button").Single(b => string.Equals(b.TextContent.Trim(), "Request tool", StringComparison.OrdinalIgnoreCase));
         Assert.True(request.HasAttribute("disabled"));
 
@@ -157,7 +157,7 @@ public class ClientScreensATests(ServiceApp app)
         Assert.Empty(list);
         var stored = (await ctx.Services.GetRequiredService<IConfigApi>().GetSystemConfigAsync<List<ToolRequestEntry>>(ToolRequestor.ToolRequestsKey)).Value;
         var saved = Assert.Single(stored, e => e.TargetLocation == "Cart " + Tag).StoredRequests;
-        Assert.Equal((3, 7001, ToolRequestEntryTypes.Component), (saved[0].Amount, saved[0].Nr, saved[0].Type));
+        Assert.Equal((2, 7001, ToolRequestEntryTypes.Component), (saved[0].Amount, saved[0].Nr, saved[0].Type));
     }
 
     [Fact]

@@ -120,13 +120,18 @@ public class ToolRequestor : WtComponentBase
         var toolRequests = new ToolRequestList();
 
         // This is a read-modify-write of the whole shared list: the stored entries are loaded, one
-        // entry is appended, and the full list is saved back under the same key. If the load
-        // fails, only the new entry is written.
+        // entry is appended, and the full list is saved back under the same key. If no list is
+        // stored yet, only the new entry is written; any other load failure stops the request.
         var result = await ConfigApi.GetSystemConfigAsync<List<ToolRequestEntry>>(ToolRequestsKey);
 
         if(!result.IsError)
         {
             toolRequests.Entries = result.Value;
+        }
+        else if (result.FirstError.Type != ErrorType.NotFound)
+        {
+            LogError($"An error occured while loading tool requests: {result.FirstError.Description}");
+            return;
         }
 
         // The UI-side Type string is mapped to the enum here. Only the exact value "Assembly" maps
@@ -147,9 +152,13 @@ public class ToolRequestor : WtComponentBase
         };
         toolRequests.Entries.Add(tr);
 
-        // The save result is not inspected, so the info message and the form reset below run
-        // whether or not the store accepted the list.
-        await ConfigApi.SaveSystemConfigAsync(ToolRequestsKey, new CreateUpdateConfigRequest(toolRequests.Entries), CancellationToken);
+        // The info message and the form reset below run only when the store accepted the list.
+        var saveResult = await ConfigApi.SaveSystemConfigAsync(ToolRequestsKey, new CreateUpdateConfigRequest(toolRequests.Entries), CancellationToken);
+        if (saveResult.IsError)
+        {
+            LogError($"An error occured while saving tool requests: {saveResult.FirstError.Description}");
+            return;
+        }
 
         LogInfo(Localize![Translations.Toolrequestor_ToolRequested_Text]);
         // The inputs are cleared only after the save is awaited, so the request is built from the
@@ -182,9 +191,8 @@ public class ToolRequestor : WtComponentBase
     {
         foreach (var entry in _requestedList)
         {
-            // Entries are matched by Nr alone, so adding a part whose Nr equals an assembly
-            // already in the list raises that assembly's Amount instead of adding a component row.
-            if (entry.Nr == part.Nr)
+            // Entries are matched by Nr and Type, so only an existing component row is raised.
+            if (entry.Nr == part.Nr && entry.Type == "Component")
             {
                 entry.Amount++;
                 _requestorGrid?.Reload();
@@ -208,9 +216,8 @@ public class ToolRequestor : WtComponentBase
     {
         foreach (var entry in _requestedList)
         {
-            // The match is on Nr only and ignores Type, so an assembly with the same Nr as a
-            // listed component increments the component's Amount.
-            if (entry.Nr == tool.Nr)
+            // The match is on Nr and Type, so only an existing assembly row is raised.
+            if (entry.Nr == tool.Nr && entry.Type == "Assembly")
             {
                 entry.Amount++;
                 _requestorGrid?.Reload();
