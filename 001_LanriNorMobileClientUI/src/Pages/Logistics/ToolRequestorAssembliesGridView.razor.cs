@@ -331,13 +331,13 @@ public class ToolRequestorAssembliesGridView : RadzenGridBaseComponent<ToolReque
               $"contains(sort, '{searchText}') or " +
               $"contains(OldName, '{searchText}'))";
 
-            // The search filter is OR-combined with any column filters from the grid, so a row
-            // matches either the search text or the column filters. The column filter is wrapped
+            // The search filter is AND-combined with any column filters from the grid, so a row
+            // must match both the search text and the column filters. The column filter is wrapped
             // in parentheses so its own and/or operators stay grouped, for example "(contains(...)
-            // or ...) or (Nr eq 5 and Sort eq 'X')".
+            // or ...) and (Nr eq 5 and Sort eq 'X')".
             odataRequest.Filter = string.IsNullOrEmpty(odataRequest.Filter)
                 ? filter
-                : $"{filter} or ({odataRequest.Filter})";
+                : $"{filter} and ({odataRequest.Filter})";
 
             // The navigation properties are expanded here because ToToolRequestorViewModel may
             // read them.
