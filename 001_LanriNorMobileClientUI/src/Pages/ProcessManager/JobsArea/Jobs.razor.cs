@@ -99,6 +99,7 @@ public partial class Jobs : WtComponentBase
     private void OnJobDetailsClosedHandler(bool hasChanges)
     {
         _jobDetailsVisible = false;
+        _selectedJob = null;
 
         if (hasChanges)
         {
