@@ -130,7 +130,7 @@ public static partial class DocRootNodeExtensions
         }
         
         var entry = new DocTreeNode();
-        entry.FolderName = Path.GetFileNameWithoutExtension(folderName);
+        entry.FolderName = Path.GetFileName(folderName);
         entry.Name = StripLeadingNumbersAndSpace(entry.FolderName);
 
         containerCollection.Add(entry);
