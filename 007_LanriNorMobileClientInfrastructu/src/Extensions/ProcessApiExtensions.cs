@@ -23,7 +23,7 @@ internal static class ProcessApiExtensions
         // NCFolderNrs is read without a null check, so the request must never hold a null list.
         if (jobsRequest.NCFolderNrs.Count > 0)
         {
-            jobsRequest.NCFolderNrs.ForEach(x => url = url.SetQueryParam("NCFolderNrs", x, NullValueHandling.Remove));
+            url = url.SetQueryParam("NCFolderNrs", jobsRequest.NCFolderNrs, NullValueHandling.Remove);
         }
 
         if (jobsRequest.LocationId != null)
@@ -48,12 +48,12 @@ internal static class ProcessApiExtensions
         // JobStatus and JobIds must be non-null collections, because Count is read directly.
         if (duploRequest.JobStatus.Count > 0)
         {
-            duploRequest.JobStatus.ToList().ForEach(x => url = url.SetQueryParam("JobStatus", x, NullValueHandling.Remove));
+            url = url.SetQueryParam("JobStatus", duploRequest.JobStatus.ToList(), NullValueHandling.Remove);
         }
 
         if (duploRequest.JobIds.Count > 0)
         {
-            duploRequest.JobIds.ToList().ForEach(x => url = url.SetQueryParam("JobIds", x, NullValueHandling.Remove));
+            url = url.SetQueryParam("JobIds", duploRequest.JobIds.ToList(), NullValueHandling.Remove);
         }
 
         if (duploRequest.LocationId != null)
