@@ -75,6 +75,6 @@ public static partial class TimeSpanExtensions
     /// <summary>
     /// Every part is optional and the order is fixed at d, h, m, s. IgnoreCase also accepts "2H".
     /// </summary>
-    [GeneratedRegex(@"(?:(-))?\s*(?:(\d+)d)?\s*(?:(\d+)h)?\s*(?:(\d+)m)?\s*(?:(\d+)s)?", RegexOptions.IgnoreCase, "en-US")]
+    [GeneratedRegex(@"^\s*(?:(-))?\s*(?:(\d+)d)?\s*(?:(\d+)h)?\s*(?:(\d+)m)?\s*(?:(\d+)s)?\s*$", RegexOptions.IgnoreCase, "en-US")]
     private static partial Regex HumanizeRegex();
 }
