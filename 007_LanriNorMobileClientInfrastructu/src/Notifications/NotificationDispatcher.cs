@@ -18,28 +18,36 @@ internal class NotificationDispatcher : INotificationDispatcher
     /// </summary>
     private readonly ConcurrentDictionary<int, ConcurrentDictionary<string, Func<NotificationMessage, Task>>> _usersWithInstances = new();
 
+    private readonly object _subscriptionLock = new();
+
     public void Subscribe(int userId, string instanceId, Func<NotificationMessage, Task> callback)
     {
         // TryAdd keeps the first callback, so subscribing again with the same user and instance
         // does not replace it.
-        _usersWithInstances.GetOrAdd(userId, _ => new ConcurrentDictionary<string, Func<NotificationMessage, Task>>()).TryAdd(instanceId, callback);
+        lock (_subscriptionLock)
+        {
+            _usersWithInstances.GetOrAdd(userId, _ => new ConcurrentDictionary<string, Func<NotificationMessage, Task>>()).TryAdd(instanceId, callback);
+        }
     }
 
     public void Unsubscribe(int userId, string instanceId)
     {
-        if (!_usersWithInstances.TryGetValue(userId, out ConcurrentDictionary<string, Func<NotificationMessage, Task>>? instances))
+        lock (_subscriptionLock)
         {
-            return;
-        }
+            if (!_usersWithInstances.TryGetValue(userId, out ConcurrentDictionary<string, Func<NotificationMessage, Task>>? instances))
+            {
+                return;
+            }
 
-        instances.TryRemove(instanceId, out _);
+            instances.TryRemove(instanceId, out _);
 
-        // Users with no remaining instances are removed so GetUserIds lists only users with live
-        // subscriptions. A Subscribe landing between the check and the removal can be lost with
-        // the removed inner map.
-        if (instances.IsEmpty)
-        {
-            _usersWithInstances.TryRemove(userId, out _);
+            // Users with no remaining instances are removed so GetUserIds lists only users with live
+            // subscriptions. Subscribe and Unsubscribe share a lock, so no Subscribe can land between
+            // the check and the removal.
+            if (instances.IsEmpty)
+            {
+                _usersWithInstances.TryRemove(userId, out _);
+            }
         }
     }
 
