@@ -74,7 +74,7 @@ public class FileLogViewerComponent : WtComponentBase, IAsyncDisposable
 
         __builder.OpenElement(21, "pre");
         __builder.AddAttribute(22, "class", "flv-pre");
-        __builder.AddContent(23, _text.ToString());
+        __builder.AddContent(23, SnapshotText());
         __builder.CloseElement();
 
         __builder.CloseElement();
@@ -234,8 +234,13 @@ public class FileLogViewerComponent : WtComponentBase, IAsyncDisposable
 
     private void ClearUiState()
     {
-        _text.Clear();
+        lock (_text) _text.Clear();
         _lastPosition = 0;
+    }
+
+    private string SnapshotText()
+    {
+        lock (_text) return _text.ToString();
     }
 
     private async Task ReadWholeFileIfExistsAsync()
@@ -283,9 +288,9 @@ public class FileLogViewerComponent : WtComponentBase, IAsyncDisposable
                 using var sr = new StreamReader(fs, Encoding.UTF8, detectEncodingFromByteOrderMarks: true);
 
                 var chunk = await sr.ReadToEndAsync(CancellationToken);
-                _text.Append(chunk);
+                lock (_text) _text.Append(chunk);
 
-                _lastPosition = fs.Length;
+                _lastPosition = fs.Position;
                 break;
             }
             catch (IOException) when (attempt < 4) { await Task.Delay(50); }
@@ -331,11 +336,11 @@ public class FileLogViewerComponent : WtComponentBase, IAsyncDisposable
                 var chunk = await sr.ReadToEndAsync(CancellationToken);
 
                 if (chunk.Length > 0)
-                    _text.Append(chunk);
+                    lock (_text) _text.Append(chunk);
 
                 // _lastPosition is a byte offset into the file, not a count of characters in
                 // _text.
-                _lastPosition = fs.Length;
+                _lastPosition = fs.Position;
                 break;
             }
             catch (IOException) when (attempt < 4) { await Task.Delay(50); }
