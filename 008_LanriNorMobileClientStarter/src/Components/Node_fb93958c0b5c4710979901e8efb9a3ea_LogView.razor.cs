@@ -23,18 +23,20 @@ public partial class LogView
             // Subscribes only once, after the first render.
             LogEvents.LogEvent += (sender, args) =>
             {
-                _messages.Insert(0, DateTime.Now.ToString("yy-MM-dd HH:mm:sss") + " " + (args.Message ?? string.Empty));
+                var entry = DateTime.Now.ToString("yy-MM-dd HH:mm:sss") + " " + (args.Message ?? string.Empty);
 
-                // Each event adds one entry, so dropping the last (oldest) keeps at most fifty.
-                if (_messages.Count > 50)
-                {
-                    _messages.RemoveAt(_messages.Count - 1);
-                }
-
-                // The event can be raised off the renderer's thread, so StateHasChanged is
-                // marshalled through InvokeAsync.
+                // The event can be raised off the renderer's thread, so the list change and
+                // StateHasChanged are marshalled through InvokeAsync.
                 _ = InvokeAsync(() =>
                 {
+                    _messages.Insert(0, entry);
+
+                    // Each event adds one entry, so dropping the last (oldest) keeps at most fifty.
+                    if (_messages.Count > 50)
+                    {
+                        _messages.RemoveAt(_messages.Count - 1);
+                    }
+
                     StateHasChanged();
                 });
             };
