@@ -299,7 +299,7 @@ public class SelfHostBindingsComponent : WtComponentBase
         builder.AddComponentParameter(24, "StartIcon", CheckIcon);
         builder.AddComponentParameter(25, "Class", "wtm-max-width");
         builder.AddComponentParameter(26, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, PerformAllPortChecks));
-        builder.AddComponentParameter(27, "Disabled", _viewModels.Count > 1);
+        builder.AddComponentParameter(27, "Disabled", _viewModels.Count == 0);
         builder.AddComponentParameter(28, "Size", Size.Small);
         builder.AddComponentParameter(29, "ChildContent", (RenderFragment)(textBuilder => textBuilder.AddContent(0, Localize[Translations.Starter_Bindings_CheckAllPorts_Button].Value)));
         builder.CloseComponent();
