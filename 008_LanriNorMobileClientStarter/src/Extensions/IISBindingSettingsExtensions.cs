@@ -14,12 +14,12 @@ public static class IISBindingSettingsExtensions
     /// </summary>
     public static string ToIISBindingInformation(this IISBindingSettings settings)
     {
-        // True only when every dot-separated part parses as an integer and the whole string does
-        // not parse as an IP address; in every other case the binding address becomes "*".
+        // True only when every dot-separated part parses as an integer and the whole string
+        // parses as an IP address; in every other case the binding address becomes "*".
         var isIP = settings.IP.Split('.').Select(x => {
                                          return Int32.TryParse(x, out var a);
                                      }
-                                    ).Aggregate(true, (x, y) => x && y) && !IPAddress.TryParse(settings.IP, out var ip);
+                                    ).Aggregate(true, (x, y) => x && y) && IPAddress.TryParse(settings.IP, out var ip);
 
         // The host header is trimmed and lower-cased; null becomes empty.
         var hostHeader = settings.HostHeader?.Trim().ToLower() ?? String.Empty;
