@@ -36,7 +36,7 @@ namespace LanriNor.Mobile.Client.Starter.Utils
 
             // A v6 failure here is not returned directly; the IPv4 wildcard bind below decides the
             // result, so a host without IPv6 still gets a real check.
-            var v6any = TryBindTcp(new IPEndPoint(IPAddress.IPv6Any, port), dualMode: true, ignoreNotSupported: true);
+            var v6any = TryBindTcp(new IPEndPoint(IPAddress.IPv6Any, port), dualMode: true, ignoreNotSupported: false);
             if (v6any.Verdict == PortVerdict.Free)
                 return new PortCheckResult(PortVerdict.Free, "Free (wildcard: IPv6Any dual-mode).");
 
