@@ -168,7 +168,7 @@ internal static class ServerUtils
                     return true;
                 }
 
-                // If constructing or querying a later context throws, for example when there is no
+                // If constructing or querying the domain context throws, for example when there is no
                 // domain, the result is an error rather than false, even though the machine check
                 // already ran.
                 using (var pc2 = new PrincipalContext(ContextType.Domain))
@@ -179,9 +179,17 @@ internal static class ServerUtils
                     }
 
                     // False is returned only when all three contexts reject the credentials.
-                    using (var pc3 = new PrincipalContext(ContextType.ApplicationDirectory))
+                    try
                     {
-                        return pc3.ValidateCredentials(username, password);
+                        using (var pc3 = new PrincipalContext(ContextType.ApplicationDirectory))
+                        {
+                            return pc3.ValidateCredentials(username, password);
+                        }
+                    }
+                    catch (ArgumentException)
+                    {
+                        // No application directory name is configured, so it cannot accept them.
+                        return false;
                     }
                 }
             }
@@ -199,10 +207,13 @@ internal static class ServerUtils
 
     public static bool CheckPortAvailable(int port)
     {
-        // Returns true when none of the entries from GetActiveTcpConnections uses this local port.
+        // Returns true when none of the entries from GetActiveTcpConnections or GetActiveTcpListeners uses this local port.
         bool available = IPGlobalProperties.GetIPGlobalProperties()
             .GetActiveTcpConnections()
-            .All(x => x.LocalEndPoint.Port != port);
+            .All(x => x.LocalEndPoint.Port != port)
+            && IPGlobalProperties.GetIPGlobalProperties()
+            .GetActiveTcpListeners()
+            .All(x => x.Port != port);
 
         return available;
     }
