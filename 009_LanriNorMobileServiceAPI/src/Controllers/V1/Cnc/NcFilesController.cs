@@ -170,10 +170,16 @@ public sealed class NcFilesController(WTDataDbContext wtDataContext) : ApiContro
         int fileNr,
         int portNr,
         [FromServices] ICncService cncService,
+        [FromServices] ICncPermissionService cncPermissionService,
         CancellationToken cancellationToken = default
     )
     {
-        ErrorOr<Success> result = await cncService.RunCNCInterfaceAsync(fileNr, portNr, false, cancellationToken);
+        ErrorOr<Success> result = await cncPermissionService
+            .CanAccessNCFileAsync(HttpContext.UserInfo().Id, fileNr, cancellationToken)
+            .ThenAsync(async isAllowed => isAllowed
+                ? await cncService.RunCNCInterfaceAsync(fileNr, portNr, false, cancellationToken)
+                : Error.Validation("General.Validation", "No permission to import the NCFile")
+            );
 
         return HandleResult(result);
     }
@@ -184,10 +190,16 @@ public sealed class NcFilesController(WTDataDbContext wtDataContext) : ApiContro
         int fileNr,
         int portNr,
         [FromServices] ICncService cncService,
+        [FromServices] ICncPermissionService cncPermissionService,
         CancellationToken cancellationToken = default
     )
     {
-        ErrorOr<Success> result = await cncService.RunCNCInterfaceAsync(fileNr, portNr, true, cancellationToken);
+        ErrorOr<Success> result = await cncPermissionService
+            .CanAccessNCFileAsync(HttpContext.UserInfo().Id, fileNr, cancellationToken)
+            .ThenAsync(async isAllowed => isAllowed
+                ? await cncService.RunCNCInterfaceAsync(fileNr, portNr, true, cancellationToken)
+                : Error.Validation("General.Validation", "No permission to export the NCFile")
+            );
 
         return HandleResult(result);
     }
