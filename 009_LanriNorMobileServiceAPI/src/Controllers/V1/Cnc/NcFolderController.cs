@@ -65,9 +65,9 @@ public sealed class NcFolderController : ApiControllerBase
     [Obsolete("This is a legacy API that will never be improved. Use the newer API version instead.")]
     [ProducesResponseType(StatusCodes.Status204NoContent)]
     [HttpPost("{ncFolderNr}/specialFunction")]
-    public async Task<ActionResult> RunSpecialFunction(int ncFolderNr, [FromServices] ICncService cncService, [FromServices] WTDataDbContext wtDataContext, CancellationToken cancellationToken = default)
+    public async Task<ActionResult> RunSpecialFunction(int ncFolderNr, [FromServices] ICncService cncService, [FromServices] ICncPermissionService cncPermissionService, [FromServices] WTDataDbContext wtDataContext, CancellationToken cancellationToken = default)
     {
-        return await new NcFoldersController(wtDataContext) { ControllerContext = ControllerContext }.RunSpecialFunction(ncFolderNr, cncService, cancellationToken);
+        return await new NcFoldersController(wtDataContext) { ControllerContext = ControllerContext }.RunSpecialFunction(ncFolderNr, cncService, cncPermissionService, cancellationToken);
     }
 
     [Obsolete("This is a legacy API that will never be improved. Use the newer API version instead.")]

@@ -165,8 +165,12 @@ namespace LanriNor.Mobile.Service.API.Controllers.V1.Cnc
         public async Task<ActionResult> RunSpecialFunction(
             int ncFolderNr,
             [FromServices] ICncService cncService,
+            [FromServices] ICncPermissionService cncPermissionService,
             CancellationToken cancellationToken = default)
         {
+            var access = await cncPermissionService.CanAccessNCFolderAsync(HttpContext.UserInfo().workstation, ncFolderNr, cancellationToken);
+            if (access.IsError) return HandleErrors(access.Errors);
+            if (!access.Value) return HandleError(Error.Validation(description: "No permission to run the special function of the NCFolder"));
             var result = await cncService.RunSpecialFunctionAsync(ncFolderNr, cancellationToken);
             if (result.IsError) return HandleErrors(result.Errors);
             HttpContext.Features.Get<IHttpResponseBodyFeature>()?.DisableBuffering();
