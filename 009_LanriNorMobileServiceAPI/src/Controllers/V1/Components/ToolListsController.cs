@@ -131,6 +131,11 @@ namespace LanriNor.Mobile.Service.API.Controllers.V1.Components
                 return HandleError(Error.NotFound(description: $"No file set to this tool"));
             }
 
+            if (!string.Equals(Path.GetExtension(toolPath), ".pdf", StringComparison.OrdinalIgnoreCase))
+            {
+                return HandleError(Error.NotFound(description: $"No PDF file set to this tool"));
+            }
+
             string fileName = string.Empty;
             if (Path.IsPathFullyQualified(toolPath))
             {
