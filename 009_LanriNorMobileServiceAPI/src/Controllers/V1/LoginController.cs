@@ -71,7 +71,6 @@ public sealed class LoginController : ApiControllerBase
     [HttpPost("login/windows")]
     [HttpPost("/api/login/windows"), ApiExplorerSettings(IgnoreApi = true)]
     [Authorize(AuthenticationSchemes = NegotiateDefaults.AuthenticationScheme)]
-    [AllowAnonymous]
     public async Task<ActionResult> LoginByWindows([FromQuery] string returnUrl,
                                                    [FromQuery] bool wasm,
                                                    CancellationToken cancellationToken = default)
@@ -110,7 +109,6 @@ public sealed class LoginController : ApiControllerBase
     [HttpPost("token/windows")]
     [HttpPost("/api/token/windows")]
     [Authorize(AuthenticationSchemes = "Windows")]
-    [AllowAnonymous]
     public async Task<ActionResult> GetTokenByWindows([FromQuery] bool useBadRequest = false,
                                                       CancellationToken cancellationToken = default)
     {
