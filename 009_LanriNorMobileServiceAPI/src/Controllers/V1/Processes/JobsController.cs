@@ -52,6 +52,7 @@ public sealed class JobsController : ApiControllerBase
     return HandleResult(result);
   }
 
+  [RightsAuthorize(WtRight.Job)]
   [HttpPut("{id}/Steps/NextStep")]
   public async Task<IActionResult> GotoNextStep(int id, [FromQuery] int currentStep, [FromServices] IProcessService service, CancellationToken cancellationToken = default)
   {
