@@ -81,6 +81,7 @@ public sealed class LocationsController : ApiControllerBase
     return File(result.Value, "image/*");
   }
 
+  [RightsAuthorize(WtRight.Location_Edit)]
   [HttpPut("{id}/Image")]
   public async Task<IActionResult> UpdateLocationImage(int id, [FromBody] byte[] data, [FromServices] IProcessService service, CancellationToken cancellationToken = default)
   {
