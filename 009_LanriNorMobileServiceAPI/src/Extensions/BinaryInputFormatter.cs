@@ -35,7 +35,7 @@ public class BinaryInputFormatter : InputFormatter
 
         // Create a memory stream to store the request body
         using var ms = new MemoryStream(!httpRequest.ContentLength.HasValue
-            ? BUFFER_LENGTH : Convert.ToInt32(httpRequest.ContentLength.Value));
+            ? BUFFER_LENGTH : (int)Math.Min(httpRequest.ContentLength.Value, BUFFER_LENGTH));
 
         // Copy the request body to the memory stream
         await httpRequest.Body.CopyToAsync(ms);
