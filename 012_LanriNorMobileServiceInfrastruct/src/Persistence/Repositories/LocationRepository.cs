@@ -17,13 +17,13 @@ internal class LocationRepository(WTDataDbContext wtDataContext) : ILocationRepo
         .Query(_dbContext.Locations.AsNoTracking());
 
     /// <summary>
-    /// A missing id gives null from FirstOrDefaultAsync, which is converted implicitly into the
+    /// A missing id gives null from FirstOrDefaultAsync, which is returned as a not-found
     /// ErrorOr result.
     /// </summary>
     public async Task<ErrorOr<Location>> GetLocationAsync(int id, CancellationToken cancellationToken) =>
-        await _dbContext.Locations
+        await EnsureLocationExistAsync(_dbContext.Locations
         .AsNoTracking()
-        .FirstOrDefaultAsync(x => x.LocationId == id, cancellationToken);
+        .FirstOrDefaultAsync(x => x.LocationId == id, cancellationToken));
 
     /// <summary>
     /// The name check compares lowercased values, so names differing only in case conflict and the
