@@ -28,9 +28,9 @@ internal class ToolDuploRepository : InfrastructureBase, IToolDuploRepository
 
     public ODataResult GetToolDuplos(ODataQueryOptions<ToolDuplo> options, ToolDuploDto request)
     {
-        // Unlike GetLocationPlaceDuplos, this list holds only descendants, not the requested
-        // location itself, so duplos sitting directly at LocationId are not returned.
+        // Like GetLocationPlaceDuplos, this list holds the requested location and its descendants.
         var allLocationIds = GetLocationIds(request.LocationId);
+        allLocationIds.Add(request.LocationId);
 
         // Each empty filter list or null LocationId disables its filter; a duplo with no JobDuplos
         // never passes a non-empty job filter.
@@ -97,9 +97,13 @@ LEFT JOIN [dbo].[ToolDuplos] AS duplo ON loc.LocationId = duplo.CurLoc AND duplo
                  (!request.HasCurrentDuplo.Value ||
                  (request.HasCurrentDuplo.Value && item.ToolDuploId.HasValue)))
                 && (jobStatus.Count == 0 || item.CurPlace.ToolDuploCurPlaceNavigation
-                        .Any(x => x.JobDuplos.Any(jd => jobStatus.Contains(jd.Job.Status))))
+                        .Any(x => x.JobDuplos.Any(jd => jobStatus.Contains(jd.Job.Status)))
+                    || _wtDataContext.ToolDuplos
+                        .Any(d => d.Id == item.ToolDuploId && d.JobDuplos.Any(jd => jobStatus.Contains(jd.Job.Status))))
                 && (jobIds.Count == 0 || item.CurPlace.ToolDuploCurPlaceNavigation
-                        .Any(x => x.JobDuplos.Any(jd => jobIds.Contains(jd.JobId))))
+                        .Any(x => x.JobDuplos.Any(jd => jobIds.Contains(jd.JobId)))
+                    || _wtDataContext.ToolDuplos
+                        .Any(d => d.Id == item.ToolDuploId && d.JobDuplos.Any(jd => jobIds.Contains(jd.JobId))))
                 && (!currentLocationId.HasValue || allLocationIds.Contains(item.CurLocationId)));
 
         return options.Query(query);
