@@ -34,8 +34,7 @@ internal class AccountService : InfrastructureBase, IAccountService
             .Include(u => u.AppUserRoleLinks)
                 .ThenInclude(ur => ur.UserRole)
             .FirstOrDefaultAsync(u => u.Name == userName, cancellationToken);
-        // An unknown user name leaves response null, and the null is returned as the value rather
-        // than as an error.
+        // An unknown user name leaves response null, and is returned as a NotFound error.
         if (user is not null)
         {
             response = new AccountResponse();
@@ -45,7 +44,11 @@ internal class AccountService : InfrastructureBase, IAccountService
             // the role names.
             response.Roles.AddRange(user.AppUserRoleLinks.Select(ur => new Role(ur.UserRoleId, ur.UserRole.UserRole)));
         }
-        return response!;
+        if (response is null)
+        {
+            return Error.NotFound("General.NotFound", userName);
+        }
+        return response;
     }
 
     /// <summary>
@@ -134,9 +137,12 @@ internal class AccountService : InfrastructureBase, IAccountService
             return Error.Unexpected("General.Unexpected", "Invalid credentials.");
         }
 
-        // The stored hash is always replaced, including on an admin rename, so a null Password
-        // becomes a hash of the empty string.
-        user.Phash = user.CreatePasswordHash(userData.Password ?? string.Empty);
+        // The stored hash is replaced unless an admin supplies no password, so an admin rename
+        // alone keeps the existing hash.
+        if (!byAdmin || userData.Password is not null)
+        {
+            user.Phash = user.CreatePasswordHash(userData.Password ?? string.Empty);
+        }
         await _wtDataContext.SaveChangesAsync(cancellationToken);
         return Result.Updated;
     }
