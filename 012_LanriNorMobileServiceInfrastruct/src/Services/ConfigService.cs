@@ -43,11 +43,11 @@ namespace LanriNor.Mobile.Service.Infrastructure.Services
         public async Task<ErrorOr<string>> GetSystemConfigAsync(string key, CancellationToken cancellationToken = default)
         {
             // Extra key part "system" keeps system values apart from user values; the setting key
-            // itself is not part of the cache key.
+            // itself is also part of the cache key.
             ErrorOr<string> result = await GetOrCreateAsync<CustomData, string>(CACHE_KEY, () =>
             {
                 return _configRepository.GetSystemConfigAsync(key, cancellationToken);
-            }, "system");
+            }, "system", key);
             return result;
         }
 
@@ -55,11 +55,11 @@ namespace LanriNor.Mobile.Service.Infrastructure.Services
         public async Task<ErrorOr<string>> GetUserConfigAsync(string user, string key, CancellationToken cancellationToken = default)
         {
             // Adds "user" and the user name, so users do not share cached entries; as with system
-            // settings, the setting key is not part of the cache key.
+            // settings, the setting key is also part of the cache key.
             ErrorOr<string> result = await GetOrCreateAsync<CustomData, string>(CACHE_KEY, () =>
             {
                 return _configRepository.GetUserConfigAsync(user, key, cancellationToken);
-            }, "user", user);
+            }, "user", user, key);
             return result;
         }
 
