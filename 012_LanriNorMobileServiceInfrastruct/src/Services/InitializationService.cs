@@ -636,12 +636,16 @@ internal class InitializationService(
             // The legacy history entries are copied before MigrateAsync, so migrations that were
             // already applied under the old namespace are recognized and not run again. The legacy
             // table is rebuilt afterwards from the updated history.
-            await CopyLegacyMigrationTableAsync(connection, cancellationToken);
+            var copyResult = await CopyLegacyMigrationTableAsync(connection, cancellationToken);
+            if (copyResult.IsError)
+                return copyResult;
             // MigrateAsync is only valid for relational providers, so the call is skipped for
             // others such as the in-memory provider. The legacy table steps still run.
             if (dbContext.Database.IsRelational())
                 await dbContext.Database.MigrateAsync(cancellationToken);
-            await CreateLegacyMigrationTableAsync(connection, cancellationToken);
+            var createResult = await CreateLegacyMigrationTableAsync(connection, cancellationToken);
+            if (createResult.IsError)
+                return createResult;
             if (Logger.IsEnabled(LogLevel.Information))
                 Logger.LogInformation("RMP database schema migration completed.");
             return Result.Success;
@@ -654,8 +658,7 @@ internal class InitializationService(
             // needed, because calling Open on an open connection throws.
             if (connection.State != System.Data.ConnectionState.Open)
                 await connection.OpenAsync(cancellationToken);
-            _migrationService.CopyLegacyMigrationTable(connection);
-            return Result.Success;
+            return _migrationService.CopyLegacyMigrationTable(connection);
         });
 
     private async Task<ErrorOr<Success>> CreateLegacyMigrationTableAsync(DbConnection connection, CancellationToken cancellationToken = default) =>
@@ -663,8 +666,7 @@ internal class InitializationService(
         {
             if (connection.State != System.Data.ConnectionState.Open)
                 await connection.OpenAsync(cancellationToken);
-            _migrationService.CreateLegacyMigrationTable(connection);
-            return Result.Success;
+            return _migrationService.CreateLegacyMigrationTable(connection);
         });
 
     /// <summary>
