@@ -715,7 +715,7 @@ internal class LogisticsAnalysisService : ServiceBase, ILogisticsAnalysisService
                 		    INNER JOIN [Accounts] AS [fromAccount] ON [action].[AccountNrFrom] = [fromAccount].[Nr]
                 		    INNER JOIN [Accounts] AS [toAccount] ON [action].[AccountNrTo] = [toAccount].[Nr]
                 		    INNER JOIN [Parts] AS [part] ON [action].[PartID] = [part].[Id]
-                		    INNER JOIN [SiteParts] AS [sitePart] ON [part].[ID] = [sitePart].[PartId]
+                		    INNER JOIN [SiteParts] AS [sitePart] ON [part].[ID] = [sitePart].[PartId] AND [sitePart].[SiteNr] = [fromAccount].[SiteNr]
                 		    WHERE
                 			    [part].[OwnerNr] = CAST(0 AS smallint) AND
                 			    ([action].[AccountNrFrom] = @AccountNr OR [action].[AccountNrTo] = @AccountNr)AND
