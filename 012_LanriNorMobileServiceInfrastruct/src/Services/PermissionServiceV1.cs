@@ -71,7 +71,7 @@ internal class PermissionServiceV1 : ServiceBase, IPermissionServiceV1
             {
                 // Only role ids are compared. A permission applies if its RoleId is one of the
                 // user's linked roles.
-                var isInRole = new Func<int, bool>(id => user.AppUserRoleLinks.Any(x => x.UserRoleId == id));
+                var isInRole = new Func<int, bool>(id => user is { } && user.AppUserRoleLinks.Any(x => x.UserRoleId == id));
                 // MapPermission returns null for rows it cannot map, so the cached list may hold
                 // nulls. Those entries are skipped here and never grant anything.
                 return permissions
@@ -168,8 +168,8 @@ internal class PermissionServiceV1 : ServiceBase, IPermissionServiceV1
     {
         // A user counts as admin by the user name "Admin" or by any role named "admins", both
         // compared ignoring case.
-        return user.Name.Equals("Admin", StringComparison.OrdinalIgnoreCase) ||
-               user.AppUserRoleLinks.Any(ur => ur.UserRole.UserRole.Equals("admins", StringComparison.OrdinalIgnoreCase));
+        return user is { } && (user.Name.Equals("Admin", StringComparison.OrdinalIgnoreCase) ||
+               user.AppUserRoleLinks.Any(ur => ur.UserRole.UserRole.Equals("admins", StringComparison.OrdinalIgnoreCase)));
     }
 
     #endregion
