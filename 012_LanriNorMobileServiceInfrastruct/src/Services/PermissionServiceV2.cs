@@ -343,6 +343,11 @@ internal class PermissionServiceV2 : ServiceBase, IPermissionServiceV2
         var permissionsResult = await GetPermissionsFromCacheAsync(cancellationToken);
 
         /* Check if user has the specified permission */
+        if (permissionsResult.IsError)
+        {
+            return false;
+        }
+
         return permissionsResult.Value.Any(p => (((p.DashboardCategoryId == id && type == DashboardTypes.Category)
                                               || (p.DashboardId == id && type == DashboardTypes.Dashboard))
                                           && (appUser.AppUserRoleLinks.Any(x => x.UserRoleId == p.RoleId) && p.Right.HasRight(right))));
@@ -359,19 +364,25 @@ internal class PermissionServiceV2 : ServiceBase, IPermissionServiceV2
         // The factory runs only when PERMISSIONS_CACHE_KEY is missing from the cache. Every read
         // path in this class goes through here, so removing this one key is enough to force a
         // reload.
-        return await GetOrCreateAsync<PermissionDto, IEnumerable<PermissionDto>>(PERMISSIONS_CACHE_KEY,
+        var result = await GetOrCreateAsync<PermissionDto, IEnumerable<PermissionDto>>(PERMISSIONS_CACHE_KEY,
                async () =>
                {
                    var permissionsResult = await _permissionRepository.GetAsync(cancellationToken);
 
-                   // A repository failure is turned into an empty list rather than an error, so
-                   // the cache factory always succeeds. While that empty list is cached, every
-                   // non-admin check in this class finds no rows and returns false, until
-                   // ExpirePermissionsCacheAsync removes the entry.
+                   // A repository failure is passed on as an error rather than an empty list, so
+                   // callers see the failure and a later read can fetch the permissions again.
                    return permissionsResult.Match<ErrorOr<IEnumerable<PermissionDto>>>(
                        permissions => permissions.ToErrorOr(),
-                       _ => new List<PermissionDto>().AsEnumerable().ToErrorOr());
+                       errors => errors);
                }, useQuery: false);
+
+        // GetOrCreateAsync caches errors too, so a failed read is removed again.
+        if (result.IsError)
+        {
+            await ExpirePermissionsCacheAsync(cancellationToken);
+        }
+
+        return result;
     }
 
     /// <summary>
