@@ -159,7 +159,7 @@ internal abstract class ServiceBase(ILogger logger, IMemoryCache cache, IHttpCon
 
         return await result.MatchFirstAsync(async result =>
         {
-            (await GetOrCreateDictionaryAsync<TEntity>()).Clear();
+            await RemoveAsync<TEntity>();
             return (ErrorOr<TResult>)result;
         },
         async error => (ErrorOr<TResult>)error);
@@ -256,7 +256,7 @@ internal abstract class ServiceBase(ILogger logger, IMemoryCache cache, IHttpCon
             {
                 // Each argument's runtime type is used for serialization, so subclasses contribute
                 // all of their fields to the key.
-                cacheEntryKey.Append($"_{jsonSerialization.Serialize(w, w.GetType())}");
+                cacheEntryKey.Append($"_{(w == null ? "null" : jsonSerialization.Serialize(w, w.GetType()))}");
             }
         }
         return cacheEntryKey.ToString();
@@ -269,7 +269,7 @@ internal abstract class ServiceBase(ILogger logger, IMemoryCache cache, IHttpCon
         {
             foreach (var w in requests)
             {
-                cacheEntryKey.Append($"_{jsonSerialization.Serialize(w, w.GetType())}");
+                cacheEntryKey.Append($"_{(w == null ? "null" : jsonSerialization.Serialize(w, w.GetType()))}");
             }
         }
         return cacheEntryKey.ToString();
