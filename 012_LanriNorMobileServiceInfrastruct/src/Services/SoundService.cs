@@ -215,15 +215,25 @@ internal class SoundService(
     private async Task<List<SoundFileEntry>> LoadEntriesAsync(CancellationToken cancellationToken)
     {
         var value = await configService.GetSystemConfigAsync("soundFiles", cancellationToken);
-        // A missing, blank or unreadable setting gives an empty list, so the next save replaces
-        // whatever was stored.
+        // A missing or blank setting gives an empty list; a setting that cannot be read or parsed
+        // throws, so the stored list is never replaced by an empty one.
+        if (value.IsError && value.FirstError.Type != ErrorType.NotFound)
+        {
+            throw new InvalidOperationException("The soundFiles setting could not be read.");
+        }
+
         if (value.IsError || string.IsNullOrWhiteSpace(value.Value))
         {
             return [];
         }
 
         var deserialized = jsonSerialization.Deserialize<List<SoundFileEntry>>(value.Value);
-        return deserialized.IsError ? [] : deserialized.Value;
+        if (deserialized.IsError)
+        {
+            throw new InvalidOperationException("The soundFiles setting could not be parsed.");
+        }
+
+        return deserialized.Value;
     }
 
     private async Task<ErrorOr<Created>> SaveEntriesAsync(List<SoundFileEntry> entries, string user, CancellationToken cancellationToken)
@@ -239,7 +249,16 @@ internal class SoundService(
             return Error.Validation("General.Validation", $"Unknown sound file identifier '{id}'.");
         }
 
-        var entries = await LoadEntriesAsync(cancellationToken);
+        List<SoundFileEntry> entries;
+        try
+        {
+            entries = await LoadEntriesAsync(cancellationToken);
+        }
+        catch (InvalidOperationException ex)
+        {
+            return Error.Failure("General.Failure", ex.Message);
+        }
+
         var entry = entries.Find(x => x.Id == id);
         return entry is null
             ? Error.NotFound("General.NotFound", $"Sound file with id '{id}' has not been uploaded yet.")
