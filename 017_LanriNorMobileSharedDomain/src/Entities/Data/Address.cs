@@ -23,8 +23,7 @@ public class Address : Entity
 
     public virtual ICollection<Commission> Commissions { get; set; } = new List<Commission>();
     /// <summary>
-    /// Initialized with an empty array, which is fixed-size, so Add throws until a real collection
-    /// is assigned.
+    /// Initialized with an empty list, so actions can be added before a collection is assigned.
     /// </summary>
-    public virtual ICollection<Action>? Actions { get; set; } = Array.Empty<Action>();
+    public virtual ICollection<Action>? Actions { get; set; } = new List<Action>();
 }
