@@ -28,7 +28,7 @@ public class Commission : Entity
 
     public virtual TypeOfLogisticsState StateNavigation { get; set; } = null!;
     /// <summary>
-    /// Empty array by default, so Add throws until a real collection is assigned.
+    /// Empty list by default, so actions can be added without assigning a collection first.
     /// </summary>
-    public virtual ICollection<Action>? Actions { get; set; } = Array.Empty<Action>();
+    public virtual ICollection<Action>? Actions { get; set; } = new List<Action>();
 }
