@@ -16,8 +16,9 @@ public class Dashboard : AuditEntityBase
 
 	public int DashboardCategoryId { get; set; }
 	/// <summary>
-	/// Not marked JsonIgnore, so serializing a dashboard together with its category and the
-	/// category's Dashboards forms a cycle.
+	/// Marked JsonIgnore, so serializing a dashboard together with its category and the
+	/// category's Dashboards does not form a cycle.
 	/// </summary>
+	[JsonIgnore]
 	public DashboardCategory? DashboardCategory { get; set; }
 }
