@@ -220,9 +220,9 @@ namespace GalviDex.Base
 
         public string CutDataExec
         {
-            // This reads the "JobExec" key, not "CutDataExec", so it returns the same value as
+            // This reads the "CutDataExec" key, separate from the one used by
             // JobExec.
-            get { return GetSetting<string>("JobExec", string.Empty); }
+            get { return GetSetting<string>("CutDataExec", string.Empty); }
         }
         public string CutDataExecHint
         {
@@ -339,7 +339,7 @@ namespace GalviDex.Base
             // overwritten after they are first written.
             List<string> SettingNames = this.GetSettingNames(true);
             foreach (XElement xmlElem
-                in SettingsXml.Descendants("LocalSettings").Descendants().Where(xmlElem => { return xmlElem!=null;}))
+                in SettingsXml.Descendants("LocalSettings").Descendants().Where(xmlElem => { return xmlElem!=null;}).ToList())
                 {
                 if (SettingNames.Contains(xmlElem.Name.LocalName))
                 {
