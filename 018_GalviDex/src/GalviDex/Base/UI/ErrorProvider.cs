@@ -62,7 +62,7 @@ namespace GalviDex.Base.UI
         }
 
         /// <summary>
-        /// Assumes the control is a WTTextBox. Any other control type leaves wtCtrl null.
+        /// Blinks the control only when it is a WTTextBox. Any other control type leaves wtCtrl null.
         /// </summary>
         public override void SetResult(object result)
         {
@@ -70,7 +70,10 @@ namespace GalviDex.Base.UI
             if (this.HasError)
             {
                 WTTextBox wtCtrl = this.Ctrl as WTTextBox;
-                wtCtrl.Blink(500, true);
+                if (wtCtrl != null)
+                {
+                    wtCtrl.Blink(500, true);
+                }
             }
         }
     }
