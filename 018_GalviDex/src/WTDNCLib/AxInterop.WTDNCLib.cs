@@ -448,7 +448,6 @@ namespace WTDNCLib {
         }
         
         public void Dispose() {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }
