@@ -71,16 +71,22 @@ public partial class ComponentDetail : WtComponentBase
             await response.SwitchFirstAsync(
                 async result =>
                 {
-                    // First() throws if the filter on Nr matches no part; the filter assumes Nr is
-                    // unique.
+                    // The filter on Nr assumes Nr is unique. A part that no longer exists is only
+                    // logged, like a failed request.
+                    if (!result.Value.Any())
+                    {
+                        LogError($"{nameof(ToolsApi)}.{nameof(ToolsApi.GetPartsAsync)}: {Error.NotFound().Description}");
+                        return;
+                    }
+
                     _part = result.Value.First();
                     _wearPart = _part.WearPart.ToString();
                     // No state-change rows means the part is still editable; otherwise the last
-                    // row's ChangeToState picks the label, and a state outside 1–4 throws
-                    // KeyNotFoundException.
+                    // row's ChangeToState picks the label, and a state outside 1–4 shows no
+                    // label.
                     _status = _part.Rcparts.Count <= 0
                         ? _statusDictionary["1"]
-                        : _statusDictionary[_part.Rcparts.Last().ChangeToState.ToString()];
+                        : _statusDictionary.GetValueOrDefault(_part.Rcparts.Last().ChangeToState.ToString(), string.Empty);
 
                    // A failed picture request is ignored, so the part shows without an image.
                    var picResponse = await ToolsApi.GetPartPicAsync(_part.Id, null!, CancellationToken);
