@@ -339,12 +339,11 @@ public class ToolRequestorComponentsGridView : RadzenGridBaseComponent<ToolReque
                 + $"contains(adapt, '{searchText}') or "
                 + $"contains(design, '{searchText}'))";
 
-            // The grid's own column filters are OR-ed with the search clause, not AND-ed, so a row
-            // matching either the search text or a column filter is returned. This matches the
-            // grid's LogicalFilterOperator.Or setting.
+            // The grid's own column filters are AND-ed with the search clause, so a row must match
+            // both the search text and the column filters.
             odataRequest.Filter = string.IsNullOrEmpty(odataRequest.Filter)
                 ? componentFilter
-                : $"{componentFilter} or ({odataRequest.Filter})";
+                : $"{componentFilter} and ({odataRequest.Filter})";
 
             odataRequest.Expand = "siteParts($select=SiteNr,Place,Stock,Available,OrderQuant)";
             // Count asks the service for the total number of matches across all pages, which fills
