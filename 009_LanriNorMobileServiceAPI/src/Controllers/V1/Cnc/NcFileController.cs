@@ -2,6 +2,7 @@ using Asp.Versioning;
 using ErrorOr;
 using Microsoft.AspNetCore.Mvc;
 using LanriNor.Mobile.Service.Application.Services;
+using LanriNor.Mobile.Service.Infrastructure.Extensions;
 
 namespace LanriNor.Mobile.Service.API.Controllers.V1.Cnc;
 
@@ -17,9 +18,13 @@ public sealed class NcFileController : ApiControllerBase
         int fileNr,
         int portNr,
         [FromServices] ICncService cncService,
+        [FromServices] ICncPermissionService cncPermissionService,
         CancellationToken cancellationToken = default)
     {
-        ErrorOr<Success> result = await cncService.RunCNCInterfaceAsync(fileNr, portNr, false, cancellationToken);
+        ErrorOr<Success> result = await cncPermissionService.CanAccessNCFileAsync(HttpContext.UserInfo().UserNr, fileNr, cancellationToken)
+            .ThenAsync(async isAllowed => isAllowed
+                ? await cncService.RunCNCInterfaceAsync(fileNr, portNr, false, cancellationToken)
+                : Error.Validation("General.Validation", "No permission to import the NCFile"));
 
         return HandleResult(result);
     }
@@ -31,9 +36,13 @@ public sealed class NcFileController : ApiControllerBase
         int fileNr,
         int portNr,
         [FromServices] ICncService cncService,
+        [FromServices] ICncPermissionService cncPermissionService,
         CancellationToken cancellationToken = default)
     {
-        ErrorOr<Success> result = await cncService.RunCNCInterfaceAsync(fileNr, portNr, true, cancellationToken);
+        ErrorOr<Success> result = await cncPermissionService.CanAccessNCFileAsync(HttpContext.UserInfo().UserNr, fileNr, cancellationToken)
+            .ThenAsync(async isAllowed => isAllowed
+                ? await cncService.RunCNCInterfaceAsync(fileNr, portNr, true, cancellationToken)
+                : Error.Validation("General.Validation", "No permission to export the NCFile"));
 
         return HandleResult(result);
     }
