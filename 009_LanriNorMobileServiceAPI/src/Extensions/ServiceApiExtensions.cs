@@ -243,6 +243,7 @@ internal static class ServiceApiExtensions
             .AddApiExplorer(options =>
             {
                 options.GroupNameFormat = "'v'VVV";
+                options.FormatGroupName = (group, version) => group;
                 options.SubstituteApiVersionInUrl = true;
             });
 
