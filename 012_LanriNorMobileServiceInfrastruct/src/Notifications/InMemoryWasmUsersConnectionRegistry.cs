@@ -14,22 +14,30 @@ public sealed class InMemoryWasmUsersConnectionRegistry : IWasmUsersConnectionRe
     /// </summary>
     private readonly ConcurrentDictionary<int, ConcurrentDictionary<string, byte>> _connections = new();
 
+    private readonly object _lock = new();
+
     public void Add(int userId, string connectionId)
     {
-        var bag = _connections.GetOrAdd(userId, _ => new ConcurrentDictionary<string, byte>());
-        // Adding the same connection twice is a no-op.
-        bag.TryAdd(connectionId, 0);
+        lock (_lock)
+        {
+            var bag = _connections.GetOrAdd(userId, _ => new ConcurrentDictionary<string, byte>());
+            // Adding the same connection twice is a no-op.
+            bag.TryAdd(connectionId, 0);
+        }
     }
 
     public void Remove(int userId, string connectionId)
     {
-        if (!_connections.TryGetValue(userId, out var bag)) return;
-
-        bag.TryRemove(connectionId, out _);
-        // An emptied user entry is dropped so GetUserIds lists only users with connections.
-        if (bag.IsEmpty)
+        lock (_lock)
         {
-            _connections.TryRemove(userId, out _);
+            if (!_connections.TryGetValue(userId, out var bag)) return;
+
+            bag.TryRemove(connectionId, out _);
+            // An emptied user entry is dropped so GetUserIds lists only users with connections.
+            if (bag.IsEmpty)
+            {
+                _connections.TryRemove(userId, out _);
+            }
         }
     }
 
