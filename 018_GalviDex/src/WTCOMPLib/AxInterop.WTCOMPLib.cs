@@ -149,7 +149,6 @@ namespace WTCOMPLib {
         }
         
         public void Dispose() {
-            this.Finalize();
             System.GC.SuppressFinalize(this);
         }
     }
