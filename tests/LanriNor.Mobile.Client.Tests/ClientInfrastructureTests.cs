@@ -5,6 +5,7 @@ using Bunit;
 using ErrorOr;
 using LanriNor.Mobile.Client.Application.Features;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
+using LanriNor.Mobile.Client.Application.Http.Process;
 using LanriNor.Mobile.Client.Infrastructure;
 using LanriNor.Mobile.Client.Infrastructure.Authentication;
 using LanriNor.Mobile.Client.Infrastructure.Http;
@@ -149,6 +150,16 @@ public class ClientInfrastructureTests
         await Wire(handler).GetRequiredService<IReportApi>().GenerateReportAsync(new ReportQuery { SiteNr = 1, Ids = [3, 5] });
 
         Assert.EndsWith("Ids=3&Ids=5", handler.Requests[0].RequestUri!.Query);
+    }
+
+    [Fact]
+    public async Task ProcessApi_SendsEverySelectedNcFolderOfTheJobsFilter()
+    {
+        var handler = new ServerHandler(_ => new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("{}") });
+
+        await Wire(handler).GetRequiredService<IProcessApi>().GetJobsAsync(new JobsRequest(null, [3, 5], null));
+
+        Assert.Contains("NCFolderNrs=3&NCFolderNrs=5", handler.Requests[0].RequestUri!.Query);
     }
 
     [Fact]

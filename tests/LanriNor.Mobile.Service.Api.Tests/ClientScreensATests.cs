@@ -2,6 +2,7 @@ using System.Net.Http.Json;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Bunit;
+using LanriNor.Mobile.Client.Application.Features;
 using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.Config;
 using LanriNor.Mobile.Client.Application.Http.OData;
@@ -94,6 +95,13 @@ public class ClientScreensATests(ServiceApp app)
 
         Assert.Empty(Field<List<SmartBookerEntry>>(page.Instance, "_smartBookerList"));
         Assert.Equal(before + 2, await StockAsync());
+
+        // Leaving the page ends its logout countdown: a 2 s timeout does not log the user out afterwards.
+        Field<GeneralConfiguration>(page.Instance, "_config").Timeout = 2;
+        await page.InvokeAsync(() => (Task)Call(page.Instance, "OnSearchTextValueChanged", "RESTART")!);
+        await ctx.DisposeComponentsAsync();
+        await Task.Delay(3000);
+        Assert.NotNull(ctx.Services.GetRequiredService<IApplicationContext>().CurrentUser);
     }
 
     [Fact]

@@ -71,6 +71,9 @@ public class Issue6JobsTests(ServiceApp app)
         Assert.Equal(1, role.GetProperty("AppUserRoleLinks").GetArrayLength());
 
         Assert.Equal(HttpStatusCode.BadRequest, await SendAsync(admin, HttpMethod.Put, "Users", new { appUserId = userId, name = "Admin" }));
+        // An admin rename without a password keeps the user's password.
+        Assert.Equal(HttpStatusCode.NoContent, await SendAsync(admin, HttpMethod.Put, "Users", new { appUserId = userId, name = "v" + Unique }));
+        await app.LoginAsync("v" + Unique, "pw");
         Assert.Equal(HttpStatusCode.NoContent, await SendAsync(admin, HttpMethod.Delete, $"Roles/{roleId}/Users/{userId}"));
         Assert.Equal(HttpStatusCode.NoContent, await SendAsync(admin, HttpMethod.Delete, $"Roles/{roleId}"));
         Assert.Equal(HttpStatusCode.NoContent, await SendAsync(admin, HttpMethod.Delete, $"Users/{userId}"));
@@ -186,6 +189,8 @@ public class Issue6JobsTests(ServiceApp app)
         Assert.Equal(0, (await GetJsonAsync(stranger, "NcFolders")).GetProperty("value").GetArrayLength());
         Assert.Equal(HttpStatusCode.BadRequest, await SendAsync(stranger, HttpMethod.Get, "NcFolders/6001"));
         Assert.Equal(HttpStatusCode.BadRequest, await SendAsync(stranger, HttpMethod.Post, $"NcFolder/6001/ncfile/S{Unique}.nc", Convert.ToBase64String("G0"u8)));
+        Assert.Equal(HttpStatusCode.BadRequest, await SendAsync(stranger, HttpMethod.Get, "NcFolders/6001/specialFunction"));
+        Assert.Equal(HttpStatusCode.BadRequest, await SendAsync(stranger, HttpMethod.Post, "NcFolder/6001/specialFunction"));
 
         Assert.Equal(HttpStatusCode.NoContent, await SendAsync(admin, HttpMethod.Delete, $"NcFiles/{fileNr}"));
         Assert.Equal(HttpStatusCode.NotFound, await SendAsync(admin, HttpMethod.Delete, $"NcFiles/{fileNr}"));

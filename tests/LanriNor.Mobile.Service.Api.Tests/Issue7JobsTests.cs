@@ -64,6 +64,7 @@ public class Issue7JobsTests(ServiceApp app)
         Assert.Equal("Machine", (await Get(client, "Locations/Types/3")).GetProperty("name").GetString());
         Assert.Equal(7002, (await Get(client, "Locations/Places/7001")).GetProperty("locationId").GetInt32());
         Assert.Equal(HttpStatusCode.NoContent, (await client.DeleteAsync(Api + $"Locations/{id}")).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync(Api + $"Locations/{id}")).StatusCode);
     }
 
     [Fact]

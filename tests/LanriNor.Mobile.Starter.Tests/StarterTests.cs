@@ -123,9 +123,10 @@ public class StarterTests
         try
         {
             var settings = new IISHostSettings();
-            settings.Bindings.Add(new IISBindingSettings { Schema = SchemaType.https, Port = 8443, CertificateSettings = { Thumbprint = certificate.Thumbprint } });
+            settings.Bindings.Add(new IISBindingSettings { Schema = SchemaType.https, IP = "10.0.0.5", Port = 8443, CertificateSettings = { Thumbprint = certificate.Thumbprint } });
 
             Assert.Equal(certificate.GetCertHash(), settings.ToSiteBindings().Single().CertificateHash);
+            Assert.Equal("10.0.0.5:8443:", settings.ToSiteBindings().Single().BindingInformation);
         }
         finally
         {
