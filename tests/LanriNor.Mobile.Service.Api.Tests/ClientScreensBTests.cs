@@ -5,10 +5,12 @@ using LanriNor.Mobile.Client.Application.Features.RemoteApis;
 using LanriNor.Mobile.Client.Application.Http.Logistics;
 using LanriNor.Mobile.Client.Application.Http.OData;
 using LanriNor.Mobile.Client.Application.Http.Process;
+using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Client.UI.Pages.LocationArea;
 using LanriNor.Mobile.Client.UI.Pages.Logistics;
 using LanriNor.Mobile.Client.UI.Shared;
 using Microsoft.Extensions.DependencyInjection;
+using Radzen;
 using Xunit;
 
 namespace LanriNor.Mobile.Service.Api.Tests;
@@ -43,6 +45,17 @@ public class ClientScreensBTests(ServiceApp app)
 
         Assert.Equal(1, page.Count);
         Assert.Equal("WP-7001", Assert.Single(page.Value!).Part!.Uid);
+
+        // The grid's column filters: a start date, and a description with only the second value set.
+        var filter = new LoadDataArgs { Filters = [
+            new FilterDescriptor { Property = "DateStart", FilterOperator = FilterOperator.GreaterThanOrEquals, FilterValue = DateTime.Today.AddDays(-1) },
+            new FilterDescriptor { Property = "Part/Descript", SecondFilterOperator = FilterOperator.Contains, SecondFilterValue = "Ins" }] }
+            .CreateODataRequest(null, LogicalFilterOperator.And).Filter;
+        var filtered = await ctx.Services.GetRequiredService<ILogisticsApi>().GetActionsAsync(new ActionsRequest(),
+            new ODataRequest { Filter = $"(ActionTypeNr eq 5) and (Text eq '{Tag}') and ({filter})", Count = true });
+
+        Assert.Empty(filtered.ErrorsOrEmptyList);
+        Assert.Equal(1, filtered.Value.Count);
     }
 
     [Fact]

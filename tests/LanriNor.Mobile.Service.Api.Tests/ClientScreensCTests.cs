@@ -24,6 +24,8 @@ public class ClientScreensCTests(ServiceApp app)
         await using var ctx = await app.ClientAsync();
         var cnc = ctx.Services.GetRequiredService<ICncApi>();
         Assert.False((await cnc.UploadNCFileAsync(6001, $"P{Tag}.nc", Encoding.UTF8.GetBytes("G0 X0\n"))).IsError);
+        for (var i = 0; i < 25; i++)
+            await cnc.UploadNCFileAsync(6001, $"P{Tag}_{i}.nc", Encoding.UTF8.GetBytes("G0 X0\n"));
 
         var page = ctx.Render<NcFoldersPage>(p => p.Add(x => x.Id, 6001));
 
@@ -31,6 +33,15 @@ public class ClientScreensCTests(ServiceApp app)
         await page.Find(".nf-page-bar button").ClickAsync(new());
 
         page.WaitForAssertion(() => Assert.Contains($"P{Tag}.nc", page.Markup), TimeSpan.FromSeconds(20));
+        // More than 25 files: the first page of the file grid shows 25 of them.
+        Assert.Equal(25, page.FindAll("#nc-file-entry-grid-parent tr.rz-data-row").Count);
+
+        // A search for the folder's name with another machine chosen finds no folder.
+        Dictionary<string, string>? machines = null;
+        var grid = ctx.Render<NcFoldersFoldersGridView>(p => p.Add(x => x.GridParentId, "nc-folders-grid-parent")
+            .Add(x => x.MachineFilter, "6002").Add(x => x.SearchGeneralValue, "I6-Folder").Add(x => x.OnMachineTypesUpdated, m => machines = m));
+        grid.WaitForAssertion(() => Assert.NotNull(machines), TimeSpan.FromSeconds(45));
+        Assert.Empty(machines!);
     }
 
     [Fact]
