@@ -7,7 +7,7 @@ using Xunit;
 namespace LanriNor.Mobile.Service.Api.Tests;
 
 [Collection(nameof(ServiceApp))]
-public class Issue8JobsTests(ServiceApp app)
+public class DashboardsConfigAndNotificationsTests(ServiceApp app)
 {
     private const string V1 = "/api/wt/v1/", V2 = "/api/wt/v2/";
     private const int CutterRole = 10;

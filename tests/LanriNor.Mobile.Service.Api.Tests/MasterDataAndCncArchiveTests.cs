@@ -9,11 +9,11 @@ using Xunit;
 namespace LanriNor.Mobile.Service.Api.Tests;
 
 /// <summary>
-/// Issue 6: accounts, sites, tool master data, core data and the CNC archive on the seeded stand-in
+/// Accounts, sites, tool master data, core data and the CNC archive on the seeded stand-in
 /// database (tool, part, tool lists, NC machine and folder 6001 of the seed).
 /// </summary>
 [Collection(nameof(ServiceApp))]
-public class Issue6JobsTests(ServiceApp app)
+public class MasterDataAndCncArchiveTests(ServiceApp app)
 {
     private const string Api = "/api/wt/v1/";
     private static readonly string Unique = Guid.NewGuid().ToString("N")[..8];

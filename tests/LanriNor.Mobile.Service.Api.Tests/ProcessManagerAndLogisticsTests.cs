@@ -11,7 +11,7 @@ namespace LanriNor.Mobile.Service.Api.Tests;
 /// and parts 7001 (wear part, price 2.5) and 7002 (price 40, minimum 20) of site 1.
 /// </summary>
 [Collection(nameof(ServiceApp))]
-public class Issue7JobsTests(ServiceApp app)
+public class ProcessManagerAndLogisticsTests(ServiceApp app)
 {
     private const string Api = "/api/wt/v1/";
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
