@@ -57,7 +57,7 @@ INSERT INTO AppUserRights (AppRightId, Name, Description) VALUES
 INSERT INTO AppRoleRightLinks (UserRoleId, AppRightId) SELECT 1, AppRightId FROM AppUserRights;
 INSERT INTO Sites (Nr, Name) VALUES (1, 'Main');
 INSERT INTO SiteUserRoleLinks (SiteNr, UserRoleId) VALUES (1, 1), (1, 2);
--- issue 7 (process manager, logistics): lookup rows, parts and site parts, a machine with places and jobs
+-- process manager, logistics: lookup rows, parts and site parts, a machine with places and jobs
 INSERT OR IGNORE INTO AccountTypes (Nr, Caption) VALUES (1, 'Stock'), (2, 'Availability'), (3, 'Orders'), (4, 'Inflow'), (5, 'Outflow');
 INSERT OR IGNORE INTO TypeOfLogisticsState (ID, Caption) VALUES (-1, 'None'), (0, 'Done'), (1, 'Planned'), (2, 'Active');
 INSERT OR IGNORE INTO ActionTypes (Nr, Caption) VALUES (1, 'Issue'), (2, 'Return'), (3, 'Purchase'), (4, 'Receive'), (5, 'IncreaseInventory'), (6, 'ReduceInventory'),
@@ -74,9 +74,9 @@ INSERT INTO Masks (Nr, Code, Text) VALUES (7001, 'M7001', 'Inserts');
 INSERT INTO Parts (ID, Nr, MaskNr, WearPart, UNr, UID, MID, Descript) VALUES (7001, 7001, 7001, 1, 7001, 'WP-7001', 'MID-7001', 'Insert'), (7002, 7002, 7001, 0, 7002, '', 'MID-7002', 'Holder');
 INSERT INTO SiteParts (SiteNr, PartId, Stock, Available, Price, OrderMin, Place) VALUES (1, 7001, 0, 0, 2.5, 10, 'R7-1'), (1, 7002, 0, 0, 40, 20, 'R7-2');
 INSERT INTO Commissions (Nr, Caption, State) VALUES (7001, 'Order 7001', 1);
--- issue 8 (grid filters): one shared filter of context 1
+-- grid filters: one shared filter of context 1
 INSERT INTO Filters (Id, Context, Caption, XmlInfo) VALUES (8001, 1, 'Inserts', '<Filter Column="Descript" Value="Insert" />');
--- issue 6 (tool master data, core data, CNC archive): the lookup rows tool and part queries join; the user
+-- tool master data, core data, CNC archive: the lookup rows tool and part queries join; the user
 -- folders under the database's folder (files/, nc/); a tool, part and tool lists whose info links name files
 -- there; an NC machine, an 'nc' file type and an NC folder, open to the roles admins and users
 INSERT OR IGNORE INTO Groups (ID, OwnerNr, Nr, Name1) VALUES (0, 0, 0, 'None');
@@ -106,7 +106,7 @@ INSERT INTO NCRoleMachines (UserRoleId, NCMachineNr) VALUES (1, 6001), (2, 6001)
 INSERT INTO NCRoleObjectTypes (UserRoleId, NCObjectTypeNr) VALUES (1, 6001), (2, 6001);
 INSERT INTO NCRoleFolderStati (UserRoleId, NCFolderStatusNr) VALUES (1, 6001), (2, 6001);
 INSERT OR IGNORE INTO RCStates (ID, name) VALUES (1, 'Editable'), (2, 'Released'), (3, 'Locked'), (4, 'Archived');
--- issue 11 (CNC archive screen): pdf and png file types for NC folder 6001's machine, so the content viewer has PDF and image files
+-- CNC archive screen: pdf and png file types for NC folder 6001's machine, so the content viewer has PDF and image files
 INSERT INTO NCObjectTypes (Nr, Caption, FileExtension, EnableRCTool) VALUES (6002, 'PDF document', 'pdf', 0), (6003, 'Picture', 'png', 0);
 INSERT INTO NCMachinePath (NCMachineNr, NCObjectTypeNr, FilePath) SELECT 6001, t.Nr, DataPath || '/nc' FROM DataPaths, NCObjectTypes t WHERE DataPaths.Nr = 6001 AND t.Nr IN (6002, 6003);
 INSERT INTO NCRoleObjectTypes (UserRoleId, NCObjectTypeNr) VALUES (1, 6002), (2, 6002), (1, 6003), (2, 6003);
