@@ -20,7 +20,7 @@ namespace LanriNor.Mobile.Service.Api.Tests;
 /// remote APIs, wired as the WebAssembly host wires them, against the test service, logged in as Admin on site 1.
 /// </summary>
 [Collection(nameof(ServiceApp))]
-public class ClientScreensBTests(ServiceApp app)
+public class ClientLogisticsAndSettingsScreensTests(ServiceApp app)
 {
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
 

@@ -13,7 +13,7 @@ namespace LanriNor.Mobile.Service.Api.Tests;
 /// against the test service, logged in as Admin.
 /// </summary>
 [Collection(nameof(ServiceApp))]
-public class ClientScreensDTests(ServiceApp app)
+public class ClientExternalProcessAdminTests(ServiceApp app)
 {
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
 

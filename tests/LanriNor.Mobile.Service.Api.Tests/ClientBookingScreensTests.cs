@@ -23,7 +23,7 @@ namespace LanriNor.Mobile.Service.Api.Tests;
 /// wired as the WebAssembly host wires them, against the test service, logged in as Admin on site 1.
 /// </summary>
 [Collection(nameof(ServiceApp))]
-public class ClientScreensATests(ServiceApp app)
+public class ClientBookingScreensTests(ServiceApp app)
 {
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
 

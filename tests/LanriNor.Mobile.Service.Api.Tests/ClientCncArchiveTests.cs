@@ -14,7 +14,7 @@ namespace LanriNor.Mobile.Service.Api.Tests;
 /// test service, logged in as Admin, on the seeded NC folder 6001.
 /// </summary>
 [Collection(nameof(ServiceApp))]
-public class ClientScreensCTests(ServiceApp app)
+public class ClientCncArchiveTests(ServiceApp app)
 {
     private static readonly string Tag = Guid.NewGuid().ToString("N")[..6];
 
