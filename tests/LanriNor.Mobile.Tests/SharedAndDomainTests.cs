@@ -14,7 +14,7 @@ using Xunit;
 namespace LanriNor.Mobile.Tests;
 
 #pragma warning disable CS0618 // the old permission model is obsolete but still serves the V1 endpoints
-public class BottomLayersTests
+public class SharedAndDomainTests
 {
     [Fact]
     public void AesDecrypt_RestoresWhatWasEncryptedWithTheSamePassphraseOnly()
