@@ -26,8 +26,7 @@ public abstract class TransactError: IEquatable<TransactError?>
         {
             return false;
         }
-        var test = (TransactError)obj;
-        return Value.Equals(test.Value);
+        return Value.Equals(obj.Value);
     }
 
     public override bool Equals(object? obj) => obj is TransactError other && Equals(other);
