@@ -338,9 +338,9 @@ internal static class ServerUtils
             // The V4 cache takes priority, and only its IIS and database passwords are decrypted
             // with decryptPassword. V3 content is used exactly as stored. The file names are
             // relative, so they resolve against the current working directory.
-            if (File.Exists("StarterConfigV4.cache"))
+            if (File.Exists(SysConsts.AppConfigCacheFile))
             {
-                var json = File.ReadAllText("StarterConfigV4.cache");
+                var json = File.ReadAllText(SysConsts.AppConfigCacheFile);
 
                 settings = json.FromJson();
 
@@ -362,9 +362,9 @@ internal static class ServerUtils
                     }
                 };
             }
-            else if (File.Exists("StarterConfigV3.cache"))
+            else if (File.Exists(SysConsts.AppOldConfigCacheFile))
             {
-                var json = File.ReadAllText("StarterConfigV3.cache");
+                var json = File.ReadAllText(SysConsts.AppOldConfigCacheFile);
 
                 settings = json.FromJson();
             }
