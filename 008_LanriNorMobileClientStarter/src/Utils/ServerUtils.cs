@@ -73,7 +73,7 @@ internal static class ServerUtils
             // another user's process, ends the whole search and the method returns null. Only a
             // process whose module path contains InstallDir is matched, so a same-named executable
             // from another install is ignored.
-            instance = Process.GetProcessesByName("LanriNor.Mobile.Service.API")
+            instance = Process.GetProcessesByName(SysConsts.ServerApiName)
                 .FirstOrDefault(x => x.MainModule != null && x.MainModule.FileName.Contains(InstallDir));
         }
         catch (Exception ex)
@@ -98,7 +98,7 @@ internal static class ServerUtils
         {
             // Same matching rule as the API lookup. Any exception during the scan ends the search
             // and the method returns null. Under Mono the process is "mono" and its command line names the exe.
-            instance = Process.GetProcessesByName("LanriNor.Mobile.Service.Ipc.Server")
+            instance = Process.GetProcessesByName(SysConsts.IpcServerName)
                 .FirstOrDefault(x => x.MainModule != null && x.MainModule.FileName.Contains(InstallDir))
                 ?? Process.GetProcessesByName("mono").FirstOrDefault(x => File.ReadAllText($"/proc/{x.Id}/cmdline").Contains(IpcServerPath));
         }
@@ -397,7 +397,7 @@ internal static class ServerUtils
 
     public static readonly string InstallDir = Path.GetFullPath(Path.Combine(BinFolder, ".."));
 
-    public static readonly string ServerDir = Path.GetFullPath(Path.Combine(InstallDir, "Server.Api"));
+    public static readonly string ServerDir = Path.GetFullPath(Path.Combine(InstallDir, SysConsts.ServerApiInstallationFolder));
 
     public static readonly string ServerPath = Path.Combine(ServerDir, SysConsts.ServerApiName + (OperatingSystem.IsWindows() ? ".exe" : ""));
 
@@ -422,5 +422,5 @@ internal static class ServerUtils
 
     public static readonly string HowToUseIISPdfFile = Path.Combine(ServerDir, "wwwroot", "Docs", "How to use IIS.pdf");
 
-    public static readonly string DocTreeFile = Path.Combine(ServerDir, "wwwroot", "Docs", "tree.json");
+    public static readonly string DocTreeFile = Path.Combine(ServerDir, "wwwroot", "Docs", SysConsts.DocFileName);
 }
