@@ -1,6 +1,7 @@
 using ErrorOr;
 using LanriNor.Mobile.Client.Starter.Application.Data;
 using LanriNor.Mobile.Client.Starter.Infrastructure;
+using LanriNor.Mobile.Shared;
 
 namespace LanriNor.Mobile.Client.Starter.Extensions;
 
@@ -15,7 +16,7 @@ public static class PipelineClientExtensions
     /// </summary>
     public static async Task<ErrorOr<Success>> SendStopAsync(this IPipelineClient pipelineClient, CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync("STOP", cancellationToken);
+        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Stop, cancellationToken);
         return result;
     }
 }

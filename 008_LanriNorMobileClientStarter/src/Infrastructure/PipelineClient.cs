@@ -8,6 +8,7 @@ using ErrorOr;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using LanriNor.Mobile.Client.Starter.Models;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain;
 
 namespace LanriNor.Mobile.Client.Starter.Infrastructure;
@@ -53,7 +54,7 @@ internal sealed class PipelineClient(
 
             using NamedPipeClientStream clientStream = new NamedPipeClientStream(
                 ".",
-                "LanriNor.Mobile.Service.API",
+                SysConsts.CommunicationApiPipelineName,
                 PipeDirection.Out,
                 PipeOptions.Asynchronous);
             using CancellationTokenSource connectionTimeoutCts = new CancellationTokenSource();

@@ -2,6 +2,7 @@ using ErrorOr;
 using System.Threading;
 using System.Threading.Tasks;
 using LanriNor.Mobile.Service.API.Features;
+using LanriNor.Mobile.Shared;
 
 namespace LanriNor.Mobile.Service.API.Extensions;
 
@@ -10,35 +11,35 @@ internal static class PipelineClientExtensions
     public static async Task<ErrorOr<Success>> SendStartingAsync(this PipelineClientApi pipelineClient,
         CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync("STARTING", cancellationToken);
+        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Starting, cancellationToken);
         return result;
     }
 
     public static async Task<ErrorOr<Success>> SendStartedAsync(this PipelineClientApi pipelineClient,
         CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync("STARTED", cancellationToken);
+        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Started, cancellationToken);
         return result;
     }
 
     public static async Task<ErrorOr<Success>> SendStoppingAsync(this PipelineClientApi pipelineClient,
         CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync("STOPPING", cancellationToken);
+        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Stopping, cancellationToken);
         return result;
     }
 
     public static async Task<ErrorOr<Success>> SendErrorAsync(this PipelineClientApi pipelineClient,
         CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync("ERROR", cancellationToken);
+        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Error, cancellationToken);
         return result;
     }
 
     public static async Task<ErrorOr<Success>> SendPingAsync(this PipelineClientApi pipelineClient,
         CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync("PING", cancellationToken);
+        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Ping, cancellationToken);
         return result;
     }
 }

@@ -3,6 +3,7 @@ using System.Text;
 using ErrorOr;
 using Microsoft.Extensions.Logging;
 using LanriNor.Mobile.Service.Infrastructure;
+using LanriNor.Mobile.Shared;
 
 namespace LanriNor.Mobile.Service.API.Features
 {
@@ -12,7 +13,7 @@ namespace LanriNor.Mobile.Service.API.Features
     /// </summary>
     internal sealed class PipelineClientApi(ILogger<PipelineClientApi> logger) : InfrastructureBase(logger), IDisposable
     {
-        private readonly NamedPipeClientStream _clientStream = new(".", "LanriNor.Mobile.Service.Starter", PipeDirection.Out, PipeOptions.Asynchronous);
+        private readonly NamedPipeClientStream _clientStream = new(".", SysConsts.CommunicationStarterPipelineName, PipeDirection.Out, PipeOptions.Asynchronous);
         private bool _disposedValue;
 
         /// <summary>

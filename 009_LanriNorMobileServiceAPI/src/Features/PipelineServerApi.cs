@@ -5,6 +5,7 @@ using System.Threading;
 using ErrorOr;
 using Microsoft.Extensions.Logging;
 using LanriNor.Mobile.Service.Infrastructure;
+using LanriNor.Mobile.Shared;
 
 namespace LanriNor.Mobile.Service.API.Features
 {
@@ -35,7 +36,7 @@ namespace LanriNor.Mobile.Service.API.Features
                 return;
             }
             // One server instance, so only one client can be connected at a time.
-            _serverStream = new NamedPipeServerStream("LanriNor.Mobile.Service.API", PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
+            _serverStream = new NamedPipeServerStream(SysConsts.CommunicationApiPipelineName, PipeDirection.In, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous);
             // The reader leaves the stream open. Both are disposed separately in Dispose.
             _pipelineReader = new StreamReader(_serverStream, new UTF8Encoding(false), true, 32, true);
 
@@ -110,7 +111,7 @@ namespace LanriNor.Mobile.Service.API.Features
         private async Task<bool> HandleMessageAsync(string? data, CancellationToken cancellationToken)
         {
             // The whole line must equal STOP, compared case-insensitively.
-            if (string.Equals("STOP", data, StringComparison.OrdinalIgnoreCase))
+            if (string.Equals(SysConsts.CommunitationMessage_Stop, data, StringComparison.OrdinalIgnoreCase))
             {
                 if (Logger.IsEnabled(LogLevel.Information))
                 {
