@@ -27,8 +27,7 @@ internal class JsonSerialization : IJsonSerialization
         {
             // JSON text "null" deserializes to a null result without throwing, which is then
             // returned as a success value.
-            var result = JsonSerializer.Deserialize<T>(json, JsonSerializerOptions);
-            return result;
+            return JsonSerializer.Deserialize<T>(json, JsonSerializerOptions);
         }
         catch (Exception deserializeException)
         {

@@ -44,8 +44,7 @@ public class WtComponentBase : ComponentBase, IDisposable
     {
         try
         {
-            var results = await func.Invoke();
-            return results;
+            return await func.Invoke();
         }
         catch (Exception ex)
         {

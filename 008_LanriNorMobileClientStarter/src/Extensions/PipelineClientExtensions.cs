@@ -16,7 +16,6 @@ public static class PipelineClientExtensions
     /// </summary>
     public static async Task<ErrorOr<Success>> SendStopAsync(this IPipelineClient pipelineClient, CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Stop, cancellationToken);
-        return result;
+        return await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Stop, cancellationToken);
     }
 }

@@ -45,7 +45,7 @@ internal sealed class PipelineClient(
 
         // Any exception thrown while connecting or writing, including cancellation and timeout, is
         // caught by the wrapper and returned as an Unexpected error rather than thrown.
-        ErrorOr<Success> @return = await ErrorHandlerContextAsync<Success>(async () =>
+        return await ErrorHandlerContextAsync<Success>(async () =>
         {
             if (logger.IsEnabled(LogLevel.Information))
             {
@@ -93,8 +93,6 @@ internal sealed class PipelineClient(
 
             return Result.Success;
         });
-
-        return @return;
     }
 
     /// <summary>
@@ -112,9 +110,7 @@ internal sealed class PipelineClient(
         {
             // Errors returned by the function pass through unchanged; only thrown exceptions reach
             // the catch block.
-            ErrorOr<TResult> @return = await func();
-
-            return @return;
+            return await func();
         }
         catch (Exception ex)
         {

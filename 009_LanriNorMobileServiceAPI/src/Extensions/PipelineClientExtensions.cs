@@ -11,35 +11,30 @@ internal static class PipelineClientExtensions
     public static async Task<ErrorOr<Success>> SendStartingAsync(this PipelineClientApi pipelineClient,
         CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Starting, cancellationToken);
-        return result;
+        return await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Starting, cancellationToken);
     }
 
     public static async Task<ErrorOr<Success>> SendStartedAsync(this PipelineClientApi pipelineClient,
         CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Started, cancellationToken);
-        return result;
+        return await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Started, cancellationToken);
     }
 
     public static async Task<ErrorOr<Success>> SendStoppingAsync(this PipelineClientApi pipelineClient,
         CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Stopping, cancellationToken);
-        return result;
+        return await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Stopping, cancellationToken);
     }
 
     public static async Task<ErrorOr<Success>> SendErrorAsync(this PipelineClientApi pipelineClient,
         CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Error, cancellationToken);
-        return result;
+        return await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Error, cancellationToken);
     }
 
     public static async Task<ErrorOr<Success>> SendPingAsync(this PipelineClientApi pipelineClient,
         CancellationToken cancellationToken)
     {
-        var result = await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Ping, cancellationToken);
-        return result;
+        return await pipelineClient.SendMessageAsync(SysConsts.CommunitationMessage_Ping, cancellationToken);
     }
 }

@@ -76,8 +76,7 @@ namespace LanriNor.Mobile.Service.API.Features
                     await _serverStream.WaitForConnectionAsync(cancellationToken);
                 }
                 var data = await _pipelineReader!.ReadLineAsync(cancellationToken);
-                var result = await HandleMessageAsync(data, cancellationToken);
-                return result;
+                return await HandleMessageAsync(data, cancellationToken);
             }
             catch (OperationCanceledException ex)
             {

@@ -17,8 +17,7 @@ internal class JsonSerialization : IJsonSerialization
     {
         try
         {
-            var result = JsonSerializer.Deserialize<T>(json, JsonSerializerOptions);
-            return result;
+            return JsonSerializer.Deserialize<T>(json, JsonSerializerOptions);
         }
         catch (Exception deserializeException)
         {
