@@ -57,7 +57,7 @@ public class AssemblyDetailGridView : RadzenGridBaseComponent<AssemblyDetailGrid
         // With LoadData set, the grid requests its rows through OnGridLoadDataAsync, and Data and
         // Count must be supplied back from that callback.
         builder.AddComponentParameter(2, "LoadData", EventCallback.Factory.Create<LoadDataArgs>(this, OnGridLoadDataAsync));
-        builder.AddComponentParameter(3, "Data", (IEnumerable<AssemblyPartViewModel>)GridViewModels);
+        builder.AddComponentParameter(3, "Data", GridViewModels);
         builder.AddComponentParameter(4, "Count", GridTotal);
         builder.AddComponentParameter(5, "AllowFiltering", true);
         builder.AddComponentParameter(6, "AllowColumnResize", true);
@@ -85,7 +85,7 @@ public class AssemblyDetailGridView : RadzenGridBaseComponent<AssemblyDetailGrid
             EventCallback.Factory.Create<DataGridColumnResizedEventArgs<AssemblyPartViewModel>>(this, OnDataGridColumnResizedAsync));
         builder.AddComponentParameter(25, "PickedColumnsChanged",
             EventCallback.Factory.Create<DataGridPickedColumnsChangedEventArgs<AssemblyPartViewModel>>(this, OnDataGridPickedColumnsChanged));
-        builder.AddComponentParameter(26, "PageSizeOptions", (IEnumerable<int>)GridPageSizeOptions);
+        builder.AddComponentParameter(26, "PageSizeOptions", GridPageSizeOptions);
         // This is the initial page size. The user can pick others from GridPageSizeOptions.
         builder.AddComponentParameter(27, "PageSize", 10);
         builder.AddAttribute(28, "Columns", (RenderFragment)(columnsBuilder =>

@@ -78,7 +78,7 @@ public class ToolsOnListGridView : RadzenGridBaseComponent<ToolsOnListGridView, 
         // The height follows ParentHeight in pixels, so the grid fills its container.
         __builder.AddComponentParameter(1, "Style", $"height:{ParentHeight}px");
         __builder.AddComponentParameter(2, "LoadData", EventCallback.Factory.Create<Radzen.LoadDataArgs>(this, OnGridLoadDataAsync));
-        __builder.AddComponentParameter(3, "Data", (IEnumerable<ToolsOnListViewModel>)GridViewModels);
+        __builder.AddComponentParameter(3, "Data", GridViewModels);
         __builder.AddComponentParameter(4, "Count", GridTotal);
         __builder.AddComponentParameter(5, "AllowFiltering", true);
         __builder.AddComponentParameter(6, "AllowColumnResize", true);
@@ -102,7 +102,7 @@ public class ToolsOnListGridView : RadzenGridBaseComponent<ToolsOnListGridView, 
         __builder.AddComponentParameter(23, "ColumnReordered", EventCallback.Factory.Create<Radzen.DataGridColumnReorderedEventArgs<ToolsOnListViewModel>>(this, OnGridColumnReorderedAsync));
         __builder.AddComponentParameter(24, "ColumnResized", EventCallback.Factory.Create<Radzen.DataGridColumnResizedEventArgs<ToolsOnListViewModel>>(this, OnDataGridColumnResizedAsync));
         __builder.AddComponentParameter(25, "PickedColumnsChanged", EventCallback.Factory.Create<Radzen.DataGridPickedColumnsChangedEventArgs<ToolsOnListViewModel>>(this, OnDataGridPickedColumnsChanged));
-        __builder.AddComponentParameter(26, "PageSizeOptions", (IEnumerable<int>)GridPageSizeOptions);
+        __builder.AddComponentParameter(26, "PageSizeOptions", GridPageSizeOptions);
         // The initial page size is 10. The user can switch to any value in GridPageSizeOptions.
         __builder.AddComponentParameter(27, "PageSize", 10);
         __builder.AddAttribute(28, "Columns", (RenderFragment)(columnsBuilder =>

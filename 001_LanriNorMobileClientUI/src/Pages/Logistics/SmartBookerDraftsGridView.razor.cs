@@ -66,7 +66,7 @@ public class SmartBookerDraftsGridView : RadzenGridBaseComponent<SmartBookerDraf
 
         builder.OpenComponent<RadzenDataGrid<SmartBookerDraftsEntry>>(0);
         builder.AddComponentParameter(1, "Style", $"height:{ParentHeight}px");
-        builder.AddComponentParameter(2, "Data", (IEnumerable<SmartBookerDraftsEntry>)DraftsList);
+        builder.AddComponentParameter(2, "Data", DraftsList);
         builder.AddComponentParameter(3, "AllowFiltering", true);
         builder.AddComponentParameter(4, "AllowColumnResize", true);
         builder.AddComponentParameter(5, "AllowSorting", true);

@@ -99,7 +99,7 @@ public class SmartBookerGridView : RadzenGridBaseComponent<SmartBookerGridView, 
             builder.AddComponentParameter(1, "Style", $"height:{ParentHeight}px");
             // The grid pages, sorts and filters this list in memory; OnGridLoadDataAsync does
             // nothing and no LoadData handler is passed.
-            builder.AddComponentParameter(2, "Data", (IEnumerable<SmartBookerEntry>)SmartBookerList);
+            builder.AddComponentParameter(2, "Data", SmartBookerList);
             builder.AddComponentParameter(3, "AllowFiltering", true);
             builder.AddComponentParameter(4, "AllowColumnResize", true);
             builder.AddComponentParameter(5, "AllowColumnPicking", true);
@@ -123,7 +123,7 @@ public class SmartBookerGridView : RadzenGridBaseComponent<SmartBookerGridView, 
             builder.AddComponentParameter(21, "ColumnReordered", EventCallback.Factory.Create<DataGridColumnReorderedEventArgs<SmartBookerEntry>>(this, OnGridColumnReorderedAsync));
             builder.AddComponentParameter(22, "ColumnResized", EventCallback.Factory.Create<DataGridColumnResizedEventArgs<SmartBookerEntry>>(this, OnDataGridColumnResizedAsync));
             builder.AddComponentParameter(23, "PickedColumnsChanged", EventCallback.Factory.Create<DataGridPickedColumnsChangedEventArgs<SmartBookerEntry>>(this, OnDataGridPickedColumnsChanged));
-            builder.AddComponentParameter(24, "PageSizeOptions", (IEnumerable<int>)GridPageSizeOptions);
+            builder.AddComponentParameter(24, "PageSizeOptions", GridPageSizeOptions);
             builder.AddComponentParameter(25, "PageSize", 25);
             builder.AddComponentParameter(26, "Value", SelectedRowsInternal);
             // Selections from the grid go through SelectedRowsInternal so that the parent is

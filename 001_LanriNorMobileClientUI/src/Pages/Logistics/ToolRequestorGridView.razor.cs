@@ -43,7 +43,7 @@ public class ToolRequestorGridView : RadzenGridBaseComponent<ToolRequestorGridVi
             builder.AddComponentParameter(1, "Style", $"height:{ParentHeight}px");
             // The grid binds directly to the caller's list, so edits made through the templates
             // change the caller's entries in place.
-            builder.AddComponentParameter(2, "Data", (IEnumerable<RequestedEntry>)RequestedList);
+            builder.AddComponentParameter(2, "Data", RequestedList);
             builder.AddComponentParameter(3, "AllowFiltering", true);
             builder.AddComponentParameter(4, "AllowColumnResize", true);
             builder.AddComponentParameter(5, "AllowSorting", true);
