@@ -13,6 +13,7 @@ using LanriNor.Mobile.Client.Application.Features;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.Infrastructure.Authentication;
 using LanriNor.Mobile.Client.UI.Features.States;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 
 namespace LanriNor.Mobile.Client.UI.Pages
@@ -64,7 +65,7 @@ namespace LanriNor.Mobile.Client.UI.Pages
         {
             Snackbar.Add(message, Severity.Info, options =>
             {
-                options.VisibleStateDuration = 3000;
+                options.VisibleStateDuration = SysConsts.NotificatonInfoVisibleTimeInMs;
             });
         }
         
@@ -72,7 +73,7 @@ namespace LanriNor.Mobile.Client.UI.Pages
         {
             Snackbar.Add(message, Severity.Warning, options =>
             {
-                options.VisibleStateDuration = 3000;
+                options.VisibleStateDuration = SysConsts.NotificatonWarnVisibleTimeInMs;
             });
         }
         
@@ -83,7 +84,7 @@ namespace LanriNor.Mobile.Client.UI.Pages
         {
             Snackbar.Add(message, Severity.Error, options =>
             {
-                options.VisibleStateDuration = 30000;
+                options.VisibleStateDuration = SysConsts.NotificatonErrorVisibleTimeInMs;
             });
         }
 

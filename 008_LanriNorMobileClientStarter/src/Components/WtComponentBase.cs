@@ -9,6 +9,7 @@ using Microsoft.JSInterop;
 using MudBlazor;
 
 using LanriNor.Mobile.Client.Domain.Localization;
+using LanriNor.Mobile.Shared;
 
 namespace LanriNor.Mobile.Client.Starter.Components;
 
@@ -69,13 +70,13 @@ public class WtComponentBase : ComponentBase, IDisposable
 
     protected void LogInfo(string message)
     {
-        Snackbar.Add(message, Severity.Info, options => options.VisibleStateDuration = 3000);
+        Snackbar.Add(message, Severity.Info, options => options.VisibleStateDuration = SysConsts.NotificatonInfoVisibleTimeInMs);
     }
 
     protected void LogError(string message)
     {
         // 30000 ms keeps errors visible for 30 seconds, against 3 seconds for info.
-        Snackbar.Add(message, Severity.Error, options => options.VisibleStateDuration = 30000);
+        Snackbar.Add(message, Severity.Error, options => options.VisibleStateDuration = SysConsts.NotificatonErrorVisibleTimeInMs);
     }
 
     #region IDisposable

@@ -17,6 +17,7 @@ using LanriNor.Mobile.Client.Application.Pocos.Authentication;
 using LanriNor.Mobile.Client.Components;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.Infrastructure.Authentication;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Dtos.System;
 
 namespace LanriNor.Mobile.Client.UI.Pages.Authentication;
@@ -97,7 +98,7 @@ public class Login : ComponentBase
         Snackbar.Add(message, severity: Severity.Error, options =>
         {
             // 30000 ms keeps the notice visible for 30 seconds.
-            options.VisibleStateDuration = 30000;
+            options.VisibleStateDuration = SysConsts.NotificatonErrorVisibleTimeInMs;
         }, key: null);
     }
     private void DisplayLoginErrorNotification()
