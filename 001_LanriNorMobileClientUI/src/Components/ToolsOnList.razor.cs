@@ -15,6 +15,7 @@ using LanriNor.Mobile.Client.Application.Http.Tools;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.UI.Features.States;
 using LanriNor.Mobile.Client.UI.Models.Toollists;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 using LanriNor.Mobile.Shared.Domain.Models;
 
@@ -152,7 +153,7 @@ public class ToolsOnList : ComponentBase
             {
                 // Entries with ToolNr -100 are excluded from the query; duplicates are passed
                 // through as they are.
-                toolsNr = [.. _toollist.ToolList.Where(x => x.ToolNr != -100).Select(x => x.ToolNr)];
+                toolsNr = [.. _toollist.ToolList.Where(x => x.ToolNr != SysConsts.Dummy_ToolNr).Select(x => x.ToolNr)];
             }
 
             // With no tool numbers the filter "Nr in (0)" keeps the in-list syntax valid instead
