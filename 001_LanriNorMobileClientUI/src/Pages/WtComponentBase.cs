@@ -100,7 +100,7 @@ namespace LanriNor.Mobile.Client.UI.Pages
             }
             
             // Removing the key keeps the site-loading methods below from restoring the old site.
-            await LocalStorageService.RemoveAsync("SelectedSite");
+            await LocalStorageService.RemoveAsync(SysConsts.LocalStorageKeySelectedSite);
 
             AppContext.CurrentSite = null;
             AppContext.CurrentUser = null;
@@ -116,7 +116,7 @@ namespace LanriNor.Mobile.Client.UI.Pages
         {
             if (AppContext.CurrentSite is null)
             {
-                var lsSite = await LocalStorageService.GetAsync<Site>("SelectedSite");
+                var lsSite = await LocalStorageService.GetAsync<Site>(SysConsts.LocalStorageKeySelectedSite);
                 AppContext.CurrentSite = lsSite;
 
                 if (AppContext.CurrentSite is not null)
@@ -136,7 +136,7 @@ namespace LanriNor.Mobile.Client.UI.Pages
         {
             if (AppContext.CurrentSite is null)
             {
-                var lsSite = await LocalStorageService.GetAsync<Site>("SelectedSite");
+                var lsSite = await LocalStorageService.GetAsync<Site>(SysConsts.LocalStorageKeySelectedSite);
                 AppContext.CurrentSite = lsSite;
 
                 if (AppContext.CurrentSite is null)
