@@ -17,6 +17,7 @@ using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.Domain.Models.CostCenter;
 using LanriNor.Mobile.Client.UI.Models;
 using LanriNor.Mobile.Client.UI.Models.Logistics;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Dtos.Reporting;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 
@@ -57,7 +58,7 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
             });       
         //save user-config
         request = new CreateUpdateConfigRequest(_userConfig);
-        await ConfigApi.SaveUserConfigAsync("smartbooker-user-config", request, CancellationToken)
+        await ConfigApi.SaveUserConfigAsync(SysConsts.SmartBookerUserConfigKey, request, CancellationToken)
             .Else(errors =>
             {
                 LogError($"Failed to save user configuration: {errors[0].Description}");

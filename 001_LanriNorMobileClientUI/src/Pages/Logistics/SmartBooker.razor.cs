@@ -18,6 +18,7 @@ using LanriNor.Mobile.Client.Domain.Models.CostCenter;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.UI.Features;
 using LanriNor.Mobile.Client.UI.Models.Logistics;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 using Blazored.FluentValidation;
@@ -306,7 +307,7 @@ public partial class SmartBooker : WtComponentBase, IAsyncDisposable
         // so initialisation continues.
         await ConfigApi.GetSystemConfigAsync<GeneralConfiguration>("smartbooker-general-config", CancellationToken)
                .ThenDo(response => _config = response);
-        await ConfigApi.GetUserConfigAsync<SmartbookerUserConfig>("smartbooker-user-config", CancellationToken)
+        await ConfigApi.GetUserConfigAsync<SmartbookerUserConfig>(SysConsts.SmartBookerUserConfigKey, CancellationToken)
               .ThenDo(response => _userConfig = response);
         return Result.Success;
     }

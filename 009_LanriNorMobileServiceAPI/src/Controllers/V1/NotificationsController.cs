@@ -8,6 +8,7 @@ using LanriNor.Mobile.Client.Application.Features.Notifications;
 using LanriNor.Mobile.Service.Application.Notifications;
 using LanriNor.Mobile.Service.Application.Services;
 using LanriNor.Mobile.Service.Infrastructure.Notifications;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Dtos.SmartBooker;
 using LanriNor.Mobile.Shared.Domain.Notifications;
 
@@ -106,7 +107,7 @@ public sealed class NotificationsController : ApiControllerBase
             await _accountService.GetUserAsync(userId, cancellationToken)
                 .ThenDoAsync(async user =>
                 {
-                    await _configService.GetUserConfigAsync(user.Name, "smartbooker-user-config", cancellationToken)
+                    await _configService.GetUserConfigAsync(user.Name, SysConsts.SmartBookerUserConfigKey, cancellationToken)
                     .Then(data => !string.IsNullOrWhiteSpace(data)
                         ? JsonSerializer.Deserialize<SmartBookerUserConfig>(data) ?? new SmartBookerUserConfig()
                         : new SmartBookerUserConfig())
