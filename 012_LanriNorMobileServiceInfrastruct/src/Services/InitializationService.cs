@@ -11,6 +11,7 @@ using LanriNor.Mobile.Service.Application.Repositories;
 using LanriNor.Mobile.Service.Application.Services;
 using LanriNor.Mobile.Service.Infrastructure.Extensions;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Dtos.Dashboard.V2;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 using LanriNor.Mobile.Shared.Domain.Entities.Web.DashboardVer2;
@@ -387,7 +388,7 @@ internal class InitializationService(
                 .ExecuteUpdateAsync(setters => setters.SetProperty(d => d.Right, DashboardRights.Read), cancellationToken);
 
             // 3. Under UniqueId = KnownDashboardTypes.Guid_Category_Admin, all permissions must be 0, except of Role = Admins = 1
-            var adminRole = await dataDbContext.AppUserRoles.FirstOrDefaultAsync(x => x.UserRole.ToLower() == "admins", cancellationToken);
+            var adminRole = await dataDbContext.AppUserRoles.FirstOrDefaultAsync(x => x.UserRole.ToLower() == SysConsts.AdminRole, cancellationToken);
             if (adminRole != null)
                 await rmpDbContext.CategoryPermissions
                     .Where(cp => (int)cp.Right == 1 && cp.RoleId != adminRole.UserRoleId &&

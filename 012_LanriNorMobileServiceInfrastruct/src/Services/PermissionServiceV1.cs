@@ -7,6 +7,7 @@ using LanriNor.Mobile.Service.Application.Serialization;
 using LanriNor.Mobile.Service.Application.Services;
 using LanriNor.Mobile.Service.Domain.Models.Permissions;
 using LanriNor.Mobile.Service.Infrastructure.Persistence;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 using LanriNor.Mobile.Shared.Domain.Entities.Web.DashboardVer1;
 using Permission = LanriNor.Mobile.Service.Domain.Models.Permissions.Permission;
@@ -168,8 +169,8 @@ internal class PermissionServiceV1 : ServiceBase, IPermissionServiceV1
     {
         // A user counts as admin by the user name "Admin" or by any role named "admins", both
         // compared ignoring case.
-        return user is { } && (user.Name.Equals("Admin", StringComparison.OrdinalIgnoreCase) ||
-               user.AppUserRoleLinks.Any(ur => ur.UserRole.UserRole.Equals("admins", StringComparison.OrdinalIgnoreCase)));
+        return user is { } && (user.Name.Equals(SysConsts.AdminUser, StringComparison.OrdinalIgnoreCase) ||
+               user.AppUserRoleLinks.Any(ur => ur.UserRole.UserRole.Equals(SysConsts.AdminRole, StringComparison.OrdinalIgnoreCase)));
     }
 
     #endregion

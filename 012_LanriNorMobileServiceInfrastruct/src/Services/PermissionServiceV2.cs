@@ -6,6 +6,7 @@ using LanriNor.Mobile.Service.Application.Serialization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Logging;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Dtos.Dashboard.V2;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
 using LanriNor.Mobile.Shared.Domain.Models.DashboardV2;
@@ -421,6 +422,6 @@ internal class PermissionServiceV2 : ServiceBase, IPermissionServiceV2
     {
         // A user counts as admin by the user name "Admin" or by any linked role named "admins".
         // Both comparisons ignore case.
-        return user.Name.Equals("Admin", StringComparison.OrdinalIgnoreCase) || user.AppUserRoleLinks.Any(ur => ur.UserRole.UserRole.Equals("admins", StringComparison.OrdinalIgnoreCase));
+        return user.Name.Equals(SysConsts.AdminUser, StringComparison.OrdinalIgnoreCase) || user.AppUserRoleLinks.Any(ur => ur.UserRole.UserRole.Equals(SysConsts.AdminRole, StringComparison.OrdinalIgnoreCase));
     }
 }

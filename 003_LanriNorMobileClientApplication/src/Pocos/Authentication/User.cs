@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.Security.Claims;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Domain.Dtos.Dashboard.V2;
 using LanriNor.Mobile.Shared.Domain.Models;
 using LanriNor.Mobile.Shared.Domain.Entities.Data;
@@ -127,8 +128,8 @@ public class User
     /// case-insensitively. ADMIN_USER_ID is not used in this check.
     /// </summary>
     public bool IsAdminUser =>
-        (string.Equals(UserName, "Admin", StringComparison.OrdinalIgnoreCase))
-        || _appUserRoles.Exists(i => string.Equals(i.UserRole, "admins", StringComparison.OrdinalIgnoreCase));
+        (string.Equals(UserName, SysConsts.AdminUser, StringComparison.OrdinalIgnoreCase))
+        || _appUserRoles.Exists(i => string.Equals(i.UserRole, SysConsts.AdminRole, StringComparison.OrdinalIgnoreCase));
 
     /// <summary>
     /// The admin-level check also accepts any user holding the VIEW_ADMIN_MENU right.
