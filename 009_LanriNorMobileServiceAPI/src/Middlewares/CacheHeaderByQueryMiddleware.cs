@@ -1,4 +1,5 @@
 using Microsoft.Net.Http.Headers;
+using LanriNor.Mobile.Shared;
 
 namespace LanriNor.Mobile.Service.API.Middlewares
 {
@@ -17,15 +18,15 @@ namespace LanriNor.Mobile.Service.API.Middlewares
                     return Task.CompletedTask;
                 }
 
-                if (context.Request.Query.ContainsKey("cacheKey") == false && context.Request.Query.ContainsKey("cacheDurationInSec") == false)
+                if (context.Request.Query.ContainsKey(SysConsts.CacheKey) == false && context.Request.Query.ContainsKey(SysConsts.CacheDurationKey) == false)
                 {
                     return Task.CompletedTask;
                 }
 
                 // Default is 30 days: 60*60*24*30 = 2592000 seconds. Either query key turns
                 // caching on. A missing, unparsable, zero or negative duration keeps this default.
-                int duration = 60 * 60 * 24 * 30;
-                if (context.Request.Query.TryGetValue("cacheDurationInSec", out var val) && int.TryParse(val, out int durationInSec))
+                int duration = SysConsts.DefaultCacheDuration;
+                if (context.Request.Query.TryGetValue(SysConsts.CacheDurationKey, out var val) && int.TryParse(val, out int durationInSec))
                 {
                     if (durationInSec > 0)
                     {
