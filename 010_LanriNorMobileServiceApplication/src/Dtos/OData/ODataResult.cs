@@ -3,6 +3,7 @@ using Microsoft.AspNetCore.OData.Query;
 using System;
 using System.Linq;
 using System.Text.Json.Serialization;
+using LanriNor.Mobile.Shared;
 
 namespace LanriNor.Mobile.Service.Application.Dtos.OData
 {
@@ -25,7 +26,7 @@ namespace LanriNor.Mobile.Service.Application.Dtos.OData
             // without $orderby may shift rows.
             var ODataQuerySettings = new ODataQuerySettings
             {
-                PageSize = 10000,
+                PageSize = SysConsts.MaxPageSize,
                 EnsureStableOrdering = false,
                 EnableConstantParameterization = true,
                 EnableCorrelatedSubqueryBuffering = true
@@ -56,7 +57,7 @@ namespace LanriNor.Mobile.Service.Application.Dtos.OData
         {
             var ODataQuerySettings = new ODataQuerySettings
             {
-                PageSize = 10000,
+                PageSize = SysConsts.MaxPageSize,
                 EnsureStableOrdering = false,
                 EnableConstantParameterization = true,
                 EnableCorrelatedSubqueryBuffering = true
