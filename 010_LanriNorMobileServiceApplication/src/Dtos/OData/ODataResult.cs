@@ -24,7 +24,7 @@ namespace LanriNor.Mobile.Service.Application.Dtos.OData
         {
             // Results are capped at 10000 rows per request; stable ordering is off, so paging
             // without $orderby may shift rows.
-            var ODataQuerySettings = new ODataQuerySettings
+            var settings = new ODataQuerySettings
             {
                 PageSize = SysConsts.MaxPageSize,
                 EnsureStableOrdering = false,
@@ -39,7 +39,7 @@ namespace LanriNor.Mobile.Service.Application.Dtos.OData
                 // The count uses only $filter, so it reports all matching rows before $top and
                 // $skip apply.
                 var countQueryable = queryOptions.Filter is not null
-                    ? queryOptions.Filter.ApplyTo(source, ODataQuerySettings)
+                    ? queryOptions.Filter.ApplyTo(source, settings)
                     : source;
 
                 // Count stays null unless the request asked for $count.
@@ -49,13 +49,13 @@ namespace LanriNor.Mobile.Service.Application.Dtos.OData
             return new ODataResult
             {
                 Count = count,
-                Value = queryOptions.ApplyTo(source, ODataQuerySettings)
+                Value = queryOptions.ApplyTo(source, settings)
             };
         }
 
         public static ActionResult QuerySingle<TEntity>(this ODataQueryOptions<TEntity> queryOptions, IQueryable<TEntity> source, Action<ODataQuerySettings>? set = null)
         {
-            var ODataQuerySettings = new ODataQuerySettings
+            var settings = new ODataQuerySettings
             {
                 PageSize = SysConsts.MaxPageSize,
                 EnsureStableOrdering = false,
@@ -64,9 +64,9 @@ namespace LanriNor.Mobile.Service.Application.Dtos.OData
             };
 
             // The caller can adjust settings after the defaults are set and before the query runs.
-            set?.Invoke(ODataQuerySettings);
+            set?.Invoke(settings);
 
-            var result = queryOptions.ApplyTo(source, ODataQuerySettings)
+            var result = queryOptions.ApplyTo(source, settings)
                                .GetEnumerator();
 
             // The enumerator is disposed only if it implements IDisposable; the cast gives null
