@@ -181,7 +181,7 @@ namespace LanriNor.Mobile.Service.Ipc.Server.Services
             var reportType = parts[0];
             var reportTemplateMrt = parts[1].Replace('\\', Path.DirectorySeparatorChar);
 
-            var reportFile = reportType == "UserReport"
+            var reportFile = reportType == ReportTemplate.UserReportPrefix
                 ? CombineWithinDirectory(DirectoryUtil.GetUserReportsDirectory(serverMainSettings, getUserReportDirFromWTDb), reportTemplateMrt)
                 : CombineWithinDirectory(DirectoryUtil.GetSystemReportsDirectory(serverMainSettings), reportTemplateMrt);
 
