@@ -214,7 +214,7 @@ internal class SoundService(
 
     private async Task<List<SoundFileEntry>> LoadEntriesAsync(CancellationToken cancellationToken)
     {
-        var value = await configService.GetSystemConfigAsync("soundFiles", cancellationToken);
+        var value = await configService.GetSystemConfigAsync(SysConsts.SoundFileNamesKey, cancellationToken);
         // A missing or blank setting gives an empty list; a setting that cannot be read or parsed
         // throws, so the stored list is never replaced by an empty one.
         if (value.IsError && value.FirstError.Type != ErrorType.NotFound)
@@ -239,7 +239,7 @@ internal class SoundService(
     private async Task<ErrorOr<Created>> SaveEntriesAsync(List<SoundFileEntry> entries, string user, CancellationToken cancellationToken)
     {
         var serialized = jsonSerialization.Serialize(entries);
-        return await configService.SaveSystemConfigAsync(user, "soundFiles", serialized, cancellationToken);
+        return await configService.SaveSystemConfigAsync(user, SysConsts.SoundFileNamesKey, serialized, cancellationToken);
     }
 
     private async Task<ErrorOr<SoundFileEntry>> GetEntryAsync(int id, CancellationToken cancellationToken)
