@@ -284,8 +284,8 @@ public partial class AdvancedFunctionsComponent : WtComponentBase
                 LogEvents.Publish($"[SYS] Error sending stop message to API: {errors[0].Description}");
                 return errors;
             });
-        // This is not reached if the send throws, e.g. on cancellation, and the button then stays
-        // disabled.
+        // The send returns cancellation and timeouts as errors instead of throwing, so the button is
+        // enabled again whether or not the stop message was sent.
         _apiServiceSoftStopDisabled = false;
     }
 
