@@ -332,7 +332,6 @@ public partial class NcFoldersFoldersGridView : RadzenGridBaseComponent<NcFolder
                 var observedMachineTypes = new Dictionary<string, string>();
 
                 // Load folder images.
-                bool isImageError = false;
                 foreach (var folder in queryResult.Value)
                 {
                     // Keyed by machine Nr as a string. Several folders on the same machine just
@@ -356,7 +355,6 @@ public partial class NcFoldersFoldersGridView : RadzenGridBaseComponent<NcFolder
                                     LogWarning($"An error occurred while loading NC Folder image: {errors[0].Description}");
                                     // Other errors are not cached, so the image is requested again
                                     // on the next load.
-                                    isImageError = true;
                                 }
                                 else
                                 {
