@@ -241,21 +241,21 @@ internal class TransactionService : InfrastructureBase, ITransactionService
     {
         return bundle =>
         {
-            if (TryIssueStockToAvailability(bundle) is { } r0) return r0;
+            if (TryIssueStockToAvailability(bundle) is { } issued) return issued;
 
-            if (TryTransferStockToStock(bundle) is { } r1) return r1;
+            if (TryTransferStockToStock(bundle) is { } transferred) return transferred;
 
-            if (TryReduceOrScrapStockToOutflow(bundle) is { } r2) return r2;
+            if (TryReduceOrScrapStockToOutflow(bundle) is { } reducedOrScrapped) return reducedOrScrapped;
 
-            if (TryReceiveOrIncreaseInventoryToStock(bundle) is { } r3) return r3;
+            if (TryReceiveOrIncreaseInventoryToStock(bundle) is { } received) return received;
 
-            if (TryExternalServiceOrPurchaseToOrders(bundle) is { } r4) return r4;
+            if (TryExternalServiceOrPurchaseToOrders(bundle) is { } ordered) return ordered;
 
-            if (TryAvailabilityToOutflow(bundle) is { } r5) return r5;
+            if (TryAvailabilityToOutflow(bundle) is { } toOutflow) return toOutflow;
 
-            if (TryAvailabilityToAvailability(bundle) is { } r6) return r6;
+            if (TryAvailabilityToAvailability(bundle) is { } moved) return moved;
 
-            if (TryReturnAvailabilityToStock(bundle) is { } r7) return r7;
+            if (TryReturnAvailabilityToStock(bundle) is { } returned) return returned;
 
             return new Result<TransactBundle, TransactError>(null, TransactionIsNotSupportted.Instance);
         };
