@@ -26,7 +26,7 @@ public sealed class IpcServerFixture : IDisposable
         if (!HasMono) return;
         var testBin = AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
         var configuration = Path.GetFileName(Path.GetDirectoryName(testBin))!;
-        var build = Path.GetFullPath(Path.Combine(testBin, "../../../../../015_LanriNorMobileServiceIpcServerSe/bin", configuration, "net48"));
+        var build = Path.GetFullPath(Path.Combine(testBin, "../../../../../LanriNor.Mobile.Service.Ipc.Server/bin", configuration, "net48"));
         var serverDir = Path.GetFullPath(Path.Combine(testBin, "..", SysConsts.IpcServerInstallationFolder));
         foreach (var file in Directory.GetFiles(build, "*", SearchOption.AllDirectories))
         {
