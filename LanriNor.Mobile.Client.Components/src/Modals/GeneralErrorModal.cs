@@ -69,60 +69,60 @@ namespace LanriNor.Mobile.Client.Components.Modals
             // No close button, Escape key or backdrop click, which leaves the OK button as the way
             // to close the dialog.
             __builder.AddComponentParameter(2, "Options", new DialogOptions() { MaxWidth = MaxWidth.ExtraSmall, FullWidth = true, CloseButton = false, CloseOnEscapeKey = false, BackdropClick = false });
-            __builder.AddAttribute(3, "TitleContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+            __builder.AddAttribute(3, "TitleContent", (Microsoft.AspNetCore.Components.RenderFragment)((titleContentBuilder) =>
             {
-                __builder2.OpenElement(4, "div");
-                __builder2.AddAttribute(5, "class", "d-flex align-center");
-                __builder2.AddMarkupContent(6, "<i class=\"fa fa-solid fa-circle-xmark general-error-modal-icon me-2\"></i>\n            ");
-                __builder2.OpenComponent<MudText>(7);
-                __builder2.AddComponentParameter(8, "Typo", Typo.subtitle1);
-                __builder2.AddComponentParameter(9, "Class", "wtm-no-wrap-text");
-                __builder2.AddAttribute(10, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
+                titleContentBuilder.OpenElement(4, "div");
+                titleContentBuilder.AddAttribute(5, "class", "d-flex align-center");
+                titleContentBuilder.AddMarkupContent(6, "<i class=\"fa fa-solid fa-circle-xmark general-error-modal-icon me-2\"></i>\n            ");
+                titleContentBuilder.OpenComponent<MudText>(7);
+                titleContentBuilder.AddComponentParameter(8, "Typo", Typo.subtitle1);
+                titleContentBuilder.AddComponentParameter(9, "Class", "wtm-no-wrap-text");
+                titleContentBuilder.AddAttribute(10, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((textBuilder) =>
                 {
-                    __builder3.OpenElement(11, "b");
-                    __builder3.AddContent(12, Title);
-                    __builder3.CloseElement();
+                    textBuilder.OpenElement(11, "b");
+                    textBuilder.AddContent(12, Title);
+                    textBuilder.CloseElement();
                 }
                 ));
-                __builder2.CloseComponent();
-                __builder2.CloseElement();
+                titleContentBuilder.CloseComponent();
+                titleContentBuilder.CloseElement();
             }
             ));
-            __builder.AddAttribute(13, "DialogContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+            __builder.AddAttribute(13, "DialogContent", (Microsoft.AspNetCore.Components.RenderFragment)((dialogContentBuilder) =>
             {
-                __builder2.OpenElement(14, "div");
-                __builder2.AddAttribute(15, "class", "wtm-scroll-y");
+                dialogContentBuilder.OpenElement(14, "div");
+                dialogContentBuilder.AddAttribute(15, "class", "wtm-scroll-y");
                 // 9.375rem is 150px at a 16px root size. Longer messages scroll instead of growing
                 // the dialog.
-                __builder2.AddAttribute(16, "style", "max-height:9.375rem;");
-                __builder2.OpenComponent<MudText>(17);
-                __builder2.AddAttribute(18, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
+                dialogContentBuilder.AddAttribute(16, "style", "max-height:9.375rem;");
+                dialogContentBuilder.OpenComponent<MudText>(17);
+                dialogContentBuilder.AddAttribute(18, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((textBuilder) =>
                 {
-                    __builder3.AddContent(19, Message);
+                    textBuilder.AddContent(19, Message);
                 }
                 ));
-                __builder2.CloseComponent();
-                __builder2.CloseElement();
+                dialogContentBuilder.CloseComponent();
+                dialogContentBuilder.CloseElement();
             }
             ));
-            __builder.AddAttribute(20, "DialogActions", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+            __builder.AddAttribute(20, "DialogActions", (Microsoft.AspNetCore.Components.RenderFragment)((dialogActionsBuilder) =>
             {
-                __builder2.OpenComponent<MudButton>(21);
-                __builder2.AddComponentParameter(22, "Variant", Variant.Filled);
-                __builder2.AddComponentParameter(23, "Color", Color.Primary);
-                __builder2.AddComponentParameter(24, "OnClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Close));
-                __builder2.AddAttribute(25, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
+                dialogActionsBuilder.OpenComponent<MudButton>(21);
+                dialogActionsBuilder.AddComponentParameter(22, "Variant", Variant.Filled);
+                dialogActionsBuilder.AddComponentParameter(23, "Color", Color.Primary);
+                dialogActionsBuilder.AddComponentParameter(24, "OnClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, Close));
+                dialogActionsBuilder.AddAttribute(25, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((buttonBuilder) =>
                 {
                     // The button label is localized on every render.
-                    __builder3.AddContent(26, (string)Localize[Translations.Messages_General_Ok]);
+                    buttonBuilder.AddContent(26, (string)Localize[Translations.Messages_General_Ok]);
                 }
                 ));
-                __builder2.CloseComponent();
+                dialogActionsBuilder.CloseComponent();
             }
             ));
-            __builder.AddComponentReferenceCapture(27, (__value) =>
+            __builder.AddComponentReferenceCapture(27, (reference) =>
             {
-                _dialog = (MudDialog)__value;
+                _dialog = (MudDialog)reference;
             }
             );
             __builder.CloseComponent();
