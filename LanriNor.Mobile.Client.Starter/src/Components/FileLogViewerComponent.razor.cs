@@ -45,7 +45,7 @@ public class FileLogViewerComponent : WtComponentBase, IAsyncDisposable
         __builder.OpenElement(6, "input");
         __builder.AddAttribute(7, "type", "checkbox");
         __builder.AddAttribute(8, "checked", BindConverter.FormatValue(_follow));
-        __builder.AddAttribute(9, "onchange", EventCallback.Factory.CreateBinder(this, __value => _follow = __value, _follow));
+        __builder.AddAttribute(9, "onchange", EventCallback.Factory.CreateBinder(this, value => _follow = value, _follow));
         __builder.SetUpdatesAttributeName("checked");
         __builder.CloseElement();
 
@@ -70,7 +70,7 @@ public class FileLogViewerComponent : WtComponentBase, IAsyncDisposable
 
         __builder.OpenElement(18, "div");
         __builder.AddAttribute(19, "class", "flv-scroll");
-        __builder.AddElementReferenceCapture(20, __value => _scrollHost = __value);
+        __builder.AddElementReferenceCapture(20, reference => _scrollHost = reference);
 
         __builder.OpenElement(21, "pre");
         __builder.AddAttribute(22, "class", "flv-pre");

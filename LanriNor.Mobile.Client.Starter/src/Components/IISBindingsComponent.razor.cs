@@ -52,42 +52,42 @@ __builder.AddContent(12, (string)((Microsoft.Extensions.Localization.IStringLoca
 true));
                 __builder.AddComponentParameter(18, "Class", (object)(
 "wtm-max-width"));
-                __builder.AddAttribute(19, "ActivatorContent", (Microsoft.AspNetCore.Components.RenderFragment<MudBlazor.MenuContext>)((context) => (__builder2) => {
-                    __builder2.OpenComponent<MudBlazor.MudButton>(20);
-                    __builder2.AddComponentParameter(21, "Variant", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>((
+                __builder.AddAttribute(19, "ActivatorContent", (Microsoft.AspNetCore.Components.RenderFragment<MudBlazor.MenuContext>)((context) => (activatorContentBuilder) => {
+                    activatorContentBuilder.OpenComponent<MudBlazor.MudButton>(20);
+                    activatorContentBuilder.AddComponentParameter(21, "Variant", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>((
 MudBlazor.Variant.Outlined)));
-                    __builder2.AddComponentParameter(22, "EndIcon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((
+                    activatorContentBuilder.AddComponentParameter(22, "EndIcon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((
 "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M7 10l5 5 5-5z\"/>")));
-                    __builder2.AddComponentParameter(23, "Class", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(
+                    activatorContentBuilder.AddComponentParameter(23, "Class", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(
 "wtm-max-width"));
-                    __builder2.AddComponentParameter(24, "Size", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Size>((
+                    activatorContentBuilder.AddComponentParameter(24, "Size", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Size>((
 default)));
-                    __builder2.AddAttribute(25, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder4 => {
-                        __builder4.AddContent(26, viewModel.Binding.Schema.ToString());
+                    activatorContentBuilder.AddAttribute(25, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(buttonBuilder => {
+                        buttonBuilder.AddContent(26, viewModel.Binding.Schema.ToString());
                     }
                     ));
-                    __builder2.AddComponentParameter(27, "OnClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, e => context.ToggleAsync(e)));
-                    __builder2.CloseComponent();
+                    activatorContentBuilder.AddComponentParameter(27, "OnClick", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, e => context.ToggleAsync(e)));
+                    activatorContentBuilder.CloseComponent();
                 }
                 ));
-                __builder.AddAttribute(27, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 => {
-                    __builder2.OpenComponent<MudBlazor.MudMenuItem>(28);
-                    __builder2.AddComponentParameter(29, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
+                __builder.AddAttribute(27, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(menuBuilder => {
+                    menuBuilder.OpenComponent<MudBlazor.MudMenuItem>(28);
+                    menuBuilder.AddComponentParameter(29, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 () => OnClickHttp(viewModel))));
-                    __builder2.AddAttribute(30, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder4 => {
-                        __builder4.AddContent(31, "http");
+                    menuBuilder.AddAttribute(30, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(menuItemBuilder => {
+                        menuItemBuilder.AddContent(31, "http");
                     }
                     ));
-                    __builder2.CloseComponent();
-                    __builder2.AddMarkupContent(32, "\n                ");
-                    __builder2.OpenComponent<MudBlazor.MudMenuItem>(33);
-                    __builder2.AddComponentParameter(34, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
+                    menuBuilder.CloseComponent();
+                    menuBuilder.AddMarkupContent(32, "\n                ");
+                    menuBuilder.OpenComponent<MudBlazor.MudMenuItem>(33);
+                    menuBuilder.AddComponentParameter(34, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 () => OnClickHttps(viewModel))));
-                    __builder2.AddAttribute(35, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder4 => {
-                        __builder4.AddContent(36, "https");
+                    menuBuilder.AddAttribute(35, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(menuItemBuilder => {
+                        menuItemBuilder.AddContent(36, "https");
                     }
                     ));
-                    __builder2.CloseComponent();
+                    menuBuilder.CloseComponent();
                 }
                 ));
                 __builder.CloseComponent();
@@ -102,11 +102,11 @@ MudBlazor.Variant.Outlined)));
 MudBlazor.Margin.Dense)));
                 __builder.AddComponentParameter(43, "Value", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((
 viewModel.Binding.IP)));
-                __builder.AddComponentParameter(44, "ValueChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>(this, __value => 
+                __builder.AddComponentParameter(44, "ValueChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>(this, value => 
 {
 // The typed value is written straight into the binding before the parent is asked to validate, so
 // the IP error row follows every change.
-viewModel.Binding.IP = __value;
+viewModel.Binding.IP = value;
 return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(
 () => OnRequestValidation.InvokeAsync());
 }
@@ -130,11 +130,11 @@ MudBlazor.Margin.Dense)));
 "wtm-max-width"));
                 __builder.AddComponentParameter(53, "Value", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>((
 viewModel.Binding.Port)));
-                __builder.AddComponentParameter(54, "ValueChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<int>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<int>(this, __value => 
+                __builder.AddComponentParameter(54, "ValueChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<int>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<int>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<int>(this, value => 
 {
 // As with the IP, the port is stored first and then validation is requested, so range and
 // duplicate errors update on each change.
-viewModel.Binding.Port = __value;
+viewModel.Binding.Port = value;
 return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(
 () => OnRequestValidation.InvokeAsync());
 }
@@ -176,11 +176,11 @@ MudBlazor.Variant.Outlined)));
 MudBlazor.Margin.Dense)));
                 __builder.AddComponentParameter(75, "Value", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((
 viewModel.Binding.HostHeader)));
-                __builder.AddComponentParameter(76, "ValueChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>(this, __value => 
+                __builder.AddComponentParameter(76, "ValueChanged", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string>(this, value => 
 {
 // The host is stored before validation is requested, because the host rules read HostHeader from
 // the binding.
-viewModel.Binding.HostHeader = __value;
+viewModel.Binding.HostHeader = value;
 return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(
 () => OnRequestValidation.InvokeAsync());
 }
@@ -192,17 +192,17 @@ return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsy
                 // ValidateBinding that only https bindings need a valid certificate.
                 __builder.AddComponentParameter(79, "Show", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(
 viewModel.Binding.Schema == Application.Data.SchemaType.https));
-                __builder.AddAttribute(80, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 => {
-                    __builder2.OpenComponent<MudBlazor.MudIconButton>(81);
-                    __builder2.AddComponentParameter(82, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((
+                __builder.AddAttribute(80, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(displayIfBuilder => {
+                    displayIfBuilder.OpenComponent<MudBlazor.MudIconButton>(81);
+                    displayIfBuilder.AddComponentParameter(82, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((
 "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M12 1L3 5v6c0 5.55 3.84 10.74 9 12 5.16-1.26 9-6.45 9-12V5l-9-4zm0 10.99h7c-.53 4.12-3.28 7.79-7 8.94V12H5V6.3l7-3.11v8.8z\"/>")));
-                    __builder2.AddComponentParameter(83, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((
+                    displayIfBuilder.AddComponentParameter(83, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((
 MudBlazor.Color.Primary)));
-                    __builder2.AddComponentParameter(84, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
+                    displayIfBuilder.AddComponentParameter(84, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 () => OpenCertificateSelector(viewModel))));
-                    __builder2.AddComponentParameter(85, "Size", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Size>((
+                    displayIfBuilder.AddComponentParameter(85, "Size", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Size>((
 default)));
-                    __builder2.CloseComponent();
+                    displayIfBuilder.CloseComponent();
                 }
                 ));
                 __builder.CloseComponent();
@@ -212,17 +212,17 @@ default)));
                 // remaining binding cannot be removed in this editor.
                 __builder.AddComponentParameter(88, "Show", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>((
 _viewModels.Count > 1)));
-                __builder.AddAttribute(89, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 => {
-                    __builder2.OpenComponent<MudBlazor.MudIconButton>(90);
-                    __builder2.AddComponentParameter(91, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((
+                __builder.AddAttribute(89, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(displayIfBuilder => {
+                    displayIfBuilder.OpenComponent<MudBlazor.MudIconButton>(90);
+                    displayIfBuilder.AddComponentParameter(91, "Icon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((
 "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M6 19c0 1.1.9 2 2 2h8c1.1 0 2-.9 2-2V7H6v12zM19 4h-3.5l-1-1h-5l-1 1H5v2h14V4z\"/>")));
-                    __builder2.AddComponentParameter(92, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((
+                    displayIfBuilder.AddComponentParameter(92, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((
 MudBlazor.Color.Error)));
-                    __builder2.AddComponentParameter(93, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
+                    displayIfBuilder.AddComponentParameter(93, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, 
 () => viewModel.Remove(_viewModels, Settings))));
-                    __builder2.AddComponentParameter(94, "Size", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Size>((
+                    displayIfBuilder.AddComponentParameter(94, "Size", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Size>((
 default)));
-                    __builder2.CloseComponent();
+                    displayIfBuilder.CloseComponent();
                 }
                 ));
                 __builder.CloseComponent();
@@ -236,8 +236,8 @@ default)));
                 __builder.OpenComponent<MudBlazor.MudText>(99);
                 __builder.AddComponentParameter(100, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((
 MudBlazor.Color.Error)));
-                __builder.AddAttribute(101, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 => {
-                    __builder2.AddContent(102, viewModel.IPValidationError);
+                __builder.AddAttribute(101, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(textBuilder => {
+                    textBuilder.AddContent(102, viewModel.IPValidationError);
                 }
                 ));
                 __builder.CloseComponent();
@@ -248,8 +248,8 @@ MudBlazor.Color.Error)));
                 __builder.OpenComponent<MudBlazor.MudText>(106);
                 __builder.AddComponentParameter(107, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((
 MudBlazor.Color.Error)));
-                __builder.AddAttribute(108, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 => {
-                    __builder2.AddContent(109, viewModel.PortValidationError);
+                __builder.AddAttribute(108, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(textBuilder => {
+                    textBuilder.AddContent(109, viewModel.PortValidationError);
                 }
                 ));
                 __builder.CloseComponent();
@@ -260,8 +260,8 @@ MudBlazor.Color.Error)));
                 __builder.OpenComponent<MudBlazor.MudText>(113);
                 __builder.AddComponentParameter(114, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((
 MudBlazor.Color.Error)));
-                __builder.AddAttribute(115, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 => {
-                    __builder2.AddContent(116, viewModel.HostValidationError);
+                __builder.AddAttribute(115, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(textBuilder => {
+                    textBuilder.AddContent(116, viewModel.HostValidationError);
                 }
                 ));
                 __builder.CloseComponent();
@@ -272,8 +272,8 @@ MudBlazor.Color.Error)));
                 __builder.OpenComponent<MudBlazor.MudText>(120);
                 __builder.AddComponentParameter(121, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((
 MudBlazor.Color.Error)));
-                __builder.AddAttribute(122, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 => {
-                    __builder2.AddContent(123, viewModel.CertificateValidationError);
+                __builder.AddAttribute(122, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(textBuilder => {
+                    textBuilder.AddContent(123, viewModel.CertificateValidationError);
                 }
                 ));
                 __builder.CloseComponent();
@@ -282,38 +282,38 @@ MudBlazor.Color.Error)));
             __builder.OpenComponent<MudBlazor.MudGrid>(124);
             __builder.AddComponentParameter(125, "Spacing", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(
 1));
-            __builder.AddAttribute(126, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 => {
-                __builder2.OpenComponent<MudBlazor.MudItem>(127);
-                __builder2.AddComponentParameter(128, "xs", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(
+            __builder.AddAttribute(126, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(gridBuilder => {
+                gridBuilder.OpenComponent<MudBlazor.MudItem>(127);
+                gridBuilder.AddComponentParameter(128, "xs", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(
 4));
-                __builder2.AddComponentParameter(129, "Style", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(
+                gridBuilder.AddComponentParameter(129, "Style", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(
 "padding:0 0.25rem"));
-                __builder2.AddAttribute(130, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder3 => {
-                    __builder3.OpenComponent<MudBlazor.MudButton>(131);
-                    __builder3.AddComponentParameter(132, "Variant", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>((
+                gridBuilder.AddAttribute(130, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(itemBuilder => {
+                    itemBuilder.OpenComponent<MudBlazor.MudButton>(131);
+                    itemBuilder.AddComponentParameter(132, "Variant", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>((
 MudBlazor.Variant.Filled)));
-                    __builder3.AddComponentParameter(133, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((
+                    itemBuilder.AddComponentParameter(133, "Color", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>((
 MudBlazor.Color.Primary)));
-                    __builder3.AddComponentParameter(134, "StartIcon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((
+                    itemBuilder.AddComponentParameter(134, "StartIcon", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>((
 "<path d=\"M0 0h24v24H0z\" fill=\"none\"/><path d=\"M19 13h-6v6h-2v-6H5v-2h6V5h2v6h6v2z\"/>")));
-                    __builder3.AddComponentParameter(135, "Class", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(
+                    itemBuilder.AddComponentParameter(135, "Class", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(
 "wtm-max-width"));
-                    __builder3.AddComponentParameter(136, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, AddNewBinding)));
-                    __builder3.AddComponentParameter(137, "Size", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Size>((
+                    itemBuilder.AddComponentParameter(136, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>(this, AddNewBinding)));
+                    itemBuilder.AddComponentParameter(137, "Size", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Size>((
 default)));
-                    __builder3.AddAttribute(138, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder4 => {
-                        __builder4.AddContent(139, (string)((Microsoft.Extensions.Localization.IStringLocalizer)Localize)[LanriNor.Mobile.Client.Domain.Localization.Translations.Starter_Bindings_AddNew_Button]);
+                    itemBuilder.AddAttribute(138, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(buttonBuilder => {
+                        buttonBuilder.AddContent(139, (string)((Microsoft.Extensions.Localization.IStringLocalizer)Localize)[LanriNor.Mobile.Client.Domain.Localization.Translations.Starter_Bindings_AddNew_Button]);
                     }
                     ));
-                    __builder3.CloseComponent();
+                    itemBuilder.CloseComponent();
                 }
                 ));
-                __builder2.CloseComponent();
-                __builder2.AddMarkupContent(140, "\n    ");
-                __builder2.OpenComponent<MudBlazor.MudItem>(141);
-                __builder2.AddComponentParameter(142, "xs", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(
+                gridBuilder.CloseComponent();
+                gridBuilder.AddMarkupContent(140, "\n    ");
+                gridBuilder.OpenComponent<MudBlazor.MudItem>(141);
+                gridBuilder.AddComponentParameter(142, "xs", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(
 8));
-                __builder2.CloseComponent();
+                gridBuilder.CloseComponent();
             }
             ));
             __builder.CloseComponent();
@@ -323,13 +323,13 @@ default)));
             // set and hidden again by OnCloseHandler.
             __builder.AddComponentParameter(145, "Show", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(
 _showCertificateSelector));
-            __builder.AddAttribute(146, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(__builder2 => {
-                __builder2.OpenComponent<LanriNor.Mobile.Client.Starter.Components.CertificateAdmin.CertificateComponent>(147);
-                __builder2.AddComponentParameter(148, "Settings", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Application.Data.CertificateSettings>(
+            __builder.AddAttribute(146, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)(displayIfBuilder => {
+                displayIfBuilder.OpenComponent<LanriNor.Mobile.Client.Starter.Components.CertificateAdmin.CertificateComponent>(147);
+                displayIfBuilder.AddComponentParameter(148, "Settings", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Application.Data.CertificateSettings>(
 _selectedCertificateSettings));
-                __builder2.AddComponentParameter(149, "OnClose", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, 
+                displayIfBuilder.AddComponentParameter(149, "OnClose", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, 
 () => OnCloseHandler())));
-                __builder2.CloseComponent();
+                displayIfBuilder.CloseComponent();
             }
             ));
             __builder.CloseComponent();
