@@ -239,36 +239,36 @@ public class ToolsOnList : ComponentBase
                 CloseOnEscapeKey = true,
                 BackdropClick = false,
             }));
-            __builder.AddAttribute(7, "TitleContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+            __builder.AddAttribute(7, "TitleContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((titleContentBuilder) =>
             {
-                __builder2.OpenComponent<global::MudBlazor.MudText>(8);
-                __builder2.AddComponentParameter(9, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.h6));
-                __builder2.AddAttribute(10, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder3) =>
+                titleContentBuilder.OpenComponent<global::MudBlazor.MudText>(8);
+                titleContentBuilder.AddComponentParameter(9, "Typo", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::MudBlazor.Typo>(global::MudBlazor.Typo.h6));
+                titleContentBuilder.AddAttribute(10, "ChildContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((textBuilder) =>
                 {
-                    __builder3.AddContent(11, _title);
+                    textBuilder.AddContent(11, _title);
                 }
                 ));
-                __builder2.CloseComponent();
+                titleContentBuilder.CloseComponent();
             }
             ));
-            __builder.AddAttribute(12, "DialogContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((__builder2) =>
+            __builder.AddAttribute(12, "DialogContent", (global::Microsoft.AspNetCore.Components.RenderFragment)((dialogContentBuilder) =>
             {
-                __builder2.OpenElement(13, "div");
-                __builder2.AddAttribute(14, "id", "tools-on-list-grid-parent");
-                __builder2.AddAttribute(15, "class", "tools-on-list-container");
-                __builder2.OpenComponent<global::LanriNor.Mobile.Client.UI.Components.ToolsOnListGridView>(16);
+                dialogContentBuilder.OpenElement(13, "div");
+                dialogContentBuilder.AddAttribute(14, "id", "tools-on-list-grid-parent");
+                dialogContentBuilder.AddAttribute(15, "class", "tools-on-list-container");
+                dialogContentBuilder.OpenComponent<global::LanriNor.Mobile.Client.UI.Components.ToolsOnListGridView>(16);
                 // This id must match the id given to the wrapping div just above.
-                __builder2.AddComponentParameter(17, "GridParentId", "tools-on-list-grid-parent");
-                __builder2.AddComponentParameter(18, "Tools", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IReadOnlyList<global::LanriNor.Mobile.Client.UI.Models.Toollists.ToolsOnListViewModel>>(_tools));
-                __builder2.CloseComponent();
-                __builder2.CloseElement();
+                dialogContentBuilder.AddComponentParameter(17, "GridParentId", "tools-on-list-grid-parent");
+                dialogContentBuilder.AddComponentParameter(18, "Tools", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IReadOnlyList<global::LanriNor.Mobile.Client.UI.Models.Toollists.ToolsOnListViewModel>>(_tools));
+                dialogContentBuilder.CloseComponent();
+                dialogContentBuilder.CloseElement();
             }
             ));
             // The captured reference lets the cancel handler close the dialog; it is null until
             // the dialog has rendered once.
-            __builder.AddComponentReferenceCapture(19, (__value) =>
+            __builder.AddComponentReferenceCapture(19, (reference) =>
             {
-                _dialog = (global::MudBlazor.MudDialog)__value;
+                _dialog = (global::MudBlazor.MudDialog)reference;
             });
             __builder.CloseComponent();
         }

@@ -26,254 +26,254 @@ public class UserFoldersComponent : WtComponentBase
         // object.
         __builder.OpenComponent<LanriNor.Mobile.Client.Components.LoadAsync<LanriNor.Mobile.Client.UI.Models.AdminSettings.UserFoldersViewModel>>(0);
         __builder.AddComponentParameter(1, "LoadFunction", (System.Func<System.Threading.Tasks.Task<ErrorOr.ErrorOr<LanriNor.Mobile.Client.UI.Models.AdminSettings.UserFoldersViewModel>>>) (() => this.LoadSettingsAsync()));
-        __builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment<LanriNor.Mobile.Client.UI.Models.AdminSettings.UserFoldersViewModel>) (model => (Microsoft.AspNetCore.Components.RenderFragment) (__builder2 =>
+        __builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment<LanriNor.Mobile.Client.UI.Models.AdminSettings.UserFoldersViewModel>) (model => (Microsoft.AspNetCore.Components.RenderFragment) (loadAsyncBuilder =>
         {
-            __builder2.OpenElement(3, "div");
-            __builder2.AddAttribute(4, "class", "align-center-top");
-            __builder2.AddAttribute(5, "style", "width:100%");
-            __builder2.OpenComponent<MudBlazor.MudStack>(6);
-            __builder2.AddComponentParameter(7, "Spacing", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(3));
-            __builder2.AddComponentParameter(8, "Class", "wtm-max-width");
-            __builder2.AddComponentParameter(9, "Style", "max-width:50%");
-            __builder2.AddAttribute(10, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder3 =>
+            loadAsyncBuilder.OpenElement(3, "div");
+            loadAsyncBuilder.AddAttribute(4, "class", "align-center-top");
+            loadAsyncBuilder.AddAttribute(5, "style", "width:100%");
+            loadAsyncBuilder.OpenComponent<MudBlazor.MudStack>(6);
+            loadAsyncBuilder.AddComponentParameter(7, "Spacing", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int>(3));
+            loadAsyncBuilder.AddComponentParameter(8, "Class", "wtm-max-width");
+            loadAsyncBuilder.AddComponentParameter(9, "Style", "max-width:50%");
+            loadAsyncBuilder.AddAttribute(10, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (stackBuilder =>
             {
-                __builder3.OpenElement(11, "div");
-                __builder3.AddAttribute(12, "class", "wtm-max-width");
-                __builder3.OpenComponent<MudBlazor.MudText>(13);
-                __builder3.AddComponentParameter(14, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
-                __builder3.AddComponentParameter(15, "Style", "font-weight:600;margin-bottom:0.25rem");
-                __builder3.AddAttribute(16, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.OpenElement(11, "div");
+                stackBuilder.AddAttribute(12, "class", "wtm-max-width");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(13);
+                stackBuilder.AddComponentParameter(14, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                stackBuilder.AddComponentParameter(15, "Style", "font-weight:600;margin-bottom:0.25rem");
+                stackBuilder.AddAttribute(16, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(17, Localize[Translations.Settings_UserFolders_UserReportDirectory]);
+                    textBuilder.AddContent(17, Localize[Translations.Settings_UserFolders_UserReportDirectory]);
                 }));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(18, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(19);
-                __builder3.AddComponentParameter(20, "Immediate", true);
-                __builder3.AddComponentParameter(21, "Clearable", true);
-                __builder3.AddComponentParameter(22, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_UserReportDirectory]));
-                __builder3.AddComponentParameter(23, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
-                __builder3.AddComponentParameter(24, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
-                __builder3.AddComponentParameter(25, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.UserReportsDir));
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(18, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudTextField<string>>(19);
+                stackBuilder.AddComponentParameter(20, "Immediate", true);
+                stackBuilder.AddComponentParameter(21, "Clearable", true);
+                stackBuilder.AddComponentParameter(22, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_UserReportDirectory]));
+                stackBuilder.AddComponentParameter(23, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                stackBuilder.AddComponentParameter(24, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                stackBuilder.AddComponentParameter(25, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.UserReportsDir));
                 // Each edit writes into the shared model and then revalidates the whole form, not
                 // just this field. With Immediate set, that happens on every keystroke. For
                 // example, typing a 20-character path runs up to 20 rounds of existence checks
                 // over all the folder fields.
-                __builder3.AddComponentParameter(26, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                stackBuilder.AddComponentParameter(26, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (value =>
                 {
-                    model.UserReportsDir = __value;
+                    model.UserReportsDir = value;
                     return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
                 }), model.UserReportsDir), model.UserReportsDir))));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(27, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudText>(28);
-                __builder3.AddComponentParameter(29, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(27, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(28);
+                stackBuilder.AddComponentParameter(29, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
                 // The message element is always rendered and only hidden by style. The message
                 // text is never cleared, so an old "not found" text remains in the property but
                 // stays hidden once the flag is false again.
-                __builder3.AddComponentParameter(30, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsUserReportsDirError ? "" : "display:none;"));
-                __builder3.AddAttribute(31, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.AddComponentParameter(30, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsUserReportsDirError ? "" : "display:none;"));
+                stackBuilder.AddAttribute(31, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(32, this.UserReportsDirValidationError);
+                    textBuilder.AddContent(32, this.UserReportsDirValidationError);
                 }));
-                __builder3.CloseComponent();
-                __builder3.CloseElement();
-                __builder3.AddMarkupContent(33, "\n\n            ");
-                __builder3.OpenElement(34, "div");
-                __builder3.AddAttribute(35, "class", "wtm-max-width");
-                __builder3.OpenComponent<MudBlazor.MudText>(36);
-                __builder3.AddComponentParameter(37, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
-                __builder3.AddComponentParameter(38, "Style", "font-weight:600;margin-bottom:0.25rem");
-                __builder3.AddAttribute(39, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.CloseComponent();
+                stackBuilder.CloseElement();
+                stackBuilder.AddMarkupContent(33, "\n\n            ");
+                stackBuilder.OpenElement(34, "div");
+                stackBuilder.AddAttribute(35, "class", "wtm-max-width");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(36);
+                stackBuilder.AddComponentParameter(37, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                stackBuilder.AddComponentParameter(38, "Style", "font-weight:600;margin-bottom:0.25rem");
+                stackBuilder.AddAttribute(39, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(40, Localize[Translations.Settings_UserFolders_Component3dFiles]);
+                    textBuilder.AddContent(40, Localize[Translations.Settings_UserFolders_Component3dFiles]);
                 }));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(41, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(42);
-                __builder3.AddComponentParameter(43, "Immediate", true);
-                __builder3.AddComponentParameter(44, "Clearable", true);
-                __builder3.AddComponentParameter(45, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_Component3dFiles]));
-                __builder3.AddComponentParameter(46, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
-                __builder3.AddComponentParameter(47, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
-                __builder3.AddComponentParameter(48, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.Part3DDir));
-                __builder3.AddComponentParameter(49, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(41, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudTextField<string>>(42);
+                stackBuilder.AddComponentParameter(43, "Immediate", true);
+                stackBuilder.AddComponentParameter(44, "Clearable", true);
+                stackBuilder.AddComponentParameter(45, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_Component3dFiles]));
+                stackBuilder.AddComponentParameter(46, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                stackBuilder.AddComponentParameter(47, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                stackBuilder.AddComponentParameter(48, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.Part3DDir));
+                stackBuilder.AddComponentParameter(49, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (value =>
                 {
-                    model.Part3DDir = __value;
+                    model.Part3DDir = value;
                     return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
                 }), model.Part3DDir), model.Part3DDir))));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(50, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudText>(51);
-                __builder3.AddComponentParameter(52, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
-                __builder3.AddComponentParameter(53, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsPart3DDirError ? "" : "display:none;"));
-                __builder3.AddAttribute(54, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(50, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(51);
+                stackBuilder.AddComponentParameter(52, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                stackBuilder.AddComponentParameter(53, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsPart3DDirError ? "" : "display:none;"));
+                stackBuilder.AddAttribute(54, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(55, this.Part3DDirValidationError);
+                    textBuilder.AddContent(55, this.Part3DDirValidationError);
                 }));
-                __builder3.CloseComponent();
-                __builder3.CloseElement();
-                __builder3.AddMarkupContent(56, "\n\n            ");
-                __builder3.OpenElement(57, "div");
-                __builder3.AddAttribute(58, "class", "wtm-max-width");
-                __builder3.OpenComponent<MudBlazor.MudText>(59);
-                __builder3.AddComponentParameter(60, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
-                __builder3.AddComponentParameter(61, "Style", "font-weight:600;margin-bottom:0.25rem");
-                __builder3.AddAttribute(62, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.CloseComponent();
+                stackBuilder.CloseElement();
+                stackBuilder.AddMarkupContent(56, "\n\n            ");
+                stackBuilder.OpenElement(57, "div");
+                stackBuilder.AddAttribute(58, "class", "wtm-max-width");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(59);
+                stackBuilder.AddComponentParameter(60, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                stackBuilder.AddComponentParameter(61, "Style", "font-weight:600;margin-bottom:0.25rem");
+                stackBuilder.AddAttribute(62, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(63, Localize[Translations.Settings_UserFolders_Tool3dFiles]);
+                    textBuilder.AddContent(63, Localize[Translations.Settings_UserFolders_Tool3dFiles]);
                 }));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(64, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(65);
-                __builder3.AddComponentParameter(66, "Immediate", true);
-                __builder3.AddComponentParameter(67, "Clearable", true);
-                __builder3.AddComponentParameter(68, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_Tool3dFiles]));
-                __builder3.AddComponentParameter(69, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
-                __builder3.AddComponentParameter(70, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
-                __builder3.AddComponentParameter(71, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.Tool3DDir));
-                __builder3.AddComponentParameter(72, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(64, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudTextField<string>>(65);
+                stackBuilder.AddComponentParameter(66, "Immediate", true);
+                stackBuilder.AddComponentParameter(67, "Clearable", true);
+                stackBuilder.AddComponentParameter(68, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_Tool3dFiles]));
+                stackBuilder.AddComponentParameter(69, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                stackBuilder.AddComponentParameter(70, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                stackBuilder.AddComponentParameter(71, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.Tool3DDir));
+                stackBuilder.AddComponentParameter(72, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (value =>
                 {
-                    model.Tool3DDir = __value;
+                    model.Tool3DDir = value;
                     return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
                 }), model.Tool3DDir), model.Tool3DDir))));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(73, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudText>(74);
-                __builder3.AddComponentParameter(75, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
-                __builder3.AddComponentParameter(76, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsTool3DDirError ? "" : "display:none;"));
-                __builder3.AddAttribute(77, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(73, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(74);
+                stackBuilder.AddComponentParameter(75, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                stackBuilder.AddComponentParameter(76, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsTool3DDirError ? "" : "display:none;"));
+                stackBuilder.AddAttribute(77, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(78, this.Tool3DDirValidationError);
+                    textBuilder.AddContent(78, this.Tool3DDirValidationError);
                 }));
-                __builder3.CloseComponent();
-                __builder3.CloseElement();
-                __builder3.AddMarkupContent(79, "\n\n            ");
-                __builder3.OpenElement(80, "div");
-                __builder3.AddAttribute(81, "class", "wtm-max-width");
-                __builder3.OpenComponent<MudBlazor.MudText>(82);
-                __builder3.AddComponentParameter(83, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
-                __builder3.AddComponentParameter(84, "Style", "font-weight:600;margin-bottom:0.25rem");
-                __builder3.AddAttribute(85, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.CloseComponent();
+                stackBuilder.CloseElement();
+                stackBuilder.AddMarkupContent(79, "\n\n            ");
+                stackBuilder.OpenElement(80, "div");
+                stackBuilder.AddAttribute(81, "class", "wtm-max-width");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(82);
+                stackBuilder.AddComponentParameter(83, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                stackBuilder.AddComponentParameter(84, "Style", "font-weight:600;margin-bottom:0.25rem");
+                stackBuilder.AddAttribute(85, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(86, Localize[Translations.Settings_UserFolders_Catalogs]);
+                    textBuilder.AddContent(86, Localize[Translations.Settings_UserFolders_Catalogs]);
                 }));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(87, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(88);
-                __builder3.AddComponentParameter(89, "Immediate", true);
-                __builder3.AddComponentParameter(90, "Clearable", true);
-                __builder3.AddComponentParameter(91, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_Catalogs]));
-                __builder3.AddComponentParameter(92, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
-                __builder3.AddComponentParameter(93, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
-                __builder3.AddComponentParameter(94, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.Catalogs));
-                __builder3.AddComponentParameter(95, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(87, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudTextField<string>>(88);
+                stackBuilder.AddComponentParameter(89, "Immediate", true);
+                stackBuilder.AddComponentParameter(90, "Clearable", true);
+                stackBuilder.AddComponentParameter(91, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_Catalogs]));
+                stackBuilder.AddComponentParameter(92, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                stackBuilder.AddComponentParameter(93, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                stackBuilder.AddComponentParameter(94, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.Catalogs));
+                stackBuilder.AddComponentParameter(95, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (value =>
                 {
-                    model.Catalogs = __value;
+                    model.Catalogs = value;
                     return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
                 }), model.Catalogs), model.Catalogs))));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(96, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudText>(97);
-                __builder3.AddComponentParameter(98, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
-                __builder3.AddComponentParameter(99, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsCatalogsDirError ? "" : "display:none;"));
-                __builder3.AddAttribute(100, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(96, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(97);
+                stackBuilder.AddComponentParameter(98, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                stackBuilder.AddComponentParameter(99, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsCatalogsDirError ? "" : "display:none;"));
+                stackBuilder.AddAttribute(100, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(101, this.CatalogsDirValidationError);
+                    textBuilder.AddContent(101, this.CatalogsDirValidationError);
                 }));
-                __builder3.CloseComponent();
-                __builder3.CloseElement();
-                __builder3.AddMarkupContent(102, "\n\n            ");
-                __builder3.OpenElement(103, "div");
-                __builder3.AddAttribute(104, "class", "wtm-max-width");
-                __builder3.OpenComponent<MudBlazor.MudText>(105);
-                __builder3.AddComponentParameter(106, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
-                __builder3.AddComponentParameter(107, "Style", "font-weight:600;margin-bottom:0.25rem");
-                __builder3.AddAttribute(108, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.CloseComponent();
+                stackBuilder.CloseElement();
+                stackBuilder.AddMarkupContent(102, "\n\n            ");
+                stackBuilder.OpenElement(103, "div");
+                stackBuilder.AddAttribute(104, "class", "wtm-max-width");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(105);
+                stackBuilder.AddComponentParameter(106, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                stackBuilder.AddComponentParameter(107, "Style", "font-weight:600;margin-bottom:0.25rem");
+                stackBuilder.AddAttribute(108, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(109, Localize[Translations.Settings_UserFolders_PresetFilesForTools]);
+                    textBuilder.AddContent(109, Localize[Translations.Settings_UserFolders_PresetFilesForTools]);
                 }));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(110, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(111);
-                __builder3.AddComponentParameter(112, "Immediate", true);
-                __builder3.AddComponentParameter(113, "Clearable", true);
-                __builder3.AddComponentParameter(114, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_PresetFilesForTools]));
-                __builder3.AddComponentParameter(115, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
-                __builder3.AddComponentParameter(116, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
-                __builder3.AddComponentParameter(117, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.PresettingDir));
-                __builder3.AddComponentParameter(118, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(110, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudTextField<string>>(111);
+                stackBuilder.AddComponentParameter(112, "Immediate", true);
+                stackBuilder.AddComponentParameter(113, "Clearable", true);
+                stackBuilder.AddComponentParameter(114, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_PresetFilesForTools]));
+                stackBuilder.AddComponentParameter(115, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                stackBuilder.AddComponentParameter(116, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                stackBuilder.AddComponentParameter(117, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.PresettingDir));
+                stackBuilder.AddComponentParameter(118, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (value =>
                 {
-                    model.PresettingDir = __value;
+                    model.PresettingDir = value;
                     return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
                 }), model.PresettingDir), model.PresettingDir))));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(119, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudText>(120);
-                __builder3.AddComponentParameter(121, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
-                __builder3.AddComponentParameter(122, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsPresettingDirError ? "" : "display:none;"));
-                __builder3.AddAttribute(123, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(119, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(120);
+                stackBuilder.AddComponentParameter(121, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                stackBuilder.AddComponentParameter(122, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsPresettingDirError ? "" : "display:none;"));
+                stackBuilder.AddAttribute(123, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(124, this.PresettingDirValidationError);
+                    textBuilder.AddContent(124, this.PresettingDirValidationError);
                 }));
-                __builder3.CloseComponent();
-                __builder3.CloseElement();
-                __builder3.AddMarkupContent(125, "\n\n            ");
-                __builder3.OpenElement(126, "div");
-                __builder3.AddAttribute(127, "class", "wtm-max-width");
-                __builder3.AddAttribute(128, "style", "display:none");
-                __builder3.OpenComponent<MudBlazor.MudText>(129);
-                __builder3.AddComponentParameter(130, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
-                __builder3.AddComponentParameter(131, "Style", "font-weight:600;margin-bottom:0.25rem");
-                __builder3.AddAttribute(132, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.CloseComponent();
+                stackBuilder.CloseElement();
+                stackBuilder.AddMarkupContent(125, "\n\n            ");
+                stackBuilder.OpenElement(126, "div");
+                stackBuilder.AddAttribute(127, "class", "wtm-max-width");
+                stackBuilder.AddAttribute(128, "style", "display:none");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(129);
+                stackBuilder.AddComponentParameter(130, "Typo", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Typo>(MudBlazor.Typo.body1));
+                stackBuilder.AddComponentParameter(131, "Style", "font-weight:600;margin-bottom:0.25rem");
+                stackBuilder.AddAttribute(132, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(133, Localize[Translations.Settings_UserFolders_PresetFilesForToolLists]);
+                    textBuilder.AddContent(133, Localize[Translations.Settings_UserFolders_PresetFilesForToolLists]);
                 }));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(134, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudTextField<string>>(135);
-                __builder3.AddComponentParameter(136, "Immediate", true);
-                __builder3.AddComponentParameter(137, "Clearable", true);
-                __builder3.AddComponentParameter(138, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_PresetFilesForToolLists]));
-                __builder3.AddComponentParameter(139, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
-                __builder3.AddComponentParameter(140, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
-                __builder3.AddComponentParameter(141, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.PresettingToolListDir));
-                __builder3.AddComponentParameter(142, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (__value =>
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(134, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudTextField<string>>(135);
+                stackBuilder.AddComponentParameter(136, "Immediate", true);
+                stackBuilder.AddComponentParameter(137, "Clearable", true);
+                stackBuilder.AddComponentParameter(138, "Placeholder", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(Localize[Translations.Settings_UserFolders_PresetFilesForToolLists]));
+                stackBuilder.AddComponentParameter(139, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Outlined));
+                stackBuilder.AddComponentParameter(140, "Margin", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Margin>(MudBlazor.Margin.Dense));
+                stackBuilder.AddComponentParameter(141, "Value", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string?>(model.PresettingToolListDir));
+                stackBuilder.AddComponentParameter(142, "ValueChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<string?>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback<string?>((object) this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredBindSetter<string?>((Func<string, System.Threading.Tasks.Task>) (value =>
                 {
-                    model.PresettingToolListDir = __value;
+                    model.PresettingToolListDir = value;
                     return Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.InvokeAsynchronousDelegate(() => this.ValidateFormAsync());
                 }), model.PresettingToolListDir), model.PresettingToolListDir))));
-                __builder3.CloseComponent();
-                __builder3.AddMarkupContent(143, "\n                ");
-                __builder3.OpenComponent<MudBlazor.MudText>(144);
-                __builder3.AddComponentParameter(145, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
-                __builder3.AddComponentParameter(146, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsPresettingToolListsDirError ? "" : "display:none;"));
-                __builder3.AddAttribute(147, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.CloseComponent();
+                stackBuilder.AddMarkupContent(143, "\n                ");
+                stackBuilder.OpenComponent<MudBlazor.MudText>(144);
+                stackBuilder.AddComponentParameter(145, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Error));
+                stackBuilder.AddComponentParameter(146, "Style", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<string>(this.IsPresettingToolListsDirError ? "" : "display:none;"));
+                stackBuilder.AddAttribute(147, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (textBuilder =>
                 {
-                    __builder4.AddContent(148, this.PresettingToolListsDirValidationError);
+                    textBuilder.AddContent(148, this.PresettingToolListsDirValidationError);
                 }));
-                __builder3.CloseComponent();
-                __builder3.CloseElement();
-                __builder3.AddMarkupContent(149, "\n\n            ");
-                __builder3.OpenElement(150, "div");
-                __builder3.AddAttribute(151, "class", "wtm-max-width align-right-center");
-                __builder3.OpenComponent<MudBlazor.MudButton>(152);
-                __builder3.AddComponentParameter(153, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Filled));
-                __builder3.AddComponentParameter(154, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Primary));
-                __builder3.AddComponentParameter(155, "Style", "width:6.25rem");
-                __builder3.AddComponentParameter(156, "OnClick", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object) this, (Func<System.Threading.Tasks.Task>) (() => this.SaveSettingsAsync()))));
+                stackBuilder.CloseComponent();
+                stackBuilder.CloseElement();
+                stackBuilder.AddMarkupContent(149, "\n\n            ");
+                stackBuilder.OpenElement(150, "div");
+                stackBuilder.AddAttribute(151, "class", "wtm-max-width align-right-center");
+                stackBuilder.OpenComponent<MudBlazor.MudButton>(152);
+                stackBuilder.AddComponentParameter(153, "Variant", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Variant>(MudBlazor.Variant.Filled));
+                stackBuilder.AddComponentParameter(154, "Color", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<MudBlazor.Color>(MudBlazor.Color.Primary));
+                stackBuilder.AddComponentParameter(155, "Style", "width:6.25rem");
+                stackBuilder.AddComponentParameter(156, "OnClick", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<Microsoft.AspNetCore.Components.EventCallback<Microsoft.AspNetCore.Components.Web.MouseEventArgs>>(Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.MouseEventArgs>((object) this, (Func<System.Threading.Tasks.Task>) (() => this.SaveSettingsAsync()))));
                 // Disabled while any folder is flagged, or while _isBusy is set during a save.
                 // This is what stops a second click from starting a parallel update.
-                __builder3.AddComponentParameter(157, "Disabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!this.IsSaveAllowed || this._isBusy));
-                __builder3.AddAttribute(158, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (__builder4 =>
+                stackBuilder.AddComponentParameter(157, "Disabled", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(!this.IsSaveAllowed || this._isBusy));
+                stackBuilder.AddAttribute(158, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment) (buttonBuilder =>
                 {
-                    __builder4.AddContent(159, Localize[Translations.Settings_Save_Button]);
+                    buttonBuilder.AddContent(159, Localize[Translations.Settings_Save_Button]);
                 }));
-                __builder3.CloseComponent();
-                __builder3.CloseElement();
+                stackBuilder.CloseComponent();
+                stackBuilder.CloseElement();
             }));
-            __builder2.CloseComponent();
-            __builder2.CloseElement();
+            loadAsyncBuilder.CloseComponent();
+            loadAsyncBuilder.CloseElement();
         })));
         __builder.CloseComponent();
     }

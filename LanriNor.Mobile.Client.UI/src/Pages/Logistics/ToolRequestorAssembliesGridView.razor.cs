@@ -90,64 +90,64 @@ public class ToolRequestorAssembliesGridView : RadzenGridBaseComponent<ToolReque
             __builder.AddComponentParameter(26, "PageSizeOptions", GridPageSizeOptions);
             // The initial page size is 25. It is set here separately from GridPageSizeOptions.
             __builder.AddComponentParameter(27, "PageSize", 25);
-            __builder.AddAttribute(28, "Columns", (RenderFragment)((__builder2) =>
+            __builder.AddAttribute(28, "Columns", (RenderFragment)((columnsBuilder) =>
             {
                 // Plain columns are emitted first and templated columns after them. Placement on
                 // screen is still controlled by OrderIndex, not by the order of emission.
                 foreach (var c in GridSettings.Columns.Values.Where((s) => !s.HasTemplate))
                 {
-                    __builder2.OpenComponent<RadzenDataGridColumn<ToolViewModel>>(29);
-                    __builder2.AddComponentParameter(30, "UniqueID", c.UniqueID);
-                    __builder2.AddComponentParameter(31, "Property", c.Property);
-                    __builder2.AddComponentParameter(32, "Sortable", c.Sortable);
-                    __builder2.AddComponentParameter(33, "Filterable", c.Filterable);
-                    __builder2.AddComponentParameter(34, "Title", GetColumnTitle(c.Property));
-                    __builder2.AddComponentParameter(35, "TextAlign", c.TextAlign);
-                    __builder2.AddComponentParameter(36, "OrderIndex", c.OrderIndex);
-                    __builder2.AddComponentParameter(37, "Visible", c.Visible);
-                    __builder2.AddComponentParameter(38, "MinWidth", c.MinWidth);
-                    __builder2.AddComponentParameter(39, "Width", c.Width);
-                    __builder2.AddComponentParameter(40, "MaxWidth", c.MaxWidth);
-                    __builder2.AddComponentParameter(41, "Reorderable", c.Reorderable);
-                    __builder2.AddComponentParameter(42, "Pickable", c.Pickable);
-                    __builder2.AddComponentParameter(43, "Frozen", c.Frozen);
-                    __builder2.AddComponentParameter(44, "SortOrder", c.SortOrder);
+                    columnsBuilder.OpenComponent<RadzenDataGridColumn<ToolViewModel>>(29);
+                    columnsBuilder.AddComponentParameter(30, "UniqueID", c.UniqueID);
+                    columnsBuilder.AddComponentParameter(31, "Property", c.Property);
+                    columnsBuilder.AddComponentParameter(32, "Sortable", c.Sortable);
+                    columnsBuilder.AddComponentParameter(33, "Filterable", c.Filterable);
+                    columnsBuilder.AddComponentParameter(34, "Title", GetColumnTitle(c.Property));
+                    columnsBuilder.AddComponentParameter(35, "TextAlign", c.TextAlign);
+                    columnsBuilder.AddComponentParameter(36, "OrderIndex", c.OrderIndex);
+                    columnsBuilder.AddComponentParameter(37, "Visible", c.Visible);
+                    columnsBuilder.AddComponentParameter(38, "MinWidth", c.MinWidth);
+                    columnsBuilder.AddComponentParameter(39, "Width", c.Width);
+                    columnsBuilder.AddComponentParameter(40, "MaxWidth", c.MaxWidth);
+                    columnsBuilder.AddComponentParameter(41, "Reorderable", c.Reorderable);
+                    columnsBuilder.AddComponentParameter(42, "Pickable", c.Pickable);
+                    columnsBuilder.AddComponentParameter(43, "Frozen", c.Frozen);
+                    columnsBuilder.AddComponentParameter(44, "SortOrder", c.SortOrder);
                     // Columns are keyed by property name so that reordering or picking columns
                     // keeps each column's component instance instead of reusing it by position.
-                    __builder2.SetKey(c.Property);
-                    __builder2.CloseComponent();
+                    columnsBuilder.SetKey(c.Property);
+                    columnsBuilder.CloseComponent();
                 }
                 foreach (RadzenColumnSettings<ToolViewModel> settings in GridSettings.Columns.Values.FindTemplatedColumns<ToolViewModel>())
                 {
-                    __builder2.OpenComponent<RadzenDataGridColumn<ToolViewModel>>(45);
-                    __builder2.AddComponentParameter(46, "UniqueID", settings.UniqueID);
-                    __builder2.AddComponentParameter(47, "Property", settings.Property);
-                    __builder2.AddComponentParameter(48, "Sortable", settings.Sortable);
-                    __builder2.AddComponentParameter(49, "Filterable", settings.Filterable);
-                    __builder2.AddComponentParameter(50, "Title", GetColumnTitle(settings.Property));
-                    __builder2.AddComponentParameter(51, "TextAlign", settings.TextAlign);
-                    __builder2.AddComponentParameter(52, "OrderIndex", settings.OrderIndex);
-                    __builder2.AddComponentParameter(53, "Visible", settings.Visible);
-                    __builder2.AddComponentParameter(54, "MinWidth", settings.MinWidth);
-                    __builder2.AddComponentParameter(55, "Width", settings.Width);
-                    __builder2.AddComponentParameter(56, "MaxWidth", settings.MaxWidth);
-                    __builder2.AddComponentParameter(57, "Reorderable", settings.Reorderable);
-                    __builder2.AddComponentParameter(58, "Pickable", settings.Pickable);
-                    __builder2.AddComponentParameter(59, "Frozen", settings.Frozen);
-                    __builder2.AddComponentParameter(60, "SortOrder", settings.SortOrder);
-                    __builder2.AddAttribute(61, "Template", (RenderFragment<ToolViewModel>)((data) => (__builder3) =>
+                    columnsBuilder.OpenComponent<RadzenDataGridColumn<ToolViewModel>>(45);
+                    columnsBuilder.AddComponentParameter(46, "UniqueID", settings.UniqueID);
+                    columnsBuilder.AddComponentParameter(47, "Property", settings.Property);
+                    columnsBuilder.AddComponentParameter(48, "Sortable", settings.Sortable);
+                    columnsBuilder.AddComponentParameter(49, "Filterable", settings.Filterable);
+                    columnsBuilder.AddComponentParameter(50, "Title", GetColumnTitle(settings.Property));
+                    columnsBuilder.AddComponentParameter(51, "TextAlign", settings.TextAlign);
+                    columnsBuilder.AddComponentParameter(52, "OrderIndex", settings.OrderIndex);
+                    columnsBuilder.AddComponentParameter(53, "Visible", settings.Visible);
+                    columnsBuilder.AddComponentParameter(54, "MinWidth", settings.MinWidth);
+                    columnsBuilder.AddComponentParameter(55, "Width", settings.Width);
+                    columnsBuilder.AddComponentParameter(56, "MaxWidth", settings.MaxWidth);
+                    columnsBuilder.AddComponentParameter(57, "Reorderable", settings.Reorderable);
+                    columnsBuilder.AddComponentParameter(58, "Pickable", settings.Pickable);
+                    columnsBuilder.AddComponentParameter(59, "Frozen", settings.Frozen);
+                    columnsBuilder.AddComponentParameter(60, "SortOrder", settings.SortOrder);
+                    columnsBuilder.AddAttribute(61, "Template", (RenderFragment<ToolViewModel>)((data) => (templateBuilder) =>
                     {
                         // The settings variable is captured per loop iteration, so each templated
                         // column renders its own template.
-                        __builder3.AddContent(62, settings.Template(data));
+                        templateBuilder.AddContent(62, settings.Template(data));
                     }));
-                    __builder2.SetKey(settings.Property);
-                    __builder2.CloseComponent();
+                    columnsBuilder.SetKey(settings.Property);
+                    columnsBuilder.CloseComponent();
                 }
             }));
-            __builder.AddComponentReferenceCapture(63, (__value) =>
+            __builder.AddComponentReferenceCapture(63, (reference) =>
             {
-                DataGrid = (RadzenDataGrid<ToolViewModel>)__value;
+                DataGrid = (RadzenDataGrid<ToolViewModel>)reference;
             });
             __builder.CloseComponent();
         }

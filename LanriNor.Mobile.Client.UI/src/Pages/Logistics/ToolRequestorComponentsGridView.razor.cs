@@ -49,58 +49,58 @@ public class ToolRequestorComponentsGridView : RadzenGridBaseComponent<ToolReque
             __builder.AddComponentParameter(25, "PickedColumnsChanged", global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<global::Radzen.DataGridPickedColumnsChangedEventArgs<global::LanriNor.Mobile.Client.UI.Models.Logistics.PartViewModel>>(this, OnDataGridPickedColumnsChanged));
             __builder.AddComponentParameter(26, "PageSizeOptions", GridPageSizeOptions);
             __builder.AddComponentParameter(27, "PageSize", (int)(25));
-            __builder.AddAttribute(28, "Columns", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
+            __builder.AddAttribute(28, "Columns", (Microsoft.AspNetCore.Components.RenderFragment)((columnsBuilder) => {
                 // Plain columns are emitted first and templated ones after them. Where a column
                 // actually appears is set by OrderIndex, and SetKey on the property name keeps
                 // each column's identity stable when settings change.
                 foreach (var c in GridSettings.Columns.Values.Where(s => !s.HasTemplate))
                 {
-                    __builder2.OpenComponent<global::Radzen.Blazor.RadzenDataGridColumn<global::LanriNor.Mobile.Client.UI.Models.Logistics.PartViewModel>>(29);
-                    __builder2.AddComponentParameter(30, "UniqueID", (string)(c.UniqueID));
-                    __builder2.AddComponentParameter(31, "Property", (string)(c.Property));
-                    __builder2.AddComponentParameter(32, "Sortable", (bool)(c.Sortable));
-                    __builder2.AddComponentParameter(33, "Filterable", (bool)(c.Filterable));
-                    __builder2.AddComponentParameter(34, "Title", (string)(GetColumnTitle(c.Property)));
-                    __builder2.AddComponentParameter(35, "TextAlign", (global::Radzen.TextAlign)(c.TextAlign));
-                    __builder2.AddComponentParameter(36, "OrderIndex", (int?)(c.OrderIndex));
-                    __builder2.AddComponentParameter(37, "Visible", (bool)(c.Visible));
-                    __builder2.AddComponentParameter(38, "MinWidth", (string)(c.MinWidth));
-                    __builder2.AddComponentParameter(39, "Width", (string)(c.Width));
-                    __builder2.AddComponentParameter(40, "MaxWidth", (string)(c.MaxWidth));
-                    __builder2.AddComponentParameter(41, "Reorderable", (bool)(c.Reorderable));
-                    __builder2.AddComponentParameter(42, "Pickable", (bool)(c.Pickable));
-                    __builder2.AddComponentParameter(43, "Frozen", (bool)(c.Frozen));
-                    __builder2.AddComponentParameter(44, "SortOrder", (global::Radzen.SortOrder?)(c.SortOrder));
-                    __builder2.SetKey(c.Property);
-                    __builder2.CloseComponent();
+                    columnsBuilder.OpenComponent<global::Radzen.Blazor.RadzenDataGridColumn<global::LanriNor.Mobile.Client.UI.Models.Logistics.PartViewModel>>(29);
+                    columnsBuilder.AddComponentParameter(30, "UniqueID", (string)(c.UniqueID));
+                    columnsBuilder.AddComponentParameter(31, "Property", (string)(c.Property));
+                    columnsBuilder.AddComponentParameter(32, "Sortable", (bool)(c.Sortable));
+                    columnsBuilder.AddComponentParameter(33, "Filterable", (bool)(c.Filterable));
+                    columnsBuilder.AddComponentParameter(34, "Title", (string)(GetColumnTitle(c.Property)));
+                    columnsBuilder.AddComponentParameter(35, "TextAlign", (global::Radzen.TextAlign)(c.TextAlign));
+                    columnsBuilder.AddComponentParameter(36, "OrderIndex", (int?)(c.OrderIndex));
+                    columnsBuilder.AddComponentParameter(37, "Visible", (bool)(c.Visible));
+                    columnsBuilder.AddComponentParameter(38, "MinWidth", (string)(c.MinWidth));
+                    columnsBuilder.AddComponentParameter(39, "Width", (string)(c.Width));
+                    columnsBuilder.AddComponentParameter(40, "MaxWidth", (string)(c.MaxWidth));
+                    columnsBuilder.AddComponentParameter(41, "Reorderable", (bool)(c.Reorderable));
+                    columnsBuilder.AddComponentParameter(42, "Pickable", (bool)(c.Pickable));
+                    columnsBuilder.AddComponentParameter(43, "Frozen", (bool)(c.Frozen));
+                    columnsBuilder.AddComponentParameter(44, "SortOrder", (global::Radzen.SortOrder?)(c.SortOrder));
+                    columnsBuilder.SetKey(c.Property);
+                    columnsBuilder.CloseComponent();
                 }
                 foreach (var settings in GridSettings.Columns.Values.FindTemplatedColumns<PartViewModel>())
                 {
-                    __builder2.OpenComponent<global::Radzen.Blazor.RadzenDataGridColumn<global::LanriNor.Mobile.Client.UI.Models.Logistics.PartViewModel>>(45);
-                    __builder2.AddComponentParameter(46, "UniqueID", (string)(settings.UniqueID));
-                    __builder2.AddComponentParameter(47, "Property", (string)(settings.Property));
-                    __builder2.AddComponentParameter(48, "Sortable", (bool)(settings.Sortable));
-                    __builder2.AddComponentParameter(49, "Filterable", (bool)(settings.Filterable));
-                    __builder2.AddComponentParameter(50, "Title", (string)(GetColumnTitle(settings.Property)));
-                    __builder2.AddComponentParameter(51, "TextAlign", (global::Radzen.TextAlign)(settings.TextAlign));
-                    __builder2.AddComponentParameter(52, "OrderIndex", (int?)(settings.OrderIndex));
-                    __builder2.AddComponentParameter(53, "Visible", (bool)(settings.Visible));
-                    __builder2.AddComponentParameter(54, "MinWidth", (string)(settings.MinWidth));
-                    __builder2.AddComponentParameter(55, "Width", (string)(settings.Width));
-                    __builder2.AddComponentParameter(56, "MaxWidth", (string)(settings.MaxWidth));
-                    __builder2.AddComponentParameter(57, "Reorderable", (bool)(settings.Reorderable));
-                    __builder2.AddComponentParameter(58, "Pickable", (bool)(settings.Pickable));
-                    __builder2.AddComponentParameter(59, "Frozen", (bool)(settings.Frozen));
-                    __builder2.AddComponentParameter(60, "SortOrder", (global::Radzen.SortOrder?)(settings.SortOrder));
-                    __builder2.AddAttribute(61, "Template", (Microsoft.AspNetCore.Components.RenderFragment<global::LanriNor.Mobile.Client.UI.Models.Logistics.PartViewModel>)((data) => (__builder3) => {
-                        __builder3.AddContent(62, settings.Template(data));
+                    columnsBuilder.OpenComponent<global::Radzen.Blazor.RadzenDataGridColumn<global::LanriNor.Mobile.Client.UI.Models.Logistics.PartViewModel>>(45);
+                    columnsBuilder.AddComponentParameter(46, "UniqueID", (string)(settings.UniqueID));
+                    columnsBuilder.AddComponentParameter(47, "Property", (string)(settings.Property));
+                    columnsBuilder.AddComponentParameter(48, "Sortable", (bool)(settings.Sortable));
+                    columnsBuilder.AddComponentParameter(49, "Filterable", (bool)(settings.Filterable));
+                    columnsBuilder.AddComponentParameter(50, "Title", (string)(GetColumnTitle(settings.Property)));
+                    columnsBuilder.AddComponentParameter(51, "TextAlign", (global::Radzen.TextAlign)(settings.TextAlign));
+                    columnsBuilder.AddComponentParameter(52, "OrderIndex", (int?)(settings.OrderIndex));
+                    columnsBuilder.AddComponentParameter(53, "Visible", (bool)(settings.Visible));
+                    columnsBuilder.AddComponentParameter(54, "MinWidth", (string)(settings.MinWidth));
+                    columnsBuilder.AddComponentParameter(55, "Width", (string)(settings.Width));
+                    columnsBuilder.AddComponentParameter(56, "MaxWidth", (string)(settings.MaxWidth));
+                    columnsBuilder.AddComponentParameter(57, "Reorderable", (bool)(settings.Reorderable));
+                    columnsBuilder.AddComponentParameter(58, "Pickable", (bool)(settings.Pickable));
+                    columnsBuilder.AddComponentParameter(59, "Frozen", (bool)(settings.Frozen));
+                    columnsBuilder.AddComponentParameter(60, "SortOrder", (global::Radzen.SortOrder?)(settings.SortOrder));
+                    columnsBuilder.AddAttribute(61, "Template", (Microsoft.AspNetCore.Components.RenderFragment<global::LanriNor.Mobile.Client.UI.Models.Logistics.PartViewModel>)((data) => (templateBuilder) => {
+                        templateBuilder.AddContent(62, settings.Template(data));
                     }));
-                    __builder2.SetKey(settings.Property);
-                    __builder2.CloseComponent();
+                    columnsBuilder.SetKey(settings.Property);
+                    columnsBuilder.CloseComponent();
                 }
             }));
-            __builder.AddComponentReferenceCapture(63, (__value) => {
-                DataGrid = (global::Radzen.Blazor.RadzenDataGrid<global::LanriNor.Mobile.Client.UI.Models.Logistics.PartViewModel>)__value;
+            __builder.AddComponentReferenceCapture(63, (reference) => {
+                DataGrid = (global::Radzen.Blazor.RadzenDataGrid<global::LanriNor.Mobile.Client.UI.Models.Logistics.PartViewModel>)reference;
             });
             __builder.CloseComponent();
         }

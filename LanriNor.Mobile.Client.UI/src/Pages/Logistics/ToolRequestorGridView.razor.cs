@@ -115,7 +115,7 @@ public class ToolRequestorGridView : RadzenGridBaseComponent<ToolRequestorGridVi
             }));
             // DataGrid is assigned only after the grid renders, so it stays unset while
             // IsGridInitialized is false.
-            builder.AddComponentReferenceCapture(48, __value => DataGrid = (RadzenDataGrid<RequestedEntry>)__value);
+            builder.AddComponentReferenceCapture(48, reference => DataGrid = (RadzenDataGrid<RequestedEntry>)reference);
             builder.CloseComponent();
         }
     }
@@ -158,7 +158,7 @@ public class ToolRequestorGridView : RadzenGridBaseComponent<ToolRequestorGridVi
                     builder.AddComponentParameter(59, "Value", entry.Amount);
                     // The new value is written straight onto the entry, with no callback to the
                     // parent; the caller sees the change through the shared list.
-                    builder.AddComponentParameter(60, "ValueChanged", EventCallback.Factory.Create<int>(this, __value => entry.Amount = __value));
+                    builder.AddComponentParameter(60, "ValueChanged", EventCallback.Factory.Create<int>(this, value => entry.Amount = value));
                     builder.CloseComponent();
                 };
             };

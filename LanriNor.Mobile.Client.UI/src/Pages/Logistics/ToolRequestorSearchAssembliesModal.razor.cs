@@ -70,7 +70,7 @@ public class ToolRequestorSearchAssembliesModal : WtComponentBase
         builder3.AddComponentParameter(21, "Variant", Variant.Outlined);
         builder3.AddComponentParameter(22, "Margin", Margin.Dense);
         builder3.AddComponentParameter(23, "Value", _searchText);
-        builder3.AddComponentParameter(24, "ValueChanged", EventCallback.Factory.Create<string>(this, __value => _searchText = __value));
+        builder3.AddComponentParameter(24, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _searchText = value));
         builder3.CloseComponent();
       }));
       builder2.CloseComponent();
@@ -112,7 +112,7 @@ public class ToolRequestorSearchAssembliesModal : WtComponentBase
       }));
       builder2.CloseComponent();
     }));
-    builder.AddComponentReferenceCapture(46, __value => _dialog = (global::MudBlazor.MudDialog)__value);
+    builder.AddComponentReferenceCapture(46, reference => _dialog = (global::MudBlazor.MudDialog)reference);
     builder.CloseComponent();
   }
 
