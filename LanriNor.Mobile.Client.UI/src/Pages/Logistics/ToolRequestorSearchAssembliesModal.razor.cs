@@ -41,76 +41,76 @@ public class ToolRequestorSearchAssembliesModal : WtComponentBase
       CloseOnEscapeKey = true,
       BackdropClick = false
     });
-    builder.AddAttribute(4, "TitleContent", (RenderFragment)(builder2 =>
+    builder.AddAttribute(4, "TitleContent", (RenderFragment)(titleContentBuilder =>
     {
-      builder2.OpenComponent<MudText>(5);
-      builder2.AddComponentParameter(6, "Typo", Typo.h6);
-      builder2.AddAttribute(7, "ChildContent", (RenderFragment)(builder3 =>
+      titleContentBuilder.OpenComponent<MudText>(5);
+      titleContentBuilder.AddComponentParameter(6, "Typo", Typo.h6);
+      titleContentBuilder.AddAttribute(7, "ChildContent", (RenderFragment)(textBuilder =>
       {
-        builder3.AddContent(8, (object)Localize[$"{Domain.Localization.Translations.ToolAssemblies_Search_Text}"]);
+        textBuilder.AddContent(8, (object)Localize[$"{Domain.Localization.Translations.ToolAssemblies_Search_Text}"]);
       }));
-      builder2.CloseComponent();
+      titleContentBuilder.CloseComponent();
     }));
-    builder.AddAttribute(9, "DialogContent", (RenderFragment)(builder2 =>
+    builder.AddAttribute(9, "DialogContent", (RenderFragment)(dialogContentBuilder =>
     {
-      builder2.OpenElement(10, "div");
-      builder2.AddAttribute(11, "class", "wtr-dialog-search-row");
-      builder2.OpenElement(12, "div");
-      builder2.AddAttribute(13, "class", "wtr-dialog-search-field");
-      builder2.OpenComponent<MudTooltip>(14);
-      builder2.AddComponentParameter(15, "Text", (string)Localize[$"{Domain.Localization.Translations.Assemblies_Search_Tooltip}"]);
-      builder2.AddAttribute(16, "ChildContent", (RenderFragment)(builder3 =>
+      dialogContentBuilder.OpenElement(10, "div");
+      dialogContentBuilder.AddAttribute(11, "class", "wtr-dialog-search-row");
+      dialogContentBuilder.OpenElement(12, "div");
+      dialogContentBuilder.AddAttribute(13, "class", "wtr-dialog-search-field");
+      dialogContentBuilder.OpenComponent<MudTooltip>(14);
+      dialogContentBuilder.AddComponentParameter(15, "Text", (string)Localize[$"{Domain.Localization.Translations.Assemblies_Search_Tooltip}"]);
+      dialogContentBuilder.AddAttribute(16, "ChildContent", (RenderFragment)(tooltipBuilder =>
       {
-        builder3.OpenComponent<MudTextField<string>>(17);
-        builder3.AddComponentParameter(18, "Placeholder", (string)Localize[$"{Domain.Localization.Translations.Assemblies_Search_Placeholder}"]);
-        builder3.AddComponentParameter(19, "Clearable", true);
+        tooltipBuilder.OpenComponent<MudTextField<string>>(17);
+        tooltipBuilder.AddComponentParameter(18, "Placeholder", (string)Localize[$"{Domain.Localization.Translations.Assemblies_Search_Placeholder}"]);
+        tooltipBuilder.AddComponentParameter(19, "Clearable", true);
         // With Immediate set, _searchText updates on every keystroke, so the grid receives each
         // change at once.
-        builder3.AddComponentParameter(20, "Immediate", true);
-        builder3.AddComponentParameter(21, "Variant", Variant.Outlined);
-        builder3.AddComponentParameter(22, "Margin", Margin.Dense);
-        builder3.AddComponentParameter(23, "Value", _searchText);
-        builder3.AddComponentParameter(24, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _searchText = value));
-        builder3.CloseComponent();
+        tooltipBuilder.AddComponentParameter(20, "Immediate", true);
+        tooltipBuilder.AddComponentParameter(21, "Variant", Variant.Outlined);
+        tooltipBuilder.AddComponentParameter(22, "Margin", Margin.Dense);
+        tooltipBuilder.AddComponentParameter(23, "Value", _searchText);
+        tooltipBuilder.AddComponentParameter(24, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _searchText = value));
+        tooltipBuilder.CloseComponent();
       }));
-      builder2.CloseComponent();
-      builder2.CloseElement();
-      builder2.AddMarkupContent(25, "\n            ");
-      builder2.OpenElement(26, "div");
-      builder2.AddAttribute(27, "class", "wtr-dialog-search-hint");
-      builder2.OpenComponent<MudText>(28);
-      builder2.AddComponentParameter(29, "Typo", Typo.body2);
-      builder2.AddAttribute(30, "ChildContent", (RenderFragment)(builder3 =>
+      dialogContentBuilder.CloseComponent();
+      dialogContentBuilder.CloseElement();
+      dialogContentBuilder.AddMarkupContent(25, "\n            ");
+      dialogContentBuilder.OpenElement(26, "div");
+      dialogContentBuilder.AddAttribute(27, "class", "wtr-dialog-search-hint");
+      dialogContentBuilder.OpenComponent<MudText>(28);
+      dialogContentBuilder.AddComponentParameter(29, "Typo", Typo.body2);
+      dialogContentBuilder.AddAttribute(30, "ChildContent", (RenderFragment)(textBuilder =>
       {
-        builder3.AddContent(31, (object)Localize[$"{Domain.Localization.Translations.General_AutoSearchMin_Text}"]);
+        textBuilder.AddContent(31, (object)Localize[$"{Domain.Localization.Translations.General_AutoSearchMin_Text}"]);
       }));
-      builder2.CloseComponent();
-      builder2.CloseElement();
-      builder2.CloseElement();
-      builder2.AddMarkupContent(32, "\n        ");
-      builder2.OpenElement(33, "div");
+      dialogContentBuilder.CloseComponent();
+      dialogContentBuilder.CloseElement();
+      dialogContentBuilder.CloseElement();
+      dialogContentBuilder.AddMarkupContent(32, "\n        ");
+      dialogContentBuilder.OpenElement(33, "div");
       // The grid gets this id as GridParentId so it can find its container element.
-      builder2.AddAttribute(34, "id", _gridParentId);
-      builder2.AddAttribute(35, "class", "wtr-dialog-grid-row");
-      builder2.OpenComponent<ToolRequestorAssembliesGridView>(36);
-      builder2.AddComponentParameter(37, "GridParentId", _gridParentId);
+      dialogContentBuilder.AddAttribute(34, "id", _gridParentId);
+      dialogContentBuilder.AddAttribute(35, "class", "wtr-dialog-grid-row");
+      dialogContentBuilder.OpenComponent<ToolRequestorAssembliesGridView>(36);
+      dialogContentBuilder.AddComponentParameter(37, "GridParentId", _gridParentId);
       // Search text goes down as a parameter, and the grid child applies the minimum-length hint
       // shown above.
-      builder2.AddComponentParameter(38, "SearchTextValue", _searchText);
-      builder2.AddComponentParameter(39, "OnAddAssembly", EventCallback.Factory.Create<Tool>(this, HandleAddAssembly));
-      builder2.CloseComponent();
-      builder2.CloseElement();
+      dialogContentBuilder.AddComponentParameter(38, "SearchTextValue", _searchText);
+      dialogContentBuilder.AddComponentParameter(39, "OnAddAssembly", EventCallback.Factory.Create<Tool>(this, HandleAddAssembly));
+      dialogContentBuilder.CloseComponent();
+      dialogContentBuilder.CloseElement();
     }));
-    builder.AddAttribute(40, "DialogActions", (RenderFragment)(builder2 =>
+    builder.AddAttribute(40, "DialogActions", (RenderFragment)(dialogActionsBuilder =>
     {
-      builder2.OpenComponent<MudButton>(41);
-      builder2.AddComponentParameter(42, "Variant", Variant.Outlined);
-      builder2.AddComponentParameter(43, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, HandleClose));
-      builder2.AddAttribute(44, "ChildContent", (RenderFragment)(builder3 =>
+      dialogActionsBuilder.OpenComponent<MudButton>(41);
+      dialogActionsBuilder.AddComponentParameter(42, "Variant", Variant.Outlined);
+      dialogActionsBuilder.AddComponentParameter(43, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, HandleClose));
+      dialogActionsBuilder.AddAttribute(44, "ChildContent", (RenderFragment)(buttonBuilder =>
       {
-        builder3.AddContent(45, (object)Localize[$"{Domain.Localization.Translations.Jobs_Close_Button}"]);
+        buttonBuilder.AddContent(45, (object)Localize[$"{Domain.Localization.Translations.Jobs_Close_Button}"]);
       }));
-      builder2.CloseComponent();
+      dialogActionsBuilder.CloseComponent();
     }));
     builder.AddComponentReferenceCapture(46, reference => _dialog = (global::MudBlazor.MudDialog)reference);
     builder.CloseComponent();
