@@ -8,6 +8,7 @@ using System.Security.Cryptography.X509Certificates;
 using LanriNor.Mobile.Client.Components;
 using LanriNor.Mobile.Client.Domain.Localization;
 using LanriNor.Mobile.Client.Starter.Application.Data;
+using LanriNor.Mobile.Shared;
 using LanriNor.Mobile.Shared.Infrastructure;
 
 namespace LanriNor.Mobile.Client.Starter.Components.CertificateAdmin;
@@ -199,7 +200,7 @@ public class CertificateComponent : ComponentBase
     /// without regard to case.
     /// </summary>
     private static IEnumerable<X509Certificate2> Certificates =>
-        CertificateAccess.GetAllFromStore(StoreName.My, StoreLocation.LocalMachine).Where(c => !string.Equals(c.FriendlyName, "LanriNor Mobile", StringComparison.OrdinalIgnoreCase));
+        CertificateAccess.GetAllFromStore(StoreName.My, StoreLocation.LocalMachine).Where(c => !string.Equals(c.FriendlyName, SysConsts.LanriNorMobileCertificateName, StringComparison.OrdinalIgnoreCase));
 
     private bool IsCertificateSelectionError { get; set; } = false;
 
