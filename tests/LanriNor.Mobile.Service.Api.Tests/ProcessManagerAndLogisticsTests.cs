@@ -27,8 +27,8 @@ public class ProcessManagerAndLogisticsTests(ServiceApp app)
     private static async Task<JsonElement> Send(HttpClient client, HttpMethod method, string path, object body) =>
         await Json(await client.SendAsync(new HttpRequestMessage(method, Api + path) { Content = JsonContent.Create(body) }));
 
-    private static object Booking(int part, int type, int from, int to, int value, int? addressNr = null, float? price = null) =>
-        new { partId = part, actionTypeNr = type, accountNrFrom = from, accountNrTo = to, value, userName = "Admin", text = Tag, addressNr, price };
+    private static object Booking(int part, int type, int from, int to, int value, int? addressNr = null, float? price = null, int? commissionNr = null) =>
+        new { partId = part, actionTypeNr = type, accountNrFrom = from, accountNrTo = to, value, userName = "Admin", text = Tag, addressNr, price, commissionNr };
 
     private static async Task<int> CostCenterAsync(HttpClient client, int type, string caption) =>
         (await Send(client, HttpMethod.Post, "CostCenters", new { accountTypeNr = type, caption = caption + Tag, siteNr = 1 })).GetInt32();
@@ -128,6 +128,12 @@ public class ProcessManagerAndLogisticsTests(ServiceApp app)
         var batch = await client.PostAsJsonAsync(Api + "Actions", new[] { Booking(7001, 1, stock, machine, 1), Booking(7001, 11, stock, scrap, 10_000) });
         Assert.Contains("StockIsTooLow", await batch.Content.ReadAsStringAsync());
         Assert.Equal(5, (await Get(client, $"Logistics/Account/{machine}/Available?partIds=7001"))[0].GetProperty("value").GetInt32());
+
+        // A receipt on commission 7001 lowers the debit of its order, which stays in the order's own transaction.
+        var orders = await CostCenterAsync(client, 3, "BOrders ");
+        var order = (await Send(client, HttpMethod.Post, "Actions/transaction", Booking(7002, 3, machine, orders, 5, commissionNr: 7001))).GetProperty("tid").GetInt32();
+        await Send(client, HttpMethod.Post, "Actions/transaction", Booking(7002, 4, orders, stock, 2, commissionNr: 7001));
+        Assert.Equal(3, Assert.Single((await Get(client, $"Actions?$filter=Tid eq {order} and ActionTypeNr eq 3")).GetProperty("value").EnumerateArray()).GetProperty("debit").GetInt32());
     }
 
     [Fact]

@@ -640,7 +640,7 @@ internal class TransactionService : InfrastructureBase, ITransactionService
 
     private async Task ApplyActionMappingAsync(Action action, Domain.Models.Actions.Action a, Domain.Models.Logistics.Tid tid, CancellationToken cancellationToken)
     {
-        action.Tid = tid;
+        action.Tid = a.Nr is null ? tid : a.TID;
         action.CommissionNr = a.CommissionNr;
         action.AddressNr = a.OrderInfo?.AddressNr;
         action.PartId = (int)a.PartNr;
