@@ -109,8 +109,8 @@ namespace LanriNor.Mobile.Client.Starter
 
         /// <summary>
         /// Process.Start with a bare URL fails when UseShellExecute is false, which is the .NET
-        /// Core default. In that case a platform launcher is used instead. On any other OS nothing
-        /// is opened.
+        /// Core default. In that case a platform launcher is used instead. On any other OS, or on
+        /// Linux without xdg-open, nothing is opened and the server runs on.
         /// </summary>
         private static void OpenBrowser(string url)
         {
@@ -126,7 +126,13 @@ namespace LanriNor.Mobile.Client.Starter
                 }
                 else if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux))
                 {
-                    Process.Start("xdg-open", url);
+                    try
+                    {
+                        Process.Start("xdg-open", url);
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
                 else if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX))
                 {

@@ -165,6 +165,25 @@ public class StarterTests
     }
 
     [Fact]
+    public async Task Starter_ServesWhereNoBrowserLauncherIsInstalled()
+    {
+        var info = new ProcessStartInfo(Path.ChangeExtension(typeof(ServerUtils).Assembly.Location, null)) { RedirectStandardOutput = true, RedirectStandardInput = true };
+        info.Environment["PATH"] = Directory.CreateTempSubdirectory().FullName;
+        using var starter = Process.Start(info)!;
+        try
+        {
+            string? line;
+            while ((line = await starter.StandardOutput.ReadLineAsync()) is not null && !line.Contains("Now listening on: ")) { }
+            using var http = new HttpClient();
+            Assert.Contains("\"Release Notes\"", await http.GetStringAsync(line![line.IndexOf("http")..] + "/docs/tree.json"));
+        }
+        finally
+        {
+            starter.Kill(entireProcessTree: true);
+        }
+    }
+
+    [Fact]
     public void DocsTree_ShipsTheReleaseNotesAndTheStarterHelpPage()
     {
         var tree = DocRootNode.LoadFromFile(ServerUtils.DocTreeFile);
