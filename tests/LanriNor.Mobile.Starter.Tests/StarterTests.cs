@@ -2,6 +2,7 @@ using System.Diagnostics;
 using System.IO.Pipes;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -44,6 +45,28 @@ public class StarterTests
         Assert.False(cut.Instance.Validate());
         cut.WaitForAssertion(() => Assert.Contains($"In use: 127.0.0.1:{busyPort}", cut.Markup));
         Assert.Equal(PortVerdict.InvalidHostOrPort, KestrelPortProbe.Check("127.0.0.1", 0).Verdict);
+    }
+
+    [Fact]
+    public void LogView_IsLetGoByTheLogOnceRemoved()
+    {
+        var logEvents = new LogEvents();
+        var view = RenderAndRemove();
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        GC.Collect();
+
+        Assert.False(view.IsAlive);
+        GC.KeepAlive(logEvents);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        WeakReference RenderAndRemove()
+        {
+            using var ctx = new BunitContext();
+            ctx.Services.AddLocalization();
+            ctx.Services.AddSingleton<ILogEvents>(logEvents);
+            return new WeakReference(ctx.Render<LogView>().Instance);
+        }
     }
 
     [Fact]

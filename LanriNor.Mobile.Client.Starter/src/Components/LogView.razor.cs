@@ -5,7 +5,7 @@ using LanriNor.Mobile.Client.Starter.Application.Events;
 
 namespace LanriNor.Mobile.Client.Starter.Components;
 
-public partial class LogView
+public partial class LogView : IDisposable
 {
     [Inject]
     private ILogEvents LogEvents { get; set; } = default!;
@@ -15,13 +15,15 @@ public partial class LogView
 
     private readonly List<string> _messages = [];
 
+    private EventHandler<LogDataEventArgs>? _onLogEvent;
+
     /// <inheritdoc />
     protected override void OnAfterRender(bool firstRender)
     {
         if (firstRender)
         {
-            // Subscribes only once, after the first render.
-            LogEvents.LogEvent += (sender, args) =>
+            // Subscribes only once, after the first render; Dispose unsubscribes.
+            LogEvents.LogEvent += _onLogEvent = (sender, args) =>
             {
                 var entry = DateTime.Now.ToString("yy-MM-dd HH:mm:sss") + " " + (args.Message ?? string.Empty);
 
@@ -48,5 +50,10 @@ public partial class LogView
     private void ClearLog()
     {
         _messages.Clear();
+    }
+
+    public void Dispose()
+    {
+        LogEvents.LogEvent -= _onLogEvent;
     }
 }
