@@ -215,5 +215,14 @@ public class StarterTests
         var help = tree.Children.Single(n => n.Id == "e9e337d47665afee00c64e3c6312ff9fe16796d1");
         Assert.Contains("id=\"selfhoststatus\"", File.ReadAllText(Path.Combine(ServerUtils.ServerDir, "wwwroot", "Docs", help.LangUrls["en"])));
         Assert.True(File.Exists(ServerUtils.HowToUseIISPdfFile));
+
+        var dir = Directory.CreateTempSubdirectory().FullName;
+        Directory.CreateDirectory(Path.Combine(dir, "Guide"));
+        foreach (var name in new[] { "index.md", "index.en.md", "notes.md", "notes.en.md" })
+            File.WriteAllText(Path.Combine(dir, "Guide", name), "# Guide");
+        var built = new DocRootNode();
+        built.LoadFromDirectoryStructure(dir);
+        Assert.Equal("Guide/index.en.md", built.Children.Single().LangUrls.Single().Value);
+        Assert.Equal("Guide/notes.en.md", built.Children.Single().Children.Single().LangUrls.Single().Value);
     }
 }

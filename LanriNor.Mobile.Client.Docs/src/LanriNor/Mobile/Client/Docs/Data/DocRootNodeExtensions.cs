@@ -106,9 +106,9 @@ public static partial class DocRootNodeExtensions
     private static void ListFolder(List<DocTreeNode> containerCollection, List<DocTreeNode> parents, string folderName)
     {
         // Any folder whose path ends in "assets" is skipped, and subfolders are visited in ordinal
-        // path order.
+        // path order. Only markdown files named "<name>.<language>.md" are read.
         var folders = Directory.GetDirectories(folderName).Where(x => !x.EndsWith("assets")).OrderBy(x => x).ToArray();
-        var allFiles = Directory.GetFiles(folderName).Where(x => Path.GetFileName(x).EndsWith(".md")).ToArray();
+        var allFiles = Directory.GetFiles(folderName).Where(x => Path.GetFileName(x).EndsWith(".md") && Path.GetFileNameWithoutExtension(x).Contains('.')).ToArray();
         var indexFiles = allFiles.Where(x => Path.GetFileName(x).StartsWith("index.")).ToArray();
         var pageFiles = allFiles.Where(x => !Path.GetFileName(x).StartsWith("index.")).ToArray();
 
@@ -218,8 +218,8 @@ public static partial class DocRootNodeExtensions
         foreach (var file in files)
         {
             var fileNameExt = Path.GetFileNameWithoutExtension(file);
-            // The part after the last dot is the lower-cased language; a file name with no dot
-            // would fail on the next line.
+            // The part after the last dot is the lower-cased language; ListFolder passes only
+            // names that have one.
             var language = fileNameExt[(fileNameExt.LastIndexOf('.') + 1)..].ToLower();
             fileNameExt = fileNameExt[..fileNameExt.LastIndexOf('.')];
             // Files of one page in several languages are grouped under the shared base name, e.g.
