@@ -70,6 +70,21 @@ public class StarterTests
     }
 
     [Fact]
+    public async Task LogView_ShowsPublishedLinesUntilCleared()
+    {
+        await using var ctx = new BunitContext();
+        ctx.Services.AddLocalization();
+        ctx.Services.AddSingleton<ILogEvents, LogEvents>();
+        var cut = ctx.Render<LogView>();
+
+        ctx.Services.GetRequiredService<ILogEvents>().Publish("[SYS] API service state: Started");
+        cut.WaitForAssertion(() => Assert.EndsWith("[SYS] API service state: Started", cut.Find(".log-view-item").TextContent));
+        cut.Find(".log-view-clear-button-hover").Click();
+
+        Assert.Empty(cut.FindAll(".log-view-item"));
+    }
+
+    [Fact]
     public void SystemSettingsValidator_PassesDefaultsAndListsEveryBadValue()
     {
         var validator = new SystemSettingsValidator();
