@@ -74,8 +74,10 @@ public class DashboardsConfigAndNotificationsTests(ServiceApp app)
         await admin.PostAsJsonAsync(V1 + $"Config/share/{key}", new { data = "one" });
         await admin.PostAsJsonAsync(V1 + $"Config/share/{key}", new { data = "two" });
         Assert.Equal("two", await admin.GetFromJsonAsync<string>(V1 + $"Config/share/{key}"));
+        await admin.PostAsJsonAsync(V1 + $"Config/me/{key}", new { data = "mine" });
         (await admin.DeleteAsync(V1 + $"Config/{key}/bykey")).EnsureSuccessStatusCode();
         Assert.Equal(HttpStatusCode.NotFound, (await admin.GetAsync(V1 + $"Config/share/{key}")).StatusCode);
+        Assert.Equal(HttpStatusCode.NotFound, (await admin.GetAsync(V1 + $"Config/me/{key}")).StatusCode);
 
         (await admin.PostAsJsonAsync(V1 + "CustomData", new { cnamespace = key, cname = "c", valC = "a" })).EnsureSuccessStatusCode();
         var nr = (await JsonAsync(admin, V1 + $"CustomData?$filter=Cnamespace eq '{key}'")).GetProperty("value")[0].GetProperty("nr").GetInt32();

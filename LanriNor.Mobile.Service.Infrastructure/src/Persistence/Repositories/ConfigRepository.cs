@@ -113,15 +113,14 @@ internal class ConfigRepository(WTRmpDbContext wtWebContext) : IConfigRepository
     }
 
     /// <summary>
-    /// Matches on label alone, across system and user rows, so the same label stored for several
-    /// users makes the single-row lookup fail.
+    /// Matches on label alone, so every system and user row stored under the label is removed.
     /// </summary>
     public async Task<ErrorOr.ErrorOr<ErrorOr.Deleted>> DeleteConfigAsync(string key, CancellationToken cancellationToken = default)
     {
-        return await _wtWebContext.UserDatas.SingleOrErrorAsync(x => x.Label == key, cancellationToken: cancellationToken)
+        return await _wtWebContext.UserDatas.FirstOrErrorAsync(x => x.Label == key, cancellationToken: cancellationToken)
                                             .ThenAsync(async (userData) =>
                                             {
-                                                _wtWebContext.UserDatas.Remove(userData);
+                                                _wtWebContext.UserDatas.RemoveRange(await _wtWebContext.UserDatas.Where(x => x.Label == key).ToListAsync(cancellationToken));
                                                 await _wtWebContext.SaveChangesAsync(cancellationToken);
                                                 return ErrorOr.Result.Deleted;
                                             });
