@@ -41,5 +41,11 @@ public class ClientHostingTests(ServiceApp app)
         var home = await client.GetStringAsync("/light/");
         Assert.DoesNotContain("id=\"loginForm\"", home);
         Assert.Contains("action=\"/api/logout\"", home);
+
+        // A page of another site may not read the signed-in user's API responses.
+        using var fromOtherSite = new HttpRequestMessage(HttpMethod.Get, "/api/wt/v1/Account") { Headers = { { "Origin", "http://other.example" } } };
+        var account = await client.SendAsync(fromOtherSite);
+        Assert.Equal(HttpStatusCode.OK, account.StatusCode);
+        Assert.False(account.Headers.Contains("Access-Control-Allow-Credentials"));
     }
 }

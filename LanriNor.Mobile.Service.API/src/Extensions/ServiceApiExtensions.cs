@@ -83,7 +83,9 @@ internal static class ServiceApiExtensions
         {
             options.AddDefaultPolicy(policy =>
             {
-                policy.SetIsOriginAllowed(_ => true)
+                // The client is served from this service's own origin; other sites get credentialed
+                // access only when listed in AppSettings:TrustedOrigins.
+                policy.WithOrigins(configuration.GetSection("AppSettings:TrustedOrigins").Get<string[]>() ?? [])
                     .AllowAnyHeader()
                     .AllowAnyMethod()
                     .AllowCredentials()
