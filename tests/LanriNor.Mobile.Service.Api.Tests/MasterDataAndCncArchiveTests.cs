@@ -177,6 +177,7 @@ public class MasterDataAndCncArchiveTests(ServiceApp app)
         var fileNr = await FirstIntAsync(admin, $"NcFiles?$filter=FileName eq '{Unique}.nc'", "Nr");
         Assert.Equal(HttpStatusCode.OK, await SendAsync(admin, HttpMethod.Put, $"NcFiles/{fileNr}", new { content = Convert.ToBase64String("G2 X5"u8), rcState = 2 }));
         Assert.Equal("G2 X5", await admin.GetStringAsync(Api + $"NcFiles/{fileNr}/Content"));
+        Assert.Equal("G1 X1", await File.ReadAllTextAsync(Path.Combine(UserFolders.FileServerDir, "nc", $"{Unique}-001.nc")));
         Assert.Equal(2, (await GetJsonAsync(admin, $"NcFiles/{fileNr}?$select=Revision")).GetProperty("Revision").GetInt32());
         Assert.Equal("a;b", await admin.GetStringAsync(Api + "NcFolders/6001/specialFunction"));
         Assert.Equal("a;b", await (await admin.PostAsync(Api + "NcFolder/6001/specialFunction", null)).Content.ReadAsStringAsync());

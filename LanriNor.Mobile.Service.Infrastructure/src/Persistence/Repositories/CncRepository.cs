@@ -115,17 +115,17 @@ namespace LanriNor.Mobile.Service.Infrastructure.Persistence.Repositories
 
             _wtDataContext.Entry(file).State = EntityState.Modified;
 
+            if (payload.RCState.HasValue)
+            {
+                await ApplyRcStateChangeAsync(ncfolderFileObject, file, nr, userName, payload, cancellationToken);
+            }
+
             if (payload.Content is not null)
             {
                 ErrorOr<Success> writeResult =
                     await WriteNcFileContentAsync(ncfolderFileObject, file, payload.Content, cancellationToken);
                 if (writeResult.IsError)
                     return writeResult.Errors;
-            }
-
-            if (payload.RCState.HasValue)
-            {
-                await ApplyRcStateChangeAsync(ncfolderFileObject, file, nr, userName, payload, cancellationToken);
             }
 
             _ = await _wtDataContext.SaveChangesAsync(cancellationToken);
