@@ -1,6 +1,9 @@
 using System.Net;
 using System.Net.Http.Json;
 using System.Text.Json;
+using Bunit;
+using LanriNor.Mobile.Client.UI.Components;
+using MudBlazor;
 using LanriNor.Mobile.Shared.Settings;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
@@ -123,6 +126,15 @@ public class MasterDataAndCncArchiveTests(ServiceApp app)
         Assert.Equal(HttpStatusCode.NoContent, await SendAsync(admin, HttpMethod.Post, "ClassGroups3S", new { name = "c" + Unique, classGroup2Nr = group2 }));
         Assert.Equal(HttpStatusCode.NoContent, await SendAsync(admin, HttpMethod.Put, "ClassGroups1S", new { nr = group1, name = "G1-" + Unique }));
         Assert.Equal(HttpStatusCode.Conflict, await SendAsync(admin, HttpMethod.Post, "ClassGroups1S", new { name = "g1-" + Unique }));
+
+        // The client's class picker keeps a preselected class when its dialog is opened and cancelled.
+        await using var ctx = await app.ClientAsync();
+        var dialogs = ctx.Render<MudDialogProvider>();
+        var picker = ctx.Render<SelectClass>();
+        await picker.InvokeAsync(async () => await picker.Instance.SetClass(await FirstIntAsync(admin, $"ClassGroups3S?$filter=Name eq 'c{Unique}'", "Nr")));
+        picker.Find("button").Click();
+        dialogs.WaitForElements("button").Single(b => b.TextContent.Trim() == "Cancel").Click();
+        Assert.Equal(("c" + Unique, "display: visible; margin-left: -10px;"), (picker.Find("button").TextContent.Trim(), picker.FindAll("button")[1].GetAttribute("style")));
         Assert.Equal(HttpStatusCode.NoContent, await SendAsync(admin, HttpMethod.Delete, $"ClassGroups1S/{group1}"));
         Assert.Equal(0, (await GetJsonAsync(admin, $"ClassGroups3S?$filter=Name eq 'c{Unique}'")).GetProperty("value").GetArrayLength());
     }

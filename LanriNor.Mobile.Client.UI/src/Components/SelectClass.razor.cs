@@ -102,7 +102,7 @@ namespace LanriNor.Mobile.Client.UI.Components
         private void HandleClassClose()
         {
             // Fires when the dialog closes without a choice: Cancel, the close button or Escape.
-            // It clears the loaded lists and the pending selection, but the button title is left
+            // It clears the loaded lists, but the selected class and the button title are left
             // alone.
             _dialog?.CloseAsync();
             _classSelectionVisible = false;
@@ -110,8 +110,6 @@ namespace LanriNor.Mobile.Client.UI.Components
             _classGroups1.Clear();
             _classGroups2.Clear();
             _classes.Clear();
-            _classSelectedNr = 0;
-            _classSelectedName = "";
         }
 
         // SELECT ////////////////////////////////
