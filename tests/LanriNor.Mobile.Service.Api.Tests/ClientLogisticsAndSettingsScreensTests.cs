@@ -100,6 +100,13 @@ public class ClientLogisticsAndSettingsScreensTests(ServiceApp app)
         Assert.NotEmpty(jobs.Value!);
         Assert.All(jobs.Value!, j => Assert.True(j.OrderNo.StartsWith("A-700") && j.StatusNavigation.Caption != null));
         Assert.Equal(jobs.Value!.Count(), jobs.Count);
+
+        // Two column filters of the grid, an order number (one of two) and a quantity: only jobs that match both.
+        var filtered = await ctx.Services.GetRequiredService<IProcessApi>().GetJobsAsync(new JobsRequest(null, [], 7001), new LoadDataArgs { Filters = [
+            new FilterDescriptor { Property = "OrderNo", FilterOperator = FilterOperator.Contains, FilterValue = "A-7001",
+                LogicalFilterOperator = LogicalFilterOperator.Or, SecondFilterOperator = FilterOperator.Contains, SecondFilterValue = "A-7002" },
+            new FilterDescriptor { Property = "Qty", FilterOperator = FilterOperator.Equals, FilterValue = 1 }] }.CreateODataRequest());
+        Assert.All(filtered.Value.Value!, j => Assert.Equal(1, j.Qty));
     }
 
     [Fact]

@@ -73,7 +73,7 @@ namespace LanriNor.Mobile.Client.UI.Models;
         public static ODataRequest CreateODataRequest(
             this LoadDataArgs args,
             Dictionary<string, string>? fieldNameMappings = null,
-            Radzen.LogicalFilterOperator logicalFilterOperator = Radzen.LogicalFilterOperator.Or)
+            Radzen.LogicalFilterOperator logicalFilterOperator = Radzen.LogicalFilterOperator.And)
         {
             var multipleOrderings = new List<MultipleOrdering>();
 
@@ -117,8 +117,8 @@ namespace LanriNor.Mobile.Client.UI.Models;
                         if (!string.IsNullOrWhiteSpace(secondFilterValue))
                         {
                             // Closes the first condition before the logical operator. A column
-                            // with both values gives "(A eq 'x') and (A ne 'y') ". With only the
-                            // second value it gives "(A ne 'y') ".
+                            // with both values gives "((A eq 'x') and (A ne 'y')) ". With only the
+                            // second value it gives "((A ne 'y')) ".
                             if (complexFilter.Length > 0)
                                 complexFilter.Append($") {x.LogicalFilterOperator.ToString().ToLower()} ");
 
@@ -129,10 +129,10 @@ namespace LanriNor.Mobile.Client.UI.Models;
                     }
 
                     if (complexFilter.Length > 0)
-                        complexFilter.Append(") ");
+                        complexFilter.Insert(0, '(').Append(")) ");
 
                     // Conditions from different columns are joined with logicalFilterOperator,
-                    // " or " unless the caller passes And.
+                    // " and " unless the caller passes Or.
                     if (filter.Length > 0 && complexFilter.Length > 0)
                         filter.Append($" {logicalFilterOperator.ToString().ToLower()} ");
 
