@@ -64,12 +64,15 @@ public class ClientLogisticsAndSettingsScreensTests(ServiceApp app)
         var (orders, stock) = (await CostCenterAsync(3, "BaOrders "), await CostCenterAsync(1, "BaStock "));
         var supplier = await PostAsync("Suppliers", new { caption = "BaSupplier " + Tag, address = "Road 7" });
         await PostAsync("Actions/transaction", new { partId = 7002, actionTypeNr = 4, accountNrFrom = orders, accountNrTo = stock, value = 3, userName = "Admin", text = Tag, addressNr = supplier, price = 7f });
+        await PostAsync("Actions/transaction", new { partId = 7002, actionTypeNr = 11, accountNrFrom = stock, accountNrTo = await CostCenterAsync(5, "BaOut "), value = 1, userName = "Admin", text = Tag, addressNr = supplier, price = 2.5f });
         using var ctx = await app.ClientAsync();
         await Task.Delay(1000); // the page asks up to now, sent in whole seconds
 
         var page = ctx.Render<BookingAnalysis>();
 
         page.WaitForAssertion(() => Assert.Matches($"(?s)BaSupplier {Tag}.*>21<", page.Markup), TimeSpan.FromSeconds(20));
+        // The month's expense is drawn on the first day of that month.
+        Assert.Contains($"title=\"{new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)}: {2.5f}\"", page.Markup);
     }
 
     [Fact]

@@ -66,14 +66,14 @@ public partial class BookingAnalysis : WtComponentBase
                         new() { Sum = 11, Date = DateTime.Now.AddDays(6) },
                         new() { Sum = 19, Date = DateTime.Now.AddDays(5) },
                     };
-                    // Every loaded value gets the same fixed timestamp. The chart truncates dates
-                    // to the day, so all loaded points share one argument.
+                    // Each loaded value is drawn on the first day of its month; the service labels
+                    // the months "MM/yy".
                     foreach (KeyValuePair<string, string> consumptionForAllCostCenter in getExpensePerMonthDictionary)
                     {
                         _consumption.Add(new ConsumptionForAllCostCenters()
                         {
                             Sum = float.Parse(consumptionForAllCostCenter.Value, CultureInfo.InvariantCulture),
-                            Date = DateTime.Parse("04.01.2024 08:31:10")
+                            Date = DateTime.ParseExact(consumptionForAllCostCenter.Key, "MM/yy", CultureInfo.InvariantCulture)
                         });
                     }
                     // The sample list is not in date order (day 6 comes before day 5), so the list
