@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Net.Http.Json;
 using Bunit;
 using LanriNor.Mobile.Client.Application.Features;
@@ -67,12 +68,14 @@ public class ClientLogisticsAndSettingsScreensTests(ServiceApp app)
         await PostAsync("Actions/transaction", new { partId = 7002, actionTypeNr = 11, accountNrFrom = stock, accountNrTo = await CostCenterAsync(5, "BaOut "), value = 1, userName = "Admin", text = Tag, addressNr = supplier, price = 2.5f });
         using var ctx = await app.ClientAsync();
         await Task.Delay(1000); // the page asks up to now, sent in whole seconds
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("fr-FR"); // a device that writes 2,5
 
         var page = ctx.Render<BookingAnalysis>();
 
         page.WaitForAssertion(() => Assert.Matches($"(?s)BaSupplier {Tag}.*>21<", page.Markup), TimeSpan.FromSeconds(20));
         // The month's expense is drawn on the first day of that month.
         Assert.Contains($"title=\"{new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1)}: {2.5f}\"", page.Markup);
+        Assert.Contains($"title=\"7002 MID-7002: {2.5f}\"", page.Markup);
     }
 
     [Fact]

@@ -104,7 +104,7 @@ public partial class BookingAnalysis : WtComponentBase
                     {
                         // Only positive values are added; zero and negative entries are dropped
                         // from the chart.
-                        if (float.Parse(expensePerPart.Value) > 0)
+                        if (float.Parse(expensePerPart.Value, CultureInfo.InvariantCulture) > 0)
                         {
                             _topBookings.Add(new TopBookings()
                             {
