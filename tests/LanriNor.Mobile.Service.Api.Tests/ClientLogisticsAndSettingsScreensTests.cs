@@ -47,9 +47,12 @@ public class ClientLogisticsAndSettingsScreensTests(ServiceApp app)
         Assert.Equal(1, page.Count);
         Assert.Equal("WP-7001", Assert.Single(page.Value!).Part!.Uid);
 
-        // The grid's column filters: a start date, and a description with only the second value set.
+        // The grid's column filters, on a device that writes 2,5: a start date, the price (the part's 2.5),
+        // and a description with only the second value set.
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("fr-FR");
         var filter = new LoadDataArgs { Filters = [
             new FilterDescriptor { Property = "DateStart", FilterOperator = FilterOperator.GreaterThanOrEquals, FilterValue = DateTime.Today.AddDays(-1) },
+            new FilterDescriptor { Property = "Price", FilterOperator = FilterOperator.Equals, FilterValue = 2.5f },
             new FilterDescriptor { Property = "Part/Descript", SecondFilterOperator = FilterOperator.Contains, SecondFilterValue = "Ins" }] }
             .CreateODataRequest(null, LogicalFilterOperator.And).Filter;
         var filtered = await ctx.Services.GetRequiredService<ILogisticsApi>().GetActionsAsync(new ActionsRequest(),

@@ -30,7 +30,7 @@ namespace LanriNor.Mobile.Client.UI.Models;
             DateTimeOffset o => o.ToString("o"),
             System.Collections.IEnumerable items => string.Join(",", items.Cast<object?>().Select(v =>
                 v is string s2 ? $"'{s2.Replace("'", "''")}'" : v is null ? "null" : FormatFilterValue(v))),
-            _ => value.ToString()
+            _ => Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)
         };
 
         public static string GetFilterOperator(
