@@ -54,7 +54,7 @@ public class ClientLogisticsAndSettingsScreensTests(ServiceApp app)
             new FilterDescriptor { Property = "DateStart", FilterOperator = FilterOperator.GreaterThanOrEquals, FilterValue = DateTime.Today.AddDays(-1) },
             new FilterDescriptor { Property = "Price", FilterOperator = FilterOperator.Equals, FilterValue = 2.5f },
             new FilterDescriptor { Property = "Part/Descript", SecondFilterOperator = FilterOperator.Contains, SecondFilterValue = "Ins" }] }
-            .CreateODataRequest(null, LogicalFilterOperator.And).Filter;
+            .CreateODataRequest().Filter;
         var filtered = await ctx.Services.GetRequiredService<ILogisticsApi>().GetActionsAsync(new ActionsRequest(),
             new ODataRequest { Filter = $"(ActionTypeNr eq 5) and (Text eq '{Tag}') and ({filter})", Count = true });
 

@@ -72,8 +72,7 @@ namespace LanriNor.Mobile.Client.UI.Models;
 
         public static ODataRequest CreateODataRequest(
             this LoadDataArgs args,
-            Dictionary<string, string>? fieldNameMappings = null,
-            Radzen.LogicalFilterOperator logicalFilterOperator = Radzen.LogicalFilterOperator.And)
+            Dictionary<string, string>? fieldNameMappings = null)
         {
             var multipleOrderings = new List<MultipleOrdering>();
 
@@ -131,10 +130,9 @@ namespace LanriNor.Mobile.Client.UI.Models;
                     if (complexFilter.Length > 0)
                         complexFilter.Insert(0, '(').Append(")) ");
 
-                    // Conditions from different columns are joined with logicalFilterOperator,
-                    // " and " unless the caller passes Or.
+                    // Conditions from different columns are joined with " and ": a row must match each.
                     if (filter.Length > 0 && complexFilter.Length > 0)
-                        filter.Append($" {logicalFilterOperator.ToString().ToLower()} ");
+                        filter.Append($" and ");
 
                     filter.Append(complexFilter.ToString());
                 });

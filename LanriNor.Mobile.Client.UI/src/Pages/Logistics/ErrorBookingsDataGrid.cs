@@ -185,7 +185,7 @@ namespace LanriNor.Mobile.Client.UI.Pages.Logistics
 
         protected override async Task OnGridLoadDataAsync(LoadDataArgs args)
         {
-            var odataRequest = args.CreateODataRequest(GridFieldNameODataMappings, Radzen.LogicalFilterOperator.And);
+            var odataRequest = args.CreateODataRequest(GridFieldNameODataMappings);
             // Default ordering: newest bookings first
             if (!odataRequest.MultipleOrderings.Any())
             {
